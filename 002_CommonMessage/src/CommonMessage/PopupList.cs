@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using CommonLibrary;
+using Newtonsoft.Json;
+using JsonProperty = Newtonsoft.Json.JsonPropertyAttribute;
+
+namespace CommonMessage
+{
+    [JsonConverter(typeof(JavaWrapper))]
+    public class PopupList : AbstractMessage
+    {
+
+        /// <summary>
+        /// A list of popups, with code 2097259. Its elements are AbstractPopup, so each one needs
+        /// to deserialise to its concrete type.
+        /// </summary>
+        public PopupList() : base(2097259,0,0){
+        }
+
+        /// <summary>
+        /// popupMessages is null when the key is absent.
+        /// </summary>
+        [JsonProperty(PropertyName = "popupMessages", Required = Required.Default)]
+        public List<AbstractPopup> popupMessages { get; set; }
+    }
+}

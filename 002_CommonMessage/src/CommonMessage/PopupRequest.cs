@@ -1,0 +1,23 @@
+using System;
+using CommonLibrary;
+using Newtonsoft.Json;
+using JsonProperty = Newtonsoft.Json.JsonPropertyAttribute;
+
+namespace CommonMessage
+{
+    [JsonConverter(typeof(JavaWrapper))]
+    public class PopupRequest : AbstractMessage
+    {
+
+        /// <summary>
+        /// Code 2097262 sits in the same range as PopupList (2097259) and PopupUpdate (2097260).
+        /// </summary>
+        public PopupRequest() : base(2097262,0,0){
+        }
+
+        [JsonProperty(PropertyName = "gid", Required = Required.Default)]
+        public Int32 gid { get; set; }
+        [JsonProperty(PropertyName = "contextType", Required = Required.Default)]
+        public Int32 contextType { get; set; }
+    }
+}

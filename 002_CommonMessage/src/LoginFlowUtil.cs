@@ -1,0 +1,578 @@
+using System;
+using System.Collections.Generic;
+using CommonLibrary;
+using CommonMessage;
+using UnityEngine;
+using GameLoaderConstants;
+
+public sealed class LoginFlowUtil
+{
+	private static readonly LoginFlowUtil instance = new LoginFlowUtil ();
+	private bool runningLoginFlow;
+	private readonly string CLASSNAME = null;
+
+	static LoginFlowUtil ()
+	{
+	}
+
+	private LoginFlowUtil ()
+	{
+		CLASSNAME = GetType ().Name;
+	}
+
+	public static LoginFlowUtil Instance {
+		get {
+			return instance;
+		}
+	}
+
+    public void startLoginWithNewSession()
+    {
+        // Marks this as a first login. generateNewSessionID sets the same flag, so either entry
+        // point marks it.
+        GameData.Instance.firstTimeLogin = true;
+        generateNewSessionID();
+        startLogin();
+    }
+
+    public void generateNewSessionID()
+    {
+        NativeCall.Instance.generateSessionID();
+        GameData.Instance.sessionId = NativeCall.Instance.getSessionID();
+        // The tracking session is kept in step with the ID sent to the server in the user ID
+        // request and the handshake.
+        TrackingUtility.setSessionID(GameData.Instance.sessionId);
+        GameData.Instance.firstTimeLogin = true;
+        Debug.Log("generate New SessionID ==== " + GameData.Instance.sessionId);
+    }
+	
+	public void startLogin()
+    {
+		showLog ("startLogin : this.runningLoginFlow = " + runningLoginFlow);
+		
+		// Re-entry guard: once the socket has connected and the flow is running, another call is
+		// ignored until the flow finishes, fails with an error, or the socket disconnects.
+		if (runningLoginFlow) {
+			return;
+		}
+
+		LoginHandler.Instance.closeFailurePopup ();
+		
+		ParentController.Instance.connectingMsgToDisplay = GamePlayConstants.CONNECTING_TO_SERVER_MESSAGE;
+		GameData.Instance.isComingFromGS = false;
+		// Stale CurrentTableInfo or ChangeLobbyMessage from an earlier session would otherwise
+		// send the player to an old table or lobby.
+		GameData.Instance.clearAllSocketMessages ();
+							
+		MessageHandler.Instance.loginFlow = true;
+		// The login flow continues in onSocketConnect once the reconnect succeeds. The cleared
+		// socket messages ensure that routing decisions below use only replies from this session.
+		MessageHandler.Instance.disconnectAndReconnectSocket ();
+		
+		ParentController.Instance.clearPredefinedChatData ();
+	}
+	
+	public void onSocketConnect ()
+    {
+		ParentController.Instance.connectingMsgToDisplay = GamePlayConstants.VALIDATING_YOUR_LOGIN;
+		NativeCall.Instance.setConnectionType ();
+		PopupLayer.Instance.enableBusyCursor = true;
+		// The flag is set only here, after a connection exists. startLogin checks it but never
+		// sets it.
+		runningLoginFlow = true;
+		MessageHandler.Instance.loginFlow = true;
+		GamePlayUtils.Instance.removeAllPopups ();
+        sendUserIDRequest();
+    }
+    public void onSocketDisconnect()
+    {
+        runningLoginFlow=false;
+    }
+	public	void receivedMessage (Frame frame)
+    {
+		showLog ("receivedMessage() : " + SocketUtil.byteArrayToString (frame.payload));
+		switch (frame.classID) {
+		case (int)ServiceClass.ServiceClassConstants.CLASS_USER_ID_RESPONSE:
+			handleUserIDResponse (frame);
+			break;
+
+		case (int)ApkVersion.ApkVersionConstants.CLASSID_PREDEFINED_MSG_RESP:
+			PredefinedMsgResponse predefinedMsgResponse = MessageHandler.getMessage<PredefinedMsgResponse>(frame);
+            GameData.Instance.setSocketMessage(predefinedMsgResponse as AbstractMessage);
+			break;
+
+		case CommonConstants.CLASSID_CHS_COND_LIST:
+            GameData.Instance.setSocketMessage(MessageHandler.getMessage<RummyHSCondList>(frame) as AbstractMessage);
+			break;
+
+		case CommonConstants.CLS_MOB_VERIFICATION_REQ_PAGE:
+            MobileVerificationPopup reqPage = MessageHandler.getMessage<MobileVerificationPopup>(frame);
+            GameData.Instance.setSocketMessage(reqPage as AbstractMessage);
+            ParentController.Instance.showNumberChangePopUp(reqPage);
+			break;
+
+		case CommonConstants.CLS_MOB_VERIFICATION_CONFIRMATION_OTP_PAGE:
+            MobileVerificationOTPConfig confirmationPage = MessageHandler.getMessage<MobileVerificationOTPConfig>(frame);
+            GameData.Instance.setSocketMessage(confirmationPage as AbstractMessage);
+            ParentController.Instance.showOtpPopup(confirmationPage);
+			break;
+
+		case CommonConstants.CLS_MOB_VERIFICATION_RESPONSE:
+            MobileVerificationResponse resp = MessageHandler.getMessage<MobileVerificationResponse>(frame);
+            GameData.Instance.setSocketMessage(resp as AbstractMessage);
+            ParentController.Instance.showMobileVerificationBonusPopup(resp);
+			break;
+
+			case (int)SkinManagerServices.SkinManagerServicesConstants.CLASSID_MEGA_BONUS_DETAILS:
+                MegaBonusDetails megaMsg = MessageHandler.getMessage<MegaBonusDetails>(frame);
+                GameData.Instance.megaBonusOriginalTimeLeft = megaMsg.timeLeft;
+                // DateTime ticks are 100 ns each, so Ticks / 10000 is the current local time in
+                // milliseconds. This turns the relative timeLeft into an absolute deadline; for
+                // example, 3,600,000 ms left becomes now + 3,600,000. The original relative value
+                // is kept in megaBonusOriginalTimeLeft first.
+                megaMsg.timeLeft = megaMsg.timeLeft + DateTime.Now.Ticks / 10000;
+                GameData.Instance.setSocketMessage(megaMsg as AbstractMessage);
+                ParentController.Instance.megaBonusDetailsHandler(megaMsg);
+                // For a new mega bonus, the per-bonus notification flags are reset so that
+                // reminders can be scheduled again. Otherwise only the "new info shown" flag is
+                // cleared.
+                if(megaMsg.isNew)
+                {
+                    LocalStorageUtility.storeLocally("isMegaFirstGamePlayed", false);
+                    LocalStorageUtility.storeLocally("isMegaBonusStartNotifScheduled", false);
+                    LocalStorageUtility.storeLocally("isMegaBonus1HrLeftNotifScheduled", false);
+                    LocalStorageUtility.storeLocally("isMegaBonusCollectNotifScheduled", false);
+                }
+                else
+                {
+                    LocalStorageUtility.storeLocally("isMegaBonusNewInfoShown", false);
+                }
+
+                // This runs once per bonus: the flag stops the cancel and its tracking event from
+                // repeating on every later details message while currentGCount stays at 1.
+                if (megaMsg.currentGCount == 1 && !LocalStorageUtility.getBooleanValue("isMegaFirstGamePlayed"))
+                {
+                    LocalStorageUtility.storeLocally("isMegaFirstGamePlayed", true);
+                    TrackingData trackData = TrackingData.Instance;
+                    trackData.setSt1("ClientNotifications");
+                    trackData.setSt2("C_ReminderNoPlayMB");
+                    trackData.setSt3("" + DateTime.Now.ToString().Replace(" ", "_"));
+                    trackData.setName("NotificationCancelled");
+                    TrackingUtility.getInstance().trackAction(trackData);
+                    MegaBonusNotification.Instance.CancelMegaBonusStartNotif();
+                }
+                // Mega bonus details and notification details can arrive in either order. Each
+                // handler stores its own message and applies the notifications only once both are
+                // present.
+                MegaBonusNotifDetails megaNotifMsg = GameData.Instance.getSocketMessage<MegaBonusNotifDetails>();
+                if (megaNotifMsg != null)
+                {
+                    ParentController.Instance.setMegaBonusNotifications(megaNotifMsg);
+                }
+                break;
+
+            case (int)SkinManagerServices.SkinManagerServicesConstants.CLASSID_MEGA_BONUS_NOTIF_DETAILS:
+                MegaBonusNotifDetails megaNotifMessage = MessageHandler.getMessage<MegaBonusNotifDetails>(frame);
+                GameData.Instance.setSocketMessage(megaNotifMessage as AbstractMessage);
+                // This is the counterpart of the check in the mega bonus details case:
+                // notifications are applied only if the details message has already been stored.
+                if(GameData.Instance.getSocketMessage<MegaBonusDetails>() != null)
+                {
+                    ParentController.Instance.setMegaBonusNotifications(megaNotifMessage);
+                }
+                break;
+            
+		case CommonConstants.ClassID_UC_MAINLBRESPONSE:
+            UCMainLobbyResponse ucmainlobbyresponse = MessageHandler.getMessage<UCMainLobbyResponse>(frame);
+			// Same conversion as for the mega bonus: the relative lastbonustime plus the current
+			// local time in milliseconds gives an absolute time that the lobby can compare against
+			// later.
+			ucmainlobbyresponse.lastbonustime = ucmainlobbyresponse.lastbonustime + DateTime.Now.Ticks / 10000;
+            GameData.Instance.isDropDownEnabled = ucmainlobbyresponse.storedropdown;
+            GameData.Instance.isNewStoreSkin = ucmainlobbyresponse.storeSkin;
+            GameData.Instance.isMegaBonusEnabled = ucmainlobbyresponse.megaBonusEnabled;
+
+			processUCMainLobbyResponse (ucmainlobbyresponse);
+			break;
+
+		case CommonConstants.ClassID_ERROR:
+            ErrorDet errorDet = MessageHandler.getMessage<ErrorDet>(frame);
+			// Only error code 1 logs the user out and ends the flow. Other error codes are ignored
+			// here.
+			if(errorDet.errorCode == 1)
+			{
+                Dictionary<string, object> data = new Dictionary<string, object>();
+                data.Add(CommonConstants.ClassID_ERROR + "", errorDet);
+                data.Add(GamePlayConstants.NFBID + "", UserData.Instance.appScopedFbUserID);
+                data.Add(GamePlayConstants.NFBNAME + "", UserData.Instance.firstName);
+				LoginHandler.Instance.logoutUser(data, true);
+				MessageHandler.Instance.loginFlow = false;
+				runningLoginFlow = false;
+			}
+			break;
+
+        case CommonConstants.ClassID_LIMITFBDET:
+            LimitFBDetails limitFbDetails = MessageHandler.getMessage<LimitFBDetails>(frame);
+            GameData.Instance.setSocketMessage(limitFbDetails as AbstractMessage);
+            break;
+
+		// Each heartbeat response triggers a main lobby request. The main lobby response is what
+		// ends the login flow and routes the player.
+		case CommonConstants.ClassID_HEARTBEATRESPONSE:
+			sendUCMainLobbyRequest();
+			break;
+
+		case (int)UpdationService.UpdationServiceConstrants.CLASSID_VERSION_UPDATE_RESPONSE:
+            VersionUpdateResponse versionUpdateResponse = MessageHandler.getMessage<VersionUpdateResponse>(frame);
+            ParentController.Instance.VersionUpdate(versionUpdateResponse);
+			break;
+
+		case CommonConstants.CLASSID_EVENT_DOWNTIME_CONNECT:
+            DownTimePage downTimePage= MessageHandler.getMessage<DownTimePage>(frame);
+			ParentController.Instance.Downtime(downTimePage);
+			break;
+
+            case (int)ServiceClass.ServiceClassConstants.CLASSID_CURRENT_TABLE_INFO:
+                CurrentTableInfo currentTableInfo = MessageHandler.getMessage<CurrentTableInfo>(frame);
+                GameData.Instance.setSocketMessage(currentTableInfo as AbstractMessage);
+                break;
+
+			case (int)ServiceClass.ServiceClassConstants.CLASSID_CLAIM_NOLIMIT_BONUS_RESPONSE:
+                ClaimNoLimitBonusResponse no_limit_bonus_response = MessageHandler.getMessage<ClaimNoLimitBonusResponse>(frame);
+                GameData.Instance.setSocketMessage(no_limit_bonus_response as AbstractMessage);
+				break;
+
+            case (int)ServiceClass.ServiceClassConstants.CLASSID_CHANGE_LOBBY:
+                ChangeLobbyMessage changelobbyMsg = MessageHandler.getMessage<ChangeLobbyMessage>(frame);
+                GameData.Instance.setSocketMessage(changelobbyMsg as AbstractMessage);
+                break;
+            case CommonConstants.CLASSID_RETURNING_BONUS:
+                ReturningBonusResponse retu_bonus_response = MessageHandler.getMessage<ReturningBonusResponse>(frame);
+                showLog("Dev RETURNINGBONUSRESPONSE : Login Flow Utils @@@@@@@@@@@ ~~~~~~~~~~ " + retu_bonus_response);
+                GameData.Instance.returningBonusResponse = retu_bonus_response;
+                // A new returning bonus response re-arms its popup by clearing the shown flag.
+                LocalStorageUtility.storeLocally("returningBonusPopupShown", false);
+                break;
+		}
+	}
+
+	/// <summary>
+	/// By the time this response arrives, CurrentTableInfo and ChangeLobbyMessage are expected to
+	/// be stored already. Routing gives priority to an active table over a lobby redirect, and uses
+	/// the No Limits lobby when neither applies.
+	/// </summary>
+	private void processUCMainLobbyResponse ( UCMainLobbyResponse ucmainlobbyresponse)
+	{
+		GameData.Instance.setSocketMessage (ucmainlobbyresponse as AbstractMessage);
+        MessageHandler.Instance.loginFlow = false;
+		
+        CurrentTableInfo currentTableInfo = GameData.Instance.getSocketMessage<CurrentTableInfo>();
+        ChangeLobbyMessage changeLobbyMsg = GameData.Instance.getSocketMessage<ChangeLobbyMessage>();
+        long tableId = 0;
+        if (currentTableInfo != null){
+            tableId = currentTableInfo.tableId;
+        }
+
+		// A table ID greater than 0 means the player is still seated at a table, so the player is
+		// sent back into that game with SEND_SETUP set.
+		if (tableId > 0) {
+			Dictionary<string, object> data = new Dictionary<string, object> ();
+			data.Add ( GamePlayConstants.SEND_SETUP, true );
+			GamePlayUtils.Instance.sendAccountDetails(currentTableInfo.gid);
+
+			// For rummy, poker and poker plus, the scene switches only after the asset load
+			// reports k_eLoaded. Any other status leaves the current scene in place. A gid not
+			// listed here causes no scene switch at all.
+			switch (currentTableInfo.gid) {
+			case (int)GlobalConstants.RUMMY:
+				GameLoader.Instance.loadGameAssetsAsync(GlobalConstants.RUMMY, (GameAssetCategory _, LoadStatus y) =>
+					{
+						if (y == LoadStatus.k_eLoaded)
+						{
+							BaseController.SwitchScene((int)GlobalConstants.RummyScreens.RUMMY, data);
+						}
+					});
+				break;
+			case (int)GlobalConstants.POKER:
+				GameLoader.Instance.loadGameAssetsAsync(GlobalConstants.POKER, (GameAssetCategory _, LoadStatus y) =>
+					{
+						if (y == LoadStatus.k_eLoaded)
+						{
+							BaseController.SwitchScene((int)GlobalConstants.RummyScreens.POKER, data);
+						}
+					});
+				break;
+			case (int)GlobalConstants.POKER_PLUS:
+				GameLoader.Instance.loadGameAssetsAsync(GlobalConstants.POKER_PLUS, (GameAssetCategory _, LoadStatus y) =>
+					{
+						if (y == LoadStatus.k_eLoaded)
+						{
+							BaseController.SwitchScene((int)GlobalConstants.RummyScreens.POKER_PLUS, data);
+						}
+					});
+				break;
+			case (int)GlobalConstants.CHAMPIONS_LEAGUE:
+					BaseController.SwitchScene((int)GlobalConstants.RummyScreens.POKER_PLUS, data);
+				break;
+			case (int)GlobalConstants.DEAL_RUMMY:
+					BaseController.SwitchScene((int)GlobalConstants.RummyScreens.DEAL_RUMMY, data);
+				break;
+			}
+		} else if (changeLobbyMsg != null && changeLobbyMsg.gid == (int)GlobalConstants.POKER) { // redirected from server to Poker lobby
+            short gameID = GlobalConstants.POKER;
+            short gameSceneID = (short)(int)GlobalConstants.PokerScreens.POKER;
+            GameLoader.Instance.loadGameAssetsAsync(gameID, (GameAssetCategory x, LoadStatus y) =>
+            {
+                if (y == LoadStatus.k_eLoaded)
+                {
+                    PopupLayer.Instance.enableBusyCursor = true;
+                    BaseController.SwitchScene(gameSceneID, null);
+                    GamePlayUtils.Instance.sendAccountDetails(gameID);
+                }
+            });
+        }else if (changeLobbyMsg != null && changeLobbyMsg.gid == 23) {
+            short gameID = GlobalConstants.POKER_PLUS;
+            short gameSceneID = (short)(int)GlobalConstants.PokerScreens.POKER_PLUS;
+            GameLoader.Instance.loadGameAssetsAsync(gameID, (GameAssetCategory x, LoadStatus y) =>
+            {
+                if (y == LoadStatus.k_eLoaded)
+                {
+                    PopupLayer.Instance.enableBusyCursor = true;
+                    BaseController.SwitchScene(gameSceneID, null);
+                    GamePlayUtils.Instance.sendAccountDetails(gameID);
+                }
+            });
+        } else if (changeLobbyMsg != null && changeLobbyMsg.gid == 21) {
+			short gameID = GlobalConstants.RUMMY;
+			short gameSceneID = 4;
+			GameLoader.Instance.loadGameAssetsAsync (gameID, (GameAssetCategory x, LoadStatus y) =>
+            {
+	       	    if ( y == LoadStatus.k_eLoaded ) 
+		        {
+					PopupLayer.Instance.enableBusyCursor = true;
+				    BaseController.SwitchScene(gameSceneID, null);
+					GamePlayUtils.Instance.sendAccountDetails(gameID);
+                }
+            });
+        } else if (changeLobbyMsg != null && changeLobbyMsg.gid == 22) {
+            short gameID = GlobalConstants.POKER;
+            short gameSceneID = (short)(int)GlobalConstants.PokerScreens.POKER;
+            GameLoader.Instance.loadGameAssetsAsync(gameID, (GameAssetCategory x, LoadStatus y) =>
+            {
+                if (y == LoadStatus.k_eLoaded)
+                {
+                    PopupLayer.Instance.enableBusyCursor = true;
+                    BaseController.SwitchScene(gameSceneID, null);
+                    GamePlayUtils.Instance.sendAccountDetails(gameID);
+                }
+            });
+        } else if (changeLobbyMsg != null && changeLobbyMsg.gid == (int)GlobalConstants.NONE) { // redirected from game to No Limit lobby
+			BaseController.SwitchScene((int)GlobalConstants.RummyScreens.NOLIMITS_LOBBY, null);
+		} else {
+			BaseController.SwitchScene((int)GlobalConstants.RummyScreens.NOLIMITS_LOBBY, null);
+		}
+
+		 // This is cleared before the asset loads above complete, so a new login can start while a
+		 // scene switch is still pending.
+		 runningLoginFlow = false;
+
+		// Purchasing is initialised only after login, because the stored offer key depends on the
+		// playerID set from the user ID response.
+		initPurchase ();
+
+		cancleAllMegaBonusNotif ();
+	}
+
+	private void cancleAllMegaBonusNotif()
+	{
+		// Mega bonus local notifications are cancelled only when the lobby response reports the
+		// feature as disabled.
+		if (!GameData.Instance.isMegaBonusEnabled) {
+			MegaBonusNotification.Instance.CancelAllLocalNotifs();
+		}
+	}
+
+	private void initPurchase ()
+    {
+		string idName = GamePlayConstants.PRODUCT_ID + UserData.Instance.playerID;
+		string offerid = LocalStorageUtility.getStringValue (idName);
+		showLog ("initPurchase : productIDName = " + idName + " : productId = " + offerid);
+
+		// With no stored offer for this player, the full store is initialised. Otherwise only the
+		// stored product is used. int.Parse throws if the stored value is not an integer.
+		if (offerid == string.Empty) {
+			PaymentUtils.Instance.InitPurchasing ();
+		} else {
+			int prodId = int.Parse (offerid);
+			showLog ("initPurchase : prodId = " + prodId);
+			PaymentUtils.Instance.initializeStorePurchasingSingle( prodId );
+		}
+	}
+
+	public void clearData ()
+	{
+		runningLoginFlow = false;
+	}
+
+	// Message send methods
+	private void sendUserIDRequest ()
+    {
+		PopupLayer.Instance.enableBusyCursor = true;
+		UserData userData = UserData.Instance;
+		DeviceData deviceData = DeviceData.Instance;
+		String sessionData = GameData.Instance.sessionId;
+		String deviceID = string.Empty;
+		String deviceID1 = string.Empty;
+		int deviceIDType = -1;
+		int deviceIDType1 = -1;
+
+		// Only the primary device ID read is guarded. A failure here is logged as a warning, and
+		// deviceID stays empty so that the fallback below takes over.
+		try {
+			deviceID = deviceData.deviceID;
+			// TryParse sets the out value to 0 when parsing fails, so a non-numeric type becomes
+			// 0, not the -1 default.
+			int.TryParse (deviceData.deviceIDType, out deviceIDType);
+		} catch (Exception e) {
+			CommonUtility.warningLog = CLASSNAME + " : sendUserIDRequest() : " + e.Message + "\n" + e.StackTrace;
+		}
+		deviceID1 = deviceData.deviceID1;
+		int.TryParse (deviceData.deviceIDType1, out deviceIDType1);
+
+		showLog ("===============>DeviceID=======>" + deviceID);
+		showLog ("===============>DeviceIDType=======>" + deviceIDType);
+		Debug.Log ("User ID Request SessionID ==== " + GameData.Instance.sessionId);
+		List<long> users = userData.requestedUsers;
+		string versionNumber = Application.version;
+		// The fallback order is the device ID, then the advertising ID, then the session ID. The
+		// ID type is changed each time so the server knows which kind of ID it received.
+		if (string.IsNullOrEmpty (deviceID)) {
+			deviceID = deviceData.adID;
+			deviceIDType = (int)DeviceData.DeviceIDType.kEADID;
+
+			if (string.IsNullOrEmpty (deviceID)) {
+				deviceID = GameData.Instance.sessionId;
+				deviceIDType = (int)DeviceData.DeviceIDType.kGDeviceIDSession;
+
+			}
+
+			// The fallback ID is forced to exactly 36 characters. A longer value is cut to its
+			// first 36 characters, and a shorter one is left-padded with '0'; for example, "abc"
+			// becomes 33 zeros followed by "abc". This normalisation applies only when the ID came
+			// from adID or the session ID.
+			string sessionID = "000000000000000000000000000000000000";
+			if (deviceID.Length >= sessionID.Length) {
+				deviceID = deviceID.Substring (0, sessionID.Length);
+			}
+			else {
+				deviceID = sessionID.Substring(0, sessionID.Length - deviceID.Length) + deviceID;
+			}
+		}
+
+		GetUserIDRequest userIDRequest = new GetUserIDRequest ();
+		userIDRequest.playerID = userData.playerID;
+		userIDRequest.email = userData.email;
+		userIDRequest.name = userData.firstName;
+		userIDRequest.fbUid = userData.appScopedFbUserID;
+		userIDRequest.deviceId = deviceID;
+		userIDRequest.idType = deviceIDType;
+		userIDRequest.deviceId1 = deviceID1;
+		userIDRequest.idType1 = deviceIDType1;
+		userIDRequest.loginChannel = userData.loginChannel;
+		userIDRequest.sessionId = sessionData;
+		userIDRequest.versionNo = versionNumber;
+
+		if (Application.identifier.Equals ("com.evsanor.ultimaterummy.playstore")
+		    || Application.identifier.Equals ("com.evsanor.ultimaterummy.ios")) {
+			userIDRequest.appType = (int)AppStoreType.AppStoreTypeConstants.STORE_24X7;
+      userIDRequest.acqGame = 2;
+		} else {
+			userIDRequest.appType = (int)AppStoreType.AppStoreTypeConstants.STORE_GPLUS;
+      userIDRequest.acqGame = 0;
+		}
+        userIDRequest.skinId = 1;
+		userIDRequest.fbBusinessToken = userData.fbBusinessToken;
+
+		String GCMId = NativeCall.Instance.getGCMID ();
+
+		// regKey is set only when a non-empty registration ID exists. Otherwise it keeps its
+		// default.
+		if (GCMId != null && GCMId.Length > 0) {
+			userIDRequest.regKey = NativeCall.Instance.getGCMID ();
+		}
+		MessageHandler.Instance.sendMessage (userIDRequest);
+	}
+   
+    private void handleUserIDResponse(Frame frame)
+    {
+        UserIDResponse userIDResponse = MessageHandler.getMessage<UserIDResponse>(frame);
+        GameData.Instance.setSocketMessage(userIDResponse as AbstractMessage);
+
+        // playerID and firstName are overwritten with the server's values before the handshake and
+        // any later request use them.
+        UserData userData = UserData.Instance;
+        userData.playerID = userIDResponse.playerID;
+        userData.firstName = userIDResponse.name;
+
+        if (Application.platform == RuntimePlatform.Android) {
+			AppsFlyer_init.instance.init(Application.identifier, "YOUR_APPSFLYER_DEV_KEY", "INR", "" + DeviceData.Instance.androidID);
+            NativeCall.Instance.nanigans_init();
+        }
+		else if (Application.platform == RuntimePlatform.IPhonePlayer) {
+			AppsFlyer_init.instance.init ("YOUR_IOS_APP_ID", "YOUR_APPSFLYER_DEV_KEY", "INR", "" + DeviceData.Instance.deviceID );
+		}
+        
+
+        // The heartbeat timer begins only after the user ID is known. Its responses drive the main
+        // lobby request.
+        MessageHandler.Instance.startHeartBeat(); // Start HeartBeat Timer
+        GameData.Instance.bonusInfo = userIDResponse.bonusInfo;
+
+        if (userIDResponse.isInstallDay)
+        {
+            userData.loginCount = userIDResponse.loginCnt;
+            AppsFlyer_init.instance.trackLogin(userIDResponse.loginCnt);
+        }
+        GameData.Instance.isNewUser = userIDResponse.firstUser;
+        sendHandShake();
+        // The bonus value is reset to 0 first, so a failed cast leaves 0 in storage instead of the
+        // value from a previous login.
+        LocalStorageUtility.storeLocally("LOGIN_FBBONUS", 0);
+        try
+        {
+            LocalStorageUtility.storeLocally("LOGIN_FBBONUS", (int)userIDResponse.fbBonusChips);
+        }
+        catch(Exception)
+        { }
+		MessageHandler.Instance.TrackSocketConnectCount(true, true);
+    }
+	
+	private void sendHandShake ()
+    {
+		PopupLayer.Instance.enableBusyCursor = true;
+		UserData userData = UserData.Instance;
+
+		HandShake handShake = new HandShake () { 
+			serviceID = (int)ClassID.LOGIN_SERVICE,
+			fbUid = userData.appScopedFbUserID,
+			recon = false,
+            gameId = GlobalConstants.RUMMY,
+            sessionId = GameData.Instance.sessionId,
+			deviceId = DeviceData.Instance.deviceID,
+            appType = (int)AppStoreType.AppStoreTypeConstants.STORE_GPLUS,
+		};
+		MessageHandler.Instance.sendMessage (handShake);
+	}
+
+	private void sendUCMainLobbyRequest ()
+    {
+		PopupLayer.Instance.enableBusyCursor = true;
+        UCMainLobbyRequest request = GameData.Instance.getUcMainLobbyRequest((int)SkinManagerServices.SkinManagerServicesConstants.INPUT_LB_SKIN);
+        MessageHandler.Instance.sendMessage(request);
+	}
+
+	private void showLog (string log)
+    {
+		ParentController.showLog (CLASSNAME + " : " + log);
+	}
+}

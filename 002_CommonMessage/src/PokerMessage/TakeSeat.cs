@@ -1,0 +1,21 @@
+using Newtonsoft.Json;
+
+namespace PokerMessage
+{[JsonConverter(typeof(JavaWrapper))]
+    public class TakeSeat : AbstractMessage
+    {
+        /// <summary>
+        /// Sends only the seatID that was picked.
+        /// </summary>
+        public TakeSeat() : base(8388616, 0, 0)
+        {
+        }
+
+        [JsonProperty(PropertyName = "seatID", Required = Required.Default)]
+        public int seatID
+        {
+            get;
+            set;
+        }
+    }
+}

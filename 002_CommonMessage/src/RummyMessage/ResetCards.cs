@@ -1,0 +1,22 @@
+using Newtonsoft.Json;
+using System.Collections.Generic;
+
+namespace RummyMessage
+{
+    [JsonConverter(typeof(JavaWrapper))]
+    public class ResetCards : AbstractMessage
+    {
+        /// <summary>
+        /// The type code must stay equal to MessageConstants.RESETCARDS.
+        /// </summary>
+        public ResetCards() : base(6291508, 0, 0)
+        {
+        }
+
+        /// <summary>
+        /// Same grouped card shape as SetCards.cards.
+        /// </summary>
+        [JsonProperty(PropertyName = "cards", Required = Required.Default)]
+        public List<List<string>> cards { get; set; }
+    }
+}

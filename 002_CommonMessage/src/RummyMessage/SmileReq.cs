@@ -1,0 +1,18 @@
+using Newtonsoft.Json;
+
+namespace RummyMessage
+{
+    [JsonConverter(typeof(JavaWrapper))]
+    public class SmileReq : AbstractMessage
+    {
+        /// <summary>
+        /// The type code must stay equal to MessageConstants.SMILEREQ.
+        /// </summary>
+        public SmileReq() : base(6291481, 0, 0)
+        {
+        }
+
+        [JsonProperty(PropertyName = "smileId", Required = Required.Default)]
+        public int smileId { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine.UI;
+using DG.Tweening;
+using UnityEngine;
+using Statemanager;
+using CommonLibrary;
+
+/// <summary>
+/// Holds the background image for show text.
+/// </summary>
+public class ShowTextBg : MonoBehaviour {
+
+    public Image showtextbg;
+}

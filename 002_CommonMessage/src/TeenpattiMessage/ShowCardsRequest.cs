@@ -1,0 +1,17 @@
+using UnityEngine;
+using Newtonsoft.Json;
+
+namespace TeenpattiMessage
+{
+    /// <summary>
+    /// A message with no fields. The protocol code alone carries the request.
+    /// </summary>
+    [JsonConverter(typeof(JavaWrapper))]
+    public class ShowCardsRequest : AbstractMessage
+    {
+        public ShowCardsRequest() : base(0x00400005, 0, 0)
+        {
+
+        }
+    }
+}

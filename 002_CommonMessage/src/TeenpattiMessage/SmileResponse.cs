@@ -1,0 +1,26 @@
+using UnityEngine;
+using Newtonsoft.Json;
+
+namespace TeenpattiMessage
+{
+    /// <summary>
+    /// Relays an emote together with the sending player.
+    /// </summary>
+    [JsonConverter(typeof(JavaWrapper))]
+    public class SmileResponse : AbstractMessage
+    {
+        public SmileResponse() : base(0x0040001d, 0, 0)
+        {
+
+
+        }
+        [JsonProperty(PropertyName = "smileId", Required = Required.Default)]
+        public int smileId { get; set; }
+
+        /// <summary>
+        /// The key spelling "smilePalyer" is part of the wire format and must stay as written.
+        /// </summary>
+        [JsonProperty(PropertyName = "smilePalyer", Required = Required.Default)]
+        public long smilePalyer { get; set; }
+    }
+}

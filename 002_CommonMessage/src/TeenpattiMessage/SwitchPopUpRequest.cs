@@ -1,0 +1,26 @@
+using UnityEngine;
+using Newtonsoft.Json;
+
+namespace TeenpattiMessage
+{
+    /// <summary>
+    /// Asks whether a switch pop-up applies for a player on a template.
+    /// </summary>
+    [JsonConverter(typeof(JavaWrapper))]
+    public class SwitchPopUpRequest : AbstractMessage
+    {
+        public SwitchPopUpRequest() : base(0X00400034, 0, 0)
+        {
+
+        }
+
+        [JsonProperty(PropertyName = "playerId", Required = Required.Default)]
+        public long playerId { get; set; }
+
+        /// <summary>
+        /// An int, matching templateId in TableInfo.
+        /// </summary>
+        [JsonProperty(PropertyName = "templateId", Required = Required.Default)]
+        public int templateId { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Newtonsoft.Json;
+
+namespace TeenpattiMessage
+{
+    /// <summary>
+    /// The list of seats at a table.
+    /// </summary>
+    [JsonConverter(typeof(JavaWrapper))]
+    public class TableSeats : AbstractMessage
+    {
+        public TableSeats() : base(0x0040000E, 0, 0)
+        {
+
+        }
+
+        /// <summary>
+        /// Null when the key is absent.
+        /// </summary>
+        [JsonProperty(PropertyName = "seats", Required = Required.Default)]
+        public List<TableSeat> seats { get; set; }
+    }
+}
