@@ -1,7 +1,6 @@
 using System;
 using CommonLibrary;
 using DG.Tweening;
-using CommonLibrary.Data;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;

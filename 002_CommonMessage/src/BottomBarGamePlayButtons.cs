@@ -3,9 +3,7 @@ using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
-using CommonConstants;
 using TeenpattiMessage;
-using TrackingConstants;
 
 public class BottomBarGamePlayButtons : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine.UI;
 using UnityEngine;
 #if !UNITY_ANDROID
-using Stores;
 #endif
 
 public class ContextualDealPopup : BasePopup {

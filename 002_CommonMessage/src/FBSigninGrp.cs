@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using CommonLibrary;
-using CommonLibrary.Data;
 
 public class FBSigninGrp : MonoBehaviour {
     public Text tokenText;

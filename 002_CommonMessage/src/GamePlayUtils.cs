@@ -6,7 +6,6 @@ using System.Net.Sockets;
 using CommonMessage;
 using TeenpattiMessage;
 using RummyMessage;
-using CardMessage;
 using System.Text.RegularExpressions;
 using Facebook.Unity;
 using DG.Tweening;

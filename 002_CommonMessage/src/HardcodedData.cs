@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using CommonLibrary;
 using CommonMessage;
 using RummyMessage;
-using Dialog;
-using TournamentMessages;
-using DropDown;
 
 public class HardcodedData
 {

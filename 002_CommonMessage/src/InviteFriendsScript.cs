@@ -113,11 +113,11 @@ public class InviteFriendsScript : BasePopup
 	public void InviteFriendsUsingWhatsapp()
 	{
 		// This list is added to on every click and never cleared.
-		data.Add (messageSubject);
-		data.Add (imagePath);
-		data.Add (messageBody);
-		data.Add (popupHeader);
-		data.Add (resultCode);
+		this.data.Add (messageSubject);
+		this.data.Add (imagePath);
+		this.data.Add (messageBody);
+		this.data.Add (popupHeader);
+		this.data.Add (resultCode);
 		// Fields are joined with "@" for the native share call, so an "@" inside any field shifts
 		// the fields on the native side.
 		string arrayPath = messageSubject+"@"+imagePath+"@"+messageBody+"@"+popupHeader+"@"+resultCode;

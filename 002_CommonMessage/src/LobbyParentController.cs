@@ -5,7 +5,7 @@ using CommonLibrary;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using CommonLibrary.CommonData;
+using static CommonLibrary.CommonData;
 
 public class LobbyParentController : ParentController
 {

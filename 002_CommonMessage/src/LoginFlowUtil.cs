@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using CommonLibrary;
 using CommonMessage;
 using UnityEngine;
-using GameLoaderConstants;
+using static GameLoaderConstants;
 
 public sealed class LoginFlowUtil
 {

@@ -164,7 +164,7 @@ public class PlayerImageData {
 		return cache;
 	}
 
-	public override bool Equals (Object obj)
+	public override bool Equals (object obj)
 	{
 		if (obj == null) {
 			return false;

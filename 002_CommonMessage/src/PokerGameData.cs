@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using CommonLibrary;
-using Lowb;
 
 
 /// <summary>

@@ -7,13 +7,13 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using static CommonLibrary.CommonData;
-using static CommonLibrary.CommonMessage;
+using CommonMessage;
 using static CommonLibrary.CommonUtility;
 using static CommonLibrary.LocalStorageUtility;
 using static CommonLibrary.UserData;
 using static RummyGameData;
 using static RummyGameUtils;
-using static RummyMessage;
+using RummyMessage;
 using static SeatShuffleIndicator;
 
 /**

@@ -76,12 +76,12 @@ public sealed class RummyGameUtils
 			List<string> list2 = new List<string>();
 			for (int i = 0; i < jarray.Count; i++)
 			{
-				JArray jarray2 = (JArray)jarray.GetItem(i);
+				JArray jarray2 = (JArray)jarray[i];
 				List<string> list3 = new List<string>();
 				for (int j = 0; j < jarray2.Count; j++)
 				{
-					list3.Add(jarray2.GetItem(j) + string.Empty);
-					list2.Add(jarray2.GetItem(j) + string.Empty);
+					list3.Add(jarray2[j] + string.Empty);
+					list2.Add(jarray2[j] + string.Empty);
 				}
 				list.Add(list3);
 			}

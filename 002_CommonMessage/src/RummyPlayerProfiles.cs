@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DG.Tweening;
-using CommonLibrary.CommonData;
+using static CommonLibrary.CommonData;
 using CommonLibrary;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using CardGameCore;
 using DG.Tweening;
 using Newtonsoft.Json;
 using UnityEngine;

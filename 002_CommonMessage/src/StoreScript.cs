@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using CommonMessage;
 using DG.Tweening;
 using Facebook.Unity;
-using Stores;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityPortable;
 
 /// <summary>
 /// Store popup: shows one row per shop package, an optional timed promotion tag, and sends load and

@@ -8,7 +8,7 @@ using CommonLibrary;
 using DG.Tweening;
 using UnityEngine.Events;
 using static CommonLibrary.CommonData;
-using static CommonLibrary.PopupLayer;
+using static PopupLayer;
 using static GamePlayUtils;
 
 using static GameLoaderConstants;

@@ -1,7 +1,6 @@
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine;
-using Statemanager;
 using CommonLibrary;
 
 

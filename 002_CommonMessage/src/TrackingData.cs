@@ -1,6 +1,4 @@
 using System;
-using DataStorageBase.CookieStorage;
-using Evsanor.DataStorage;
 
 
 /// <summary>

@@ -2,12 +2,9 @@ using System;
 
 using UnityEngine;
 
-using Stores;
 using System.Collections;
 using System.Collections.Generic;
-using DataStorageBase.CookieStorage;
 using CommonLibrary;
-using Evsanor.DataStorage;
 /// <summary>
 /// Sends tracking events to the web collector as GET requests.
 /// </summary>

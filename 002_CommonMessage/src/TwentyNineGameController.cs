@@ -2,9 +2,8 @@ using CommonLibrary;
 using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine;
-using static CommonLibrary.CommonHandler;
-using static CommonMessage;
-using static TwentyNineMessage;
+using CommonMessage;
+using TwentyNineMessage;
 using static TwintyNinePlayerProfiles;
 
 /// <summary>

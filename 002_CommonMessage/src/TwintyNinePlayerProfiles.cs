@@ -94,7 +94,7 @@ public class TwintyNinePlayerProfiles : MonoBehaviour
 	{
 		StartCoroutine(ParentController.Instance.ExecuteAfterTime(startDelay, delegate(IDictionary parameters)
 			{
-				DOTween.To(() => (canvasGroup.alpha), x => (canvasGroup.alpha = x), (0), duration).OnComplete(() => 
+				DOTween.To(() => (canvasGroup.alpha), x => canvasGroup.alpha = x, (0), duration).OnComplete(() => 
 					{
 						if (callback != null) 
 							callback();
@@ -106,7 +106,7 @@ public class TwintyNinePlayerProfiles : MonoBehaviour
 	{
 		StartCoroutine(ParentController.Instance.ExecuteAfterTime(startDelay, delegate(IDictionary parameters)
 			{
-				DOTween.To(() => (canvasGroup.alpha), x => (canvasGroup.alpha = x), (1), duration).OnComplete(() => 
+				DOTween.To(() => (canvasGroup.alpha), x => canvasGroup.alpha = x, (1), duration).OnComplete(() => 
 					{
 						if (callback != null) 
 							callback();

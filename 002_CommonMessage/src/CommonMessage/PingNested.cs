@@ -1,7 +1,6 @@
 using System;
 using CommonLibrary;
 using Newtonsoft.Json;
-using JsonProperty = Newtonsoft.Json.JsonPropertyAttribute;
 
 namespace CommonMessage
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CommonLibrary;
 using Newtonsoft.Json;
-using JsonProperty = Newtonsoft.Json.JsonPropertyAttribute;
 
 namespace CommonMessage
 {

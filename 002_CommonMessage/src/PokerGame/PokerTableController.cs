@@ -3,7 +3,6 @@ using CommonLibrary;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Json;
 using System;
 using CommonMessage;
 using PokerMessage;
