@@ -24,6 +24,12 @@ namespace CommonLibrary
 		private string _adID = "";
 		
 		private DeviceData() {}
+
+		/// <summary>
+		/// idType of an id that stands in for a missing device id: the advertising id or the
+		/// session id (the device's own kinds are 1 Android, 9 iOS, 10 desktop, InfoFromDevice).
+		/// </summary>
+		public enum DeviceIDType { kEADID = 2, kGDeviceIDSession = 3 }
 		
 		/// <summary>
 		/// Property to access the Singleton object.

@@ -305,12 +305,12 @@ namespace CommonLibrary
 						{
 							throw new InvalidDataException("Invalid compressed payload length : " + lenCompression);
 						}
-						byte[] compressedPayload = readBytes(lenCompression);
+						byte[] compressedPayload = readBytes(lenCompression, false);
 						payload = inflatePayload(compressedPayload, payloadLength);
 					}
 					else
 					{
-						payload = readBytes(payloadLength);
+						payload = readBytes(payloadLength, false);
 					}
 					
 					messageReceived(classID, receiverID, payload);
@@ -338,11 +338,6 @@ namespace CommonLibrary
 		// Decompresses a payload into at most the payload length announced in the frame header.
 		private static byte[] inflatePayload(byte[] data, int length)
 		{
-			if (BitConverter.IsLittleEndian)
-			{
-				Array.Reverse(data);
-			}
-
 			Inflater decompressor = new Inflater();
 			decompressor.SetInput(data);
 
@@ -372,7 +367,7 @@ namespace CommonLibrary
 			return payload;
 		}
 		
-		private byte[] readBytes(int size)
+		private byte[] readBytes(int size, bool bigEndianNumber = true)
 		{
 			byte[] payload = new byte[size];
 			int offset = 0;
@@ -398,7 +393,7 @@ namespace CommonLibrary
 				offset += len;
 			}
 			
-			if(BitConverter.IsLittleEndian)
+			if(bigEndianNumber && BitConverter.IsLittleEndian)
 			{
 				Array.Reverse(payload);
 			}

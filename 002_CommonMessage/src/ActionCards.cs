@@ -1,4 +1,3 @@
-using Facebook.MiniJSON;
 using UnityEngine;
 using System;
 using Newtonsoft.Json;

@@ -34,8 +34,8 @@ public class AppsFlyer_init : MonoBehaviour, IAppsFlyerConversionData
         AppsFlyer.setCurrencyCode(currencyCode);
         AppsFlyer.setCustomerUserId(userID);
 
-        // Conversion callbacks go to AppsFlyerObjectScript.instance, not to this object.
-        AppsFlyer.initSDK(appKey, appID, AppsFlyerObjectScript.instance);
+        // Conversion callbacks come to this object.
+        AppsFlyer.initSDK(appKey, appID, this);
         AppsFlyer.startSDK();
 
     }

@@ -28,7 +28,7 @@ public class BetsRummyInfoScript : BasePopup
         base.popupClosed(closeType);
         // Tracking Code for close button.
 
-        if (closeType == CloseType.CloseBtn)
+        if (closeType == CloseType.CloseButton)
         {
             TrackingData _td = TrackingData.Instance;
             _td.setSt1("BetRummy");

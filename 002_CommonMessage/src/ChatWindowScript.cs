@@ -34,7 +34,7 @@ public class ChatWindowScript: BasePopup
 		base.popupClosed (closeType);
 
 		// Only a back-button close is logged as a cancel.
-		if (closeType == CloseType.BACK_BUTTON) {
+		if (closeType == CloseType.BackKey) {
 			trackCloseWithoutSendingMessage ();
 		}
 	}

@@ -87,7 +87,7 @@ public class ConfirmationPopup : BasePopup
     protected override void popupClosed(CloseType closeType)
     {
         base.popupClosed(closeType);
-        if (closeCallback != null && closeType == CloseType.BACK_BUTTON)
+        if (closeCallback != null && closeType == CloseType.BackKey)
         {
             closeCallback();
         }

@@ -28,7 +28,7 @@ public class ContextualDealPopup : BasePopup {
 		string closeTrackCode="0";
 		if(closeType==CloseType.Timeout){
 			closeTrackCode="0";
-		}else if(closeType==CloseType.ClickButton){
+		}else if(closeType==CloseType.CloseButton){
 			closeTrackCode="1";
 		}else if(closeType==CloseType.BackKey){
 			closeTrackCode="3";

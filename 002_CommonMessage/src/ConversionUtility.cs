@@ -39,7 +39,7 @@ public class ConversionUtility
 
 	/* _________________________________________ Indian NUMBER FORMATION _________________________________________*/
 	//  getNormalizedNumber(long number, int decimalPlaces), Ex 9,232,234,343 is 9.23B
-	public static string getNormalizedNumber(long number, int decimalPlaces, int valueLength)
+	public static string getNormalizedNumber(long number, int decimalPlaces = 2, int valueLength = 4)
 	{
 		return getNormalizedNumber(number, decimalPlaces, valueLength, true);
 	}

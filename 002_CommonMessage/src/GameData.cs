@@ -23,6 +23,10 @@ public sealed class GameData
     public static int RIGHT_END = TOTAL_SCREEN_WIDTH / 2;
     public static int TOP_END = TOTAL_SCREEN_HEIGHT / 2;
     public static int BOTTOM_END = -TOTAL_SCREEN_HEIGHT / 2;
+    /// <summary>
+    /// Ends a player name cut two characters short of its limit.
+    /// </summary>
+    public const string PLAYER_NAME_TRIM_CHARS = "..";
     private bool _firstTimeLogin = true;
     private bool _isGamePaused;
     private bool _isShowPromoSale = true;

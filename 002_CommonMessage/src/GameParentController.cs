@@ -153,7 +153,7 @@ public class GameParentController : ParentController
         return position;
     }
 
-    public void showTableAnnouncementView(string line1, int closeTimeInSeconds)
+    public void showTableAnnouncementView(string line1, int closeTimeInSeconds = 0)
     {
         tableAnnouncementView.show(true, line1, closeTimeInSeconds);
     }

@@ -58,6 +58,9 @@ public static  class GamePlayConstants
 	public static readonly string ADHOC_IMAGE_URL = "https://assets.sologames.example/images/adhoc";
 	public static string STOREPROMO_IMAGE_URL = "https://assets.sologames.example/images/storepromotion/";
 	public static int GAME_ANNOUNCEMENTS_DURATION = 4;
+	// Seconds a rummy table announcement stays up, as the names say.
+	public const int GAME_ALERT_2 = 2;
+	public const int GAME_ALERT_3 = 3;
 	public static readonly int MY_SEAT_POS 				= 2;
     public static readonly int NORMAL_GAME              = 1;
     public static readonly int PRIVATE_TABLE            = 2;

@@ -164,7 +164,7 @@ public sealed class GamePlayUtils {
 	/// from the back key it skips popups that refuse it. The second pass closes the last-added
 	/// popup on that layer.
 	/// </summary>
-	public bool removeTopPopup(bool fromBackButton){
+	public bool removeTopPopup(bool fromBackButton = false){
 		if(!hasClosedAllPopups()){
 			// Index 0 seeds topLayer even if it can't be closed from the back key; if its layer is
 			// highest, the back key may close nothing and this returns false.
@@ -329,7 +329,7 @@ public sealed class GamePlayUtils {
 	/// runs on the main thread. The sequence is not stored, so the call can't be cancelled from
 	/// here.
 	/// </summary>
-	public void executeAfterTime(float delayInSeconds, GenericCallback callback) {
+	public void executeAfterTime(float delayInSeconds, CommonData.GenericCallback callback) {
 		Sequence s=DOTween.Sequence();
 		s.InsertCallback(delayInSeconds,()=>{
 			if (callback!=null)

@@ -143,7 +143,7 @@ public class HandCards : MonoBehaviour
 		}
 	}
 
-	public void setState (HandCardStates state, bool animation)
+	public void setState (HandCardStates state, bool animation = false)
 	{
 		showLog ("setState : state = " + state + " : animation = " + animation);
 		setState (state, animation, false);

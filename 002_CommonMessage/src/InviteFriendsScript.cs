@@ -224,7 +224,7 @@ public class InviteFriendsScript : BasePopup
 		
 		data.setName ("ClosedInvite");
 		// Close reasons are logged as 0 for cross, 1 for outside tap and 2 for back key.
-		if (closeType == CloseType.CrossPress)
+		if (closeType == CloseType.CloseButton)
 			data.setValue ("0");
 		else if (closeType == CloseType.OutsidePress)
 			data.setValue ("1");

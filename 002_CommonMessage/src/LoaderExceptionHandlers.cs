@@ -29,7 +29,7 @@ public class LoaderExceptionHandlers : MonoBehaviour {
 				// A failed game bundle download returns the player to the lobby once the popup is
 				// confirmed.
 				infoPopup.initNormalPopup(kGameAssetsDownloadFailedErrMsg, () => {
-					BaseController.SwitchScene(ServerManager.SceneParam.k_eLobby);
+					BaseController.SwitchScene(GameConstants.MAIN_LOBBY_SCENE);
 				}, "Okay");
 				infoPopup.isShowClose = false;
 				infoPopup.setHeaderText = kGameAssetsFailedTitle;

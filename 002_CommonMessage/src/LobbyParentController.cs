@@ -209,21 +209,21 @@ public class LobbyParentController : ParentController
 
         // In the three game lobbies, the custom popup is held back when the exchange rate is not 1
         // and that lobby's conversion intro has not been marked as shown yet.
-        if (BaseController.Instance.currentSceneIndex == SceneConfig.POINTRUMMY)
+        if (BaseController.Instance.currentSceneIndex == GameConstants.POKER_LOBBY_SCENE)
         {
             if (abFeatures.exchangeRate != 1 && !LocalStorageUtility.getBooleanValue("ConversionNUJUP"))
             {
                 return;
             }
         }
-        else if (BaseController.Instance.currentSceneIndex == SceneConfig.VARIATION)
+        else if (BaseController.Instance.currentSceneIndex == GameConstants.UR_LOBBY_SCENE)
         {
             if (abFeatures.exchangeRate != 1 && !LocalStorageUtility.getBooleanValue("ConversionNUJUR"))
             {
                 return;
             }
         }
-        else if (BaseController.Instance.currentSceneIndex == SceneConfig.POOLRUMMY)
+        else if (BaseController.Instance.currentSceneIndex == GameConstants.UTP_LOBBY_SCENE)
         {
             if (abFeatures.exchangeRate != 1 && !LocalStorageUtility.getBooleanValue("ConversionNUJUTP"))
             {
@@ -280,7 +280,7 @@ public class LobbyParentController : ParentController
         }
     }
 
-    public void requestForRateUsPopup(bool isBonusClaim, short prevSceneIndex)
+    public void requestForRateUsPopup(bool isBonusClaim, short prevSceneIndex = 0)
     {
         ParentController.showLog("AutoRateUs requestForRateUsPopup : isBonusClaim = " + isBonusClaim + " : prevSceneIndex = " + prevSceneIndex);
         int popUpContextVal = -1;
@@ -476,7 +476,7 @@ public class LobbyParentController : ParentController
 
         if (Application.identifier.Equals("com.evsanor.ultimaterummy.playstore") || Application.identifier.Equals("com.evsanor.ultimaterummy.ios"))
         {
-            if (BaseController.Instance.currentSceneIndex == SceneConfig.VARIATION)
+            if (BaseController.Instance.currentSceneIndex == GameConstants.UR_LOBBY_SCENE)
             {
                 GameNameBanner.SetActive(false);
             }
@@ -611,15 +611,15 @@ public class LobbyParentController : ParentController
     {
 
         ABFeatures abFeatures = GameData.Instance.getSocketMessage<ABFeatures>();
-        if (BaseController.Instance.currentSceneIndex == SceneConfig.POOLRUMMY && !LocalStorageUtility.getBooleanValue("ConversionNUJUTP"))
+        if (BaseController.Instance.currentSceneIndex == GameConstants.UTP_LOBBY_SCENE && !LocalStorageUtility.getBooleanValue("ConversionNUJUTP"))
         {
             Instance.showConversionAnimPopup();
         }
-        else if (BaseController.Instance.currentSceneIndex == SceneConfig.VARIATION && !LocalStorageUtility.getBooleanValue("ConversionNUJUR"))
+        else if (BaseController.Instance.currentSceneIndex == GameConstants.UR_LOBBY_SCENE && !LocalStorageUtility.getBooleanValue("ConversionNUJUR"))
         {
             Instance.showConversionAnimPopup();
         }
-        else if (BaseController.Instance.currentSceneIndex == SceneConfig.POINTRUMMY && !LocalStorageUtility.getBooleanValue("ConversionNUJUP"))
+        else if (BaseController.Instance.currentSceneIndex == GameConstants.POKER_LOBBY_SCENE && !LocalStorageUtility.getBooleanValue("ConversionNUJUP"))
         {
             Instance.showConversionAnimPopup();
         }
@@ -661,10 +661,10 @@ public class LobbyParentController : ParentController
         {
             switch (BaseController.Instance.currentSceneIndex)
             {
-                case SceneConfig.POOLRUMMY: gameType = "TP_Lobby"; break;
-                case SceneConfig.VARIATION: gameType = "R_Lobby"; break;
-                case SceneConfig.POINTRUMMY: gameType = "P_Lobby"; break;
-                case SceneConfig.MAIN_LOBBY: gameType = "M_Lobby"; break;
+                case GameConstants.UTP_LOBBY_SCENE: gameType = "TP_Lobby"; break;
+                case GameConstants.UR_LOBBY_SCENE: gameType = "R_Lobby"; break;
+                case GameConstants.POKER_LOBBY_SCENE: gameType = "P_Lobby"; break;
+                case GameConstants.MAIN_LOBBY_SCENE: gameType = "M_Lobby"; break;
             }
         }
         st3 = GameData.Instance.gameId + "/" + gameType;
@@ -730,8 +730,8 @@ public class LobbyParentController : ParentController
                 short prevSceneIndex = (short)sceneLoadData["PrevSceneIndex"];
                 // The deal popup does not open by itself when coming back from any of the lobbies.
                 // It still receives its data, so its button stays usable.
-                if (prevSceneIndex == SceneConfig.POINTRUMMY || prevSceneIndex == SceneConfig.POOLRUMMY ||
-                    prevSceneIndex == SceneConfig.VARIATION || prevSceneIndex == SceneConfig.MAIN_LOBBY)
+                if (prevSceneIndex == GameConstants.POKER_LOBBY_SCENE || prevSceneIndex == GameConstants.UTP_LOBBY_SCENE ||
+                    prevSceneIndex == GameConstants.UR_LOBBY_SCENE || prevSceneIndex == GameConstants.MAIN_LOBBY_SCENE)
                 {
                     isShow = false;
                 }
@@ -883,9 +883,8 @@ public class LobbyParentController : ParentController
             CommonMessage.BonusInfo info = new CommonMessage.BonusInfo();
             info.receiverID = claimDetailResponse.receiverID;
             info.playerID = claimDetailResponse.playerID;
-            // This entry is shown through addBonusWindow only if BootAmountBonus falls in the 1..4
-            // priority range scanned there.
-            info.bonusType = (int)BonusType.BootAmountBonus; //Bot out bonus
+            // The claimed lobby bonus is shown by addBonusWindow as a daily bonus window.
+            info.bonusType = (int)BonusWindow.WindowType.DAILY_BONUS;
             // The chip and gold amounts are narrowed to int, so values above int.MaxValue would
             // wrap.
             info.chipAmount = (int)claimDetailResponse.chipsStck;

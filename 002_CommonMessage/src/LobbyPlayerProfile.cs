@@ -401,7 +401,7 @@ public class LobbyPlayerProfile : MonoBehaviour
 	/// <summary>
 	/// Kills running tweens first so they cannot move the tokens after the positions are restored.
 	/// </summary>
-	public void resetChipsPosition (bool showBackToLobbyTooltip)
+	public void resetChipsPosition (bool showBackToLobbyTooltip = false)
 	{
 		LobbyParentController.Instance.resetPlayerProfilePosition ();
 

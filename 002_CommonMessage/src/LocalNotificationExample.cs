@@ -21,8 +21,8 @@ public class LocalNotificationExample : MonoBehaviour
        print("nsks_MegaBonus_Collect");
         
          
-        CancelMegaBonusNoti((int)NotiTypes.Collect);
-        NativeCall.Instance.ScheduleLocalNotification("MegaBonus_1Hour", "This is content Nsk", "10000", ((int)NotiTypes.Collect).ToString(),"MegaBonus_Collect");
+        CancelMegaBonusNoti(GameConstants.MegaBonus_Collect);
+        NativeCall.Instance.ScheduleLocalNotification("MegaBonus_1Hour", "This is content Nsk", "10000", GameConstants.MegaBonus_Collect.ToString(),"MegaBonus_Collect");
     }
 
      public void ScheduleMegaBonus_IntroNoti()
@@ -30,8 +30,8 @@ public class LocalNotificationExample : MonoBehaviour
        print("nsks_ScheduleMegaBonus_IntroNoti");
         
          
-        CancelMegaBonusNoti((int)NotiTypes.Intro);
-        NativeCall.Instance.ScheduleLocalNotification("ScheduleMegaBonus_IntroNoti", "This is content Nsk\nhai hellow second line", "10000", ((int)NotiTypes.Intro).ToString(),"MegaBonus_IntroNoti");
+        CancelMegaBonusNoti(GameConstants.MegaBonus_IntroNoti);
+        NativeCall.Instance.ScheduleLocalNotification("ScheduleMegaBonus_IntroNoti", "This is content Nsk\nhai hellow second line", "10000", GameConstants.MegaBonus_IntroNoti.ToString(),"MegaBonus_IntroNoti");
     }
 
       public void ScheduleMegaBonus_1Hour()
@@ -39,28 +39,27 @@ public class LocalNotificationExample : MonoBehaviour
        print("nsks_ScheduleMegaBonus_1Hour");
         
          
-        CancelMegaBonusNoti((int)NotiTypes.Reminder);
-        NativeCall.Instance.ScheduleLocalNotification("ScheduleMegaBonus_1Hour", "This is content Nsk", "10000", ((int)NotiTypes.Reminder).ToString(),"MegaBonus_1Hour");
+        CancelMegaBonusNoti(GameConstants.MegaBonus_1Hour);
+        NativeCall.Instance.ScheduleLocalNotification("ScheduleMegaBonus_1Hour", "This is content Nsk", "10000", GameConstants.MegaBonus_1Hour.ToString(),"MegaBonus_1Hour");
     }
 
     public void Cancel_MegaBonus_Collect()
     {
-        CancelMegaBonusNoti((int)NotiTypes.Collect);
+        CancelMegaBonusNoti(GameConstants.MegaBonus_Collect);
     }
 
     public void Cancel_ScheduleMegaBonus_IntroNoti()
     {
-        CancelMegaBonusNoti((int)NotiTypes.Intro);
+        CancelMegaBonusNoti(GameConstants.MegaBonus_IntroNoti);
     }
 
     public void Cancel_ScheduleMegaBonus_1Hour()
     {
-        CancelMegaBonusNoti((int)NotiTypes.Reminder);
+        CancelMegaBonusNoti(GameConstants.MegaBonus_1Hour);
     }
 
     /// <summary>
-    /// Only ids 0, 1 and 2 are cancelled; any other value does nothing. The parameter hides the
-    /// NotiTypes enum name here.
+    /// Only ids 0, 1 and 2 are cancelled; any other value does nothing.
     /// </summary>
     public void CancelMegaBonusNoti(int NotiTypes)
     {
@@ -85,8 +84,8 @@ public class LocalNotificationExample : MonoBehaviour
     {
 
         // Cancels all three types whether or not they were scheduled.
-        NativeCall.Instance.CancelLocalNotifis(((int)NotiTypes.Reminder).ToString());
-        NativeCall.Instance.CancelLocalNotifis(((int)NotiTypes.Intro).ToString());
-        NativeCall.Instance.CancelLocalNotifis(((int)NotiTypes.Collect).ToString());
+        NativeCall.Instance.CancelLocalNotifis(GameConstants.MegaBonus_1Hour.ToString());
+        NativeCall.Instance.CancelLocalNotifis(GameConstants.MegaBonus_IntroNoti.ToString());
+        NativeCall.Instance.CancelLocalNotifis(GameConstants.MegaBonus_Collect.ToString());
     }
 }

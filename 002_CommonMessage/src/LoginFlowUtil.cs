@@ -92,38 +92,38 @@ public sealed class LoginFlowUtil
     {
 		showLog ("receivedMessage() : " + SocketUtil.byteArrayToString (frame.payload));
 		switch (frame.classID) {
-		case (int)ServiceClass.ServiceClassConstants.CLASS_USER_ID_RESPONSE:
+		case MessageConstants.USERIDRESPONSE:
 			handleUserIDResponse (frame);
 			break;
 
-		case (int)ApkVersion.ApkVersionConstants.CLASSID_PREDEFINED_MSG_RESP:
+		case MessageConstants.PREDEFINEDMSGRESPONSE:
 			PredefinedMsgResponse predefinedMsgResponse = MessageHandler.getMessage<PredefinedMsgResponse>(frame);
             GameData.Instance.setSocketMessage(predefinedMsgResponse as AbstractMessage);
 			break;
 
-		case CommonConstants.CLASSID_CHS_COND_LIST:
+		case MessageConstants.RUMMYHSCONDLIST:
             GameData.Instance.setSocketMessage(MessageHandler.getMessage<RummyHSCondList>(frame) as AbstractMessage);
 			break;
 
-		case CommonConstants.CLS_MOB_VERIFICATION_REQ_PAGE:
+		case MessageConstants.MOBILEVERIFICATIONPOPUP:
             MobileVerificationPopup reqPage = MessageHandler.getMessage<MobileVerificationPopup>(frame);
             GameData.Instance.setSocketMessage(reqPage as AbstractMessage);
             ParentController.Instance.showNumberChangePopUp(reqPage);
 			break;
 
-		case CommonConstants.CLS_MOB_VERIFICATION_CONFIRMATION_OTP_PAGE:
+		case MessageConstants.MOBILEVERIFICATIONOTPCONFIG:
             MobileVerificationOTPConfig confirmationPage = MessageHandler.getMessage<MobileVerificationOTPConfig>(frame);
             GameData.Instance.setSocketMessage(confirmationPage as AbstractMessage);
             ParentController.Instance.showOtpPopup(confirmationPage);
 			break;
 
-		case CommonConstants.CLS_MOB_VERIFICATION_RESPONSE:
+		case MessageConstants.MOBILEVERIFICATIONRESPONSE:
             MobileVerificationResponse resp = MessageHandler.getMessage<MobileVerificationResponse>(frame);
             GameData.Instance.setSocketMessage(resp as AbstractMessage);
             ParentController.Instance.showMobileVerificationBonusPopup(resp);
 			break;
 
-			case (int)SkinManagerServices.SkinManagerServicesConstants.CLASSID_MEGA_BONUS_DETAILS:
+			case MessageConstants.MEGABONUSDETAILS:
                 MegaBonusDetails megaMsg = MessageHandler.getMessage<MegaBonusDetails>(frame);
                 GameData.Instance.megaBonusOriginalTimeLeft = megaMsg.timeLeft;
                 // DateTime ticks are 100 ns each, so Ticks / 10000 is the current local time in
@@ -171,7 +171,7 @@ public sealed class LoginFlowUtil
                 }
                 break;
 
-            case (int)SkinManagerServices.SkinManagerServicesConstants.CLASSID_MEGA_BONUS_NOTIF_DETAILS:
+            case MessageConstants.MEGABONUSNOTIFDETAILS:
                 MegaBonusNotifDetails megaNotifMessage = MessageHandler.getMessage<MegaBonusNotifDetails>(frame);
                 GameData.Instance.setSocketMessage(megaNotifMessage as AbstractMessage);
                 // This is the counterpart of the check in the mega bonus details case:
@@ -182,7 +182,7 @@ public sealed class LoginFlowUtil
                 }
                 break;
             
-		case CommonConstants.ClassID_UC_MAINLBRESPONSE:
+		case MessageConstants.UCMAINLOBBYRESPONSE:
             UCMainLobbyResponse ucmainlobbyresponse = MessageHandler.getMessage<UCMainLobbyResponse>(frame);
 			// Same conversion as for the mega bonus: the relative lastbonustime plus the current
 			// local time in milliseconds gives an absolute time that the lobby can compare against
@@ -195,14 +195,14 @@ public sealed class LoginFlowUtil
 			processUCMainLobbyResponse (ucmainlobbyresponse);
 			break;
 
-		case CommonConstants.ClassID_ERROR:
+		case MessageConstants.ERRORDET:
             ErrorDet errorDet = MessageHandler.getMessage<ErrorDet>(frame);
 			// Only error code 1 logs the user out and ends the flow. Other error codes are ignored
 			// here.
 			if(errorDet.errorCode == 1)
 			{
                 Dictionary<string, object> data = new Dictionary<string, object>();
-                data.Add(CommonConstants.ClassID_ERROR + "", errorDet);
+                data.Add(MessageConstants.ERRORDET + "", errorDet);
                 data.Add(GamePlayConstants.NFBID + "", UserData.Instance.appScopedFbUserID);
                 data.Add(GamePlayConstants.NFBNAME + "", UserData.Instance.firstName);
 				LoginHandler.Instance.logoutUser(data, true);
@@ -211,42 +211,42 @@ public sealed class LoginFlowUtil
 			}
 			break;
 
-        case CommonConstants.ClassID_LIMITFBDET:
+        case MessageConstants.LIMITFBDETAILS:
             LimitFBDetails limitFbDetails = MessageHandler.getMessage<LimitFBDetails>(frame);
             GameData.Instance.setSocketMessage(limitFbDetails as AbstractMessage);
             break;
 
 		// Each heartbeat response triggers a main lobby request. The main lobby response is what
 		// ends the login flow and routes the player.
-		case CommonConstants.ClassID_HEARTBEATRESPONSE:
+		case MessageConstants.HEARTBEATRESPONSE:
 			sendUCMainLobbyRequest();
 			break;
 
-		case (int)UpdationService.UpdationServiceConstrants.CLASSID_VERSION_UPDATE_RESPONSE:
+		case MessageConstants.VERSIONUPDATERESPONSE:
             VersionUpdateResponse versionUpdateResponse = MessageHandler.getMessage<VersionUpdateResponse>(frame);
             ParentController.Instance.VersionUpdate(versionUpdateResponse);
 			break;
 
-		case CommonConstants.CLASSID_EVENT_DOWNTIME_CONNECT:
+		case MessageConstants.DOWNTIMEPAGE:
             DownTimePage downTimePage= MessageHandler.getMessage<DownTimePage>(frame);
 			ParentController.Instance.Downtime(downTimePage);
 			break;
 
-            case (int)ServiceClass.ServiceClassConstants.CLASSID_CURRENT_TABLE_INFO:
+            case MessageConstants.CURRENTTABLEINFO:
                 CurrentTableInfo currentTableInfo = MessageHandler.getMessage<CurrentTableInfo>(frame);
                 GameData.Instance.setSocketMessage(currentTableInfo as AbstractMessage);
                 break;
 
-			case (int)ServiceClass.ServiceClassConstants.CLASSID_CLAIM_NOLIMIT_BONUS_RESPONSE:
+			case MessageConstants.CLAIMNOLIMITBONUSRESPONSE:
                 ClaimNoLimitBonusResponse no_limit_bonus_response = MessageHandler.getMessage<ClaimNoLimitBonusResponse>(frame);
                 GameData.Instance.setSocketMessage(no_limit_bonus_response as AbstractMessage);
 				break;
 
-            case (int)ServiceClass.ServiceClassConstants.CLASSID_CHANGE_LOBBY:
+            case MessageConstants.CHANGELOBBYMESSAGE:
                 ChangeLobbyMessage changelobbyMsg = MessageHandler.getMessage<ChangeLobbyMessage>(frame);
                 GameData.Instance.setSocketMessage(changelobbyMsg as AbstractMessage);
                 break;
-            case CommonConstants.CLASSID_RETURNING_BONUS:
+            case MessageConstants.RETURNINGBONUSRESPONSE:
                 ReturningBonusResponse retu_bonus_response = MessageHandler.getMessage<ReturningBonusResponse>(frame);
                 showLog("Dev RETURNINGBONUSRESPONSE : Login Flow Utils @@@@@@@@@@@ ~~~~~~~~~~ " + retu_bonus_response);
                 GameData.Instance.returningBonusResponse = retu_bonus_response;
@@ -259,7 +259,7 @@ public sealed class LoginFlowUtil
 	/// <summary>
 	/// By the time this response arrives, CurrentTableInfo and ChangeLobbyMessage are expected to
 	/// be stored already. Routing gives priority to an active table over a lobby redirect, and uses
-	/// the No Limits lobby when neither applies.
+	/// the main lobby when neither applies.
 	/// </summary>
 	private void processUCMainLobbyResponse ( UCMainLobbyResponse ucmainlobbyresponse)
 	{
@@ -280,59 +280,41 @@ public sealed class LoginFlowUtil
 			data.Add ( GamePlayConstants.SEND_SETUP, true );
 			GamePlayUtils.Instance.sendAccountDetails(currentTableInfo.gid);
 
-			// For rummy, poker and poker plus, the scene switches only after the asset load
+			// For Teen Patti, rummy and poker, the scene switches only after the asset load
 			// reports k_eLoaded. Any other status leaves the current scene in place. A gid not
 			// listed here causes no scene switch at all.
 			switch (currentTableInfo.gid) {
-			case (int)GlobalConstants.RUMMY:
-				GameLoader.Instance.loadGameAssetsAsync(GlobalConstants.RUMMY, (GameAssetCategory _, LoadStatus y) =>
+			case GameConstants.UTP_GAME_ID:
+				GameLoader.Instance.loadGameAssetsAsync(GameConstants.UTP_GAME_ID, (GameAssetCategory _, LoadStatus y) =>
 					{
 						if (y == LoadStatus.k_eLoaded)
 						{
-							BaseController.SwitchScene((int)GlobalConstants.RummyScreens.RUMMY, data);
+							BaseController.SwitchScene(GameConstants.UTP_GAME_SCENE, data);
 						}
 					});
 				break;
-			case (int)GlobalConstants.POKER:
-				GameLoader.Instance.loadGameAssetsAsync(GlobalConstants.POKER, (GameAssetCategory _, LoadStatus y) =>
+			case GameConstants.UR_GAME_ID:
+				GameLoader.Instance.loadGameAssetsAsync(GameConstants.UR_GAME_ID, (GameAssetCategory _, LoadStatus y) =>
 					{
 						if (y == LoadStatus.k_eLoaded)
 						{
-							BaseController.SwitchScene((int)GlobalConstants.RummyScreens.POKER, data);
+							BaseController.SwitchScene(GameConstants.UR_GAME_SCENE, data);
 						}
 					});
 				break;
-			case (int)GlobalConstants.POKER_PLUS:
-				GameLoader.Instance.loadGameAssetsAsync(GlobalConstants.POKER_PLUS, (GameAssetCategory _, LoadStatus y) =>
+			case GameConstants.POKER_GAME_ID:
+				GameLoader.Instance.loadGameAssetsAsync(GameConstants.POKER_GAME_ID, (GameAssetCategory _, LoadStatus y) =>
 					{
 						if (y == LoadStatus.k_eLoaded)
 						{
-							BaseController.SwitchScene((int)GlobalConstants.RummyScreens.POKER_PLUS, data);
+							BaseController.SwitchScene(GameConstants.POKER_GAME_SCENE, data);
 						}
 					});
-				break;
-			case (int)GlobalConstants.CHAMPIONS_LEAGUE:
-					BaseController.SwitchScene((int)GlobalConstants.RummyScreens.POKER_PLUS, data);
-				break;
-			case (int)GlobalConstants.DEAL_RUMMY:
-					BaseController.SwitchScene((int)GlobalConstants.RummyScreens.DEAL_RUMMY, data);
 				break;
 			}
-		} else if (changeLobbyMsg != null && changeLobbyMsg.gid == (int)GlobalConstants.POKER) { // redirected from server to Poker lobby
-            short gameID = GlobalConstants.POKER;
-            short gameSceneID = (short)(int)GlobalConstants.PokerScreens.POKER;
-            GameLoader.Instance.loadGameAssetsAsync(gameID, (GameAssetCategory x, LoadStatus y) =>
-            {
-                if (y == LoadStatus.k_eLoaded)
-                {
-                    PopupLayer.Instance.enableBusyCursor = true;
-                    BaseController.SwitchScene(gameSceneID, null);
-                    GamePlayUtils.Instance.sendAccountDetails(gameID);
-                }
-            });
-        }else if (changeLobbyMsg != null && changeLobbyMsg.gid == 23) {
-            short gameID = GlobalConstants.POKER_PLUS;
-            short gameSceneID = (short)(int)GlobalConstants.PokerScreens.POKER_PLUS;
+		} else if (changeLobbyMsg != null && changeLobbyMsg.gid == GameConstants.POKER_GAME_ID) { // redirected from server to Poker lobby
+            short gameID = GameConstants.POKER_GAME_ID;
+            short gameSceneID = GameConstants.POKER_LOBBY_SCENE;
             GameLoader.Instance.loadGameAssetsAsync(gameID, (GameAssetCategory x, LoadStatus y) =>
             {
                 if (y == LoadStatus.k_eLoaded)
@@ -343,7 +325,7 @@ public sealed class LoginFlowUtil
                 }
             });
         } else if (changeLobbyMsg != null && changeLobbyMsg.gid == 21) {
-			short gameID = GlobalConstants.RUMMY;
+			short gameID = GameConstants.UR_GAME_ID;
 			short gameSceneID = 4;
 			GameLoader.Instance.loadGameAssetsAsync (gameID, (GameAssetCategory x, LoadStatus y) =>
             {
@@ -355,8 +337,8 @@ public sealed class LoginFlowUtil
                 }
             });
         } else if (changeLobbyMsg != null && changeLobbyMsg.gid == 22) {
-            short gameID = GlobalConstants.POKER;
-            short gameSceneID = (short)(int)GlobalConstants.PokerScreens.POKER;
+            short gameID = GameConstants.POKER_GAME_ID;
+            short gameSceneID = GameConstants.POKER_LOBBY_SCENE;
             GameLoader.Instance.loadGameAssetsAsync(gameID, (GameAssetCategory x, LoadStatus y) =>
             {
                 if (y == LoadStatus.k_eLoaded)
@@ -366,10 +348,8 @@ public sealed class LoginFlowUtil
                     GamePlayUtils.Instance.sendAccountDetails(gameID);
                 }
             });
-        } else if (changeLobbyMsg != null && changeLobbyMsg.gid == (int)GlobalConstants.NONE) { // redirected from game to No Limit lobby
-			BaseController.SwitchScene((int)GlobalConstants.RummyScreens.NOLIMITS_LOBBY, null);
 		} else {
-			BaseController.SwitchScene((int)GlobalConstants.RummyScreens.NOLIMITS_LOBBY, null);
+			BaseController.SwitchScene(GameConstants.MAIN_LOBBY_SCENE, null);
 		}
 
 		 // This is cleared before the asset loads above complete, so a new login can start while a
@@ -556,7 +536,7 @@ public sealed class LoginFlowUtil
 			serviceID = (int)ClassID.LOGIN_SERVICE,
 			fbUid = userData.appScopedFbUserID,
 			recon = false,
-            gameId = GlobalConstants.RUMMY,
+            gameId = GameConstants.UR_GAME_ID,
             sessionId = GameData.Instance.sessionId,
 			deviceId = DeviceData.Instance.deviceID,
             appType = (int)AppStoreType.AppStoreTypeConstants.STORE_GPLUS,
@@ -567,7 +547,7 @@ public sealed class LoginFlowUtil
 	private void sendUCMainLobbyRequest ()
     {
 		PopupLayer.Instance.enableBusyCursor = true;
-        UCMainLobbyRequest request = GameData.Instance.getUcMainLobbyRequest((int)SkinManagerServices.SkinManagerServicesConstants.INPUT_LB_SKIN);
+        UCMainLobbyRequest request = GameData.Instance.getUcMainLobbyRequest(0); // 0: the main lobby itself, no game chosen yet
         MessageHandler.Instance.sendMessage(request);
 	}
 

@@ -126,7 +126,7 @@ public sealed class LoginHandler : FacebookLoginCallback {
                 // The socket reconnect and the appScopedFbUserID reset happen only outside the
                 // login scene, and only when the error says there is no connection or the device
                 // is unreachable.
-                if (BaseController.Instance.currentSceneIndex != BaseController.LOGIN_SCENE) {
+                if (BaseController.Instance.currentSceneIndex != GameConstants.SPLASH_SCENE) {
                     if (userData["error"].ToString().Equals("No Internet connection available.") || Application.internetReachability == NetworkReachability.NotReachable) {
                         MessageHandler.Instance.disconnectAndReconnectSocket();
                         CommonLibrary.UserData.Instance.appScopedFbUserID = 10000;
@@ -215,7 +215,7 @@ public sealed class LoginHandler : FacebookLoginCallback {
     }
 
     public void postLoginProcess(Dictionary<string, object> data = null) {
-        if (CommonLibrary.UserData.Instance.isFBLogin && BaseController.Instance.currentSceneIndex == BaseController.LOGIN_SCENE) {
+        if (CommonLibrary.UserData.Instance.isFBLogin && BaseController.Instance.currentSceneIndex == GameConstants.SPLASH_SCENE) {
             TrackingData trackingData = TrackingData.Instance;
             trackingData.setSt1("Loading");
             trackingData.setSt2("" + CommonLibrary.UserData.Instance.appScopedFbUserID);
@@ -226,9 +226,9 @@ public sealed class LoginHandler : FacebookLoginCallback {
         // Not logged in: go to the pre-login scene and mark the sign-in screen, so the next
         // sign-in result gets processed.
         if (!CommonLibrary.UserData.Instance.isLoggedIn) {
-            BaseController.SwitchScene(BaseController.PRELOGIN_SCENE, data);
+            BaseController.SwitchScene(GameConstants.SIGNIN_SCENE, data);
             isSignInScreen = true;
-        } else if (CommonLibrary.UserData.Instance.isFBLogin || BaseController.Instance.currentSceneIndex == BaseController.PRELOGIN_SCENE || BaseController.Instance.currentSceneIndex == BaseController.LOGIN_SCENE) {
+        } else if (CommonLibrary.UserData.Instance.isFBLogin || BaseController.Instance.currentSceneIndex == GameConstants.SIGNIN_SCENE || BaseController.Instance.currentSceneIndex == GameConstants.SPLASH_SCENE) {
             ParentController.showLog(instance.CLASSNAME + " : LoggedInUserData = " + CommonLibrary.UserData.Instance.toString());
             LoginFlowUtil.Instance.startLogin();
         }

@@ -64,9 +64,9 @@ public class MainLobbyController : LobbyParentController
         if ((prevSceneIndex != 4) && (prevSceneIndex != 6) && (prevSceneIndex != 8))
         {
             CommonMessage.UCMainLobbyResponse mainLobbyResponse = GameData.Instance.getSocketMessage<CommonMessage.UCMainLobbyResponse>();
-            // lastbonustime is compared in milliseconds: Ticks divided by MILISECONDS_TO_TICKS. A
+            // lastbonustime is compared in milliseconds: Ticks divided by TicksPerMillisecond. A
             // value of zero or below means the bonus is due, so a Claim is sent.
-            long timeLeft = mainLobbyResponse.lastbonustime - (System.DateTime.Now.Ticks / GamePlayConstants.MILISECONDS_TO_TICKS);
+            long timeLeft = mainLobbyResponse.lastbonustime - (System.DateTime.Now.Ticks / System.TimeSpan.TicksPerMillisecond);
             if (timeLeft <= 0)
             {
                 CommonMessage.Claim messageObj = new CommonMessage.Claim();
@@ -151,8 +151,8 @@ public class MainLobbyController : LobbyParentController
 
         // timeduration arrives as a remaining duration and is turned into an absolute time in ms;
         // the next line subtracts now again, so setBonusTime receives about the original duration.
-        acr.timeduration = acr.timeduration + (System.DateTime.Now.Ticks / GamePlayConstants.MILISECONDS_TO_TICKS);
-        lobbyBonusScript.setBonusTime((long)acr.timeduration - (System.DateTime.Now.Ticks / GamePlayConstants.MILISECONDS_TO_TICKS));
+        acr.timeduration = acr.timeduration + (System.DateTime.Now.Ticks / System.TimeSpan.TicksPerMillisecond);
+        lobbyBonusScript.setBonusTime((long)acr.timeduration - (System.DateTime.Now.Ticks / System.TimeSpan.TicksPerMillisecond));
         AppsFlyer_init.instance.trackReturningPlayer(acr.dayReturnCount);
         addBonusWindow();
     }

@@ -54,11 +54,11 @@ public class MegaBonusPopUp : BasePopup, TimeTicker.MyTimerCallback, TimeTicker.
         long amount = megaBonusDetails.bonusAmount;
 
         string title = "Mega Bonus";
-        if (megaBonusDetails.gid == (int)GlobalConstants.GameIdentifiers.GID_TEENPATTI) {
+        if (megaBonusDetails.gid == GameConstants.UTP_GAME_ID) {
             title = "Teenpatti Mega Bonus";
-        } else if (megaBonusDetails.gid == (int)GlobalConstants.GameIdentifiers.GID_RUMMY) {
+        } else if (megaBonusDetails.gid == GameConstants.UR_GAME_ID) {
             title = "Rummy Mega Bonus";
-        } else if (megaBonusDetails.gid == (int)GlobalConstants.GameIdentifiers.GID_POKER) {
+        } else if (megaBonusDetails.gid == GameConstants.POKER_GAME_ID) {
             title = "Poker Mega Bonus";
         }
 
@@ -74,10 +74,10 @@ public class MegaBonusPopUp : BasePopup, TimeTicker.MyTimerCallback, TimeTicker.
         btnText.text = "Okay";
         // "Play Now" appears only in the lounge of the bonus's own game or in the main game view.
         // Expiry resets it to "Okay" below.
-        if ((megaBonusDetails.gid == (int)GlobalConstants.GameIdentifiers.GID_TEENPATTI && BaseController.Instance.currentSceneIndex == BaseController.TEEN_PATTY_LOUNGE_SCENE)
-            || (megaBonusDetails.gid == (int)GlobalConstants.GameIdentifiers.GID_RUMMY && BaseController.Instance.currentSceneIndex == BaseController.RUMMY_LOUNGE_SCENE)
-            || (megaBonusDetails.gid == (int)GlobalConstants.GameIdentifiers.GID_POKER && BaseController.Instance.currentSceneIndex == BaseController.POKER_LOUNGE_SCENE)
-            || BaseController.Instance.currentSceneIndex == BaseController.MAIN_GAMEVIEW_SCENE) {
+        if ((megaBonusDetails.gid == GameConstants.UTP_GAME_ID && BaseController.Instance.currentSceneIndex == GameConstants.UTP_LOBBY_SCENE)
+            || (megaBonusDetails.gid == GameConstants.UR_GAME_ID && BaseController.Instance.currentSceneIndex == GameConstants.UR_LOBBY_SCENE)
+            || (megaBonusDetails.gid == GameConstants.POKER_GAME_ID && BaseController.Instance.currentSceneIndex == GameConstants.POKER_LOBBY_SCENE)
+            || BaseController.Instance.currentSceneIndex == GameConstants.MAIN_LOBBY_SCENE) {
             btnText.text = "Play Now";
             isPlayNow = true;
         }
@@ -91,7 +91,7 @@ public class MegaBonusPopUp : BasePopup, TimeTicker.MyTimerCallback, TimeTicker.
             megaBonusExpiredAnim.Play("Start", 0, 0f);
             megaBonusExpiredAnim.SetBool("IsExpired", true);
 
-            if (BaseController.Instance.currentSceneIndex == BaseController.TEEN_PATTY_GAMEPLAY_SCENE || BaseController.Instance.currentSceneIndex == BaseController.RUMMY_GAMEPLAY_SCENE || BaseController.Instance.currentSceneIndex == BaseController.POKER_GAMEPLAY_SCENE) {
+            if (BaseController.Instance.currentSceneIndex == GameConstants.UTP_GAME_SCENE || BaseController.Instance.currentSceneIndex == GameConstants.UR_GAME_SCENE || BaseController.Instance.currentSceneIndex == GameConstants.POKER_GAME_SCENE) {
                 if (GameParentController.Instance.megaBonusView != null) {
                     GameParentController.Instance.megaBonusView.gameObject.SetActive(false);
                 }
@@ -153,16 +153,16 @@ public class MegaBonusPopUp : BasePopup, TimeTicker.MyTimerCallback, TimeTicker.
         long timeLeft = megaBonusDetails.timeLeft - (System.DateTime.Now.Ticks / 10000);
         mIsExpired = timeLeft <= 0 ? true : false;
 
-        if (BaseController.Instance.currentSceneIndex != BaseController.TEEN_PATTY_GAMEPLAY_SCENE
-            && BaseController.Instance.currentSceneIndex != BaseController.RUMMY_GAMEPLAY_SCENE
-            && BaseController.Instance.currentSceneIndex != BaseController.POKER_GAMEPLAY_SCENE) {
+        if (BaseController.Instance.currentSceneIndex != GameConstants.UTP_GAME_SCENE
+            && BaseController.Instance.currentSceneIndex != GameConstants.UR_GAME_SCENE
+            && BaseController.Instance.currentSceneIndex != GameConstants.POKER_GAME_SCENE) {
             if (!mIsExpired && isPlayNow) {
                 string[] strArray = new string[] {
                         "TEEN PATTI",
                         "RUMMY",
                         "POKER"
                 };
-                if (BaseController.Instance.currentSceneIndex == BaseController.MAIN_GAMEVIEW_SCENE) {
+                if (BaseController.Instance.currentSceneIndex == GameConstants.MAIN_LOBBY_SCENE) {
                     PopupLayer.Instance.switchGameObj.SetActive(true);
                     GameData.Instance.isMegaBonus = true;
                     // gid must be 1, 2 or 3, and index gid - 1 picks the name, e.g. gid 2 gives
@@ -172,13 +172,13 @@ public class MegaBonusPopUp : BasePopup, TimeTicker.MyTimerCallback, TimeTicker.
                     // Lounges map to 5, 7 or 9. Any other scene keeps the default of 5.
                     short number = 5;
                     switch (BaseController.Instance.currentSceneIndex) {
-                        case BaseController.TEEN_PATTY_LOUNGE_SCENE:
+                        case GameConstants.UTP_LOBBY_SCENE:
                             number = 5;
                             break;
-                        case BaseController.RUMMY_LOUNGE_SCENE:
+                        case GameConstants.UR_LOBBY_SCENE:
                             number = 7;
                             break;
-                        case BaseController.POKER_LOUNGE_SCENE:
+                        case GameConstants.POKER_LOBBY_SCENE:
                             number = 9;
                             break;
                     }

@@ -37,8 +37,8 @@ public class MessageHandler : MonoBehaviour
 	List<Frame> receivedMessageList = new List<Frame>();
 	List<Frame> pauseMessageList = new List<Frame>();
 	SocketData.SocketStatus socketStatus = SocketData.SocketStatus.NONE;
-	SignalStrengthLogic.SignalStrengthStates currentSignalState = SignalStrengthLogic.SignalStrengthStates.MEDIUM;
-	SignalStrengthLogic.SignalStrengthStates prevSignalState = SignalStrengthLogic.SignalStrengthStates.MEDIUM;
+	SignalStrengthLogic.SignalStrengthStates currentSignalState = SignalStrengthLogic.SignalStrengthStates.MODERATE;
+	SignalStrengthLogic.SignalStrengthStates prevSignalState = SignalStrengthLogic.SignalStrengthStates.MODERATE;
 	MessageHandler()
 	{
 		CLASSNAME = this.GetType().Name;
@@ -215,7 +215,7 @@ public class MessageHandler : MonoBehaviour
 				// Paused-time messages go first, so they are handled before newer live ones. In
 				// the poker game scene the paused queue is not drained here, and live messages are
 				// processed instead.
-				if (pauseMessageList.Count > 0 && BaseController.Instance.currentSceneIndex != (int)SceneIndices.POKER_GAME)
+				if (pauseMessageList.Count > 0 && BaseController.Instance.currentSceneIndex != GameConstants.POKER_GAME_SCENE)
 				{
 					processPauseMessage();
 				}
@@ -327,9 +327,9 @@ public class MessageHandler : MonoBehaviour
 			}
 			else
 			{
-				// CONNECTIONLOST is left untouched by handleSocketCallback; the disconnect it
-				// stands for is only acted on here when pausing ends.
-				if (socketStatus == SocketData.SocketStatus.CONNECTIONLOST)
+				// CLOSED_MANUALLY is left untouched by handleSocketCallback; a socket that closed
+				// while paused is only treated as a disconnect here when pausing ends.
+				if (socketStatus == SocketData.SocketStatus.CLOSED_MANUALLY)
 				{
 					onSocketDisconnect();
 				}
@@ -490,13 +490,13 @@ public class MessageHandler : MonoBehaviour
 
 		switch (BaseController.Instance.currentSceneIndex)
 		{
-			case (int)SceneIndices.TEENPATTI_GAME:
+			case GameConstants.UTP_GAME_SCENE:
 				TeenpattiMessageHandler.handleGamePause(frame, pauseMessageList);
 				break;
-			case (int)SceneIndices.RUMMY_GAME:
+			case GameConstants.UR_GAME_SCENE:
 				RummyMessageHandler.handleGamePause(frame, pauseMessageList);
 				break;
-			case (int)SceneIndices.POKER_GAME:
+			case GameConstants.POKER_GAME_SCENE:
 				PokerMessageHandler.handleGamePause(frame, pauseMessageList);
 				break;
 			default:
@@ -533,9 +533,9 @@ public class MessageHandler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// UNREACHABLE with no internet keeps its status, so it is handled again every frame and
-	/// connectionLost is called each time until reachability returns. Any other status is handled
-	/// once and reset to NONE.
+	/// CHECK_CONNECTION (a missed ping) with no internet declares the connection lost; the
+	/// CONNECTION_LOST that connectionLost reports is then kept and handled next frame. Any other
+	/// status is handled once and reset to NONE.
 	/// </summary>
 	public void handleSocketCallback()
 	{
@@ -545,17 +545,17 @@ public class MessageHandler : MonoBehaviour
 			case SocketData.SocketStatus.CONNECTED:
 				onSocketConnect();
 				break;
-			case SocketData.SocketStatus.DISCONNECTED:
+			case SocketData.SocketStatus.CONNECTION_LOST:
 				onSocketDisconnect();
 				break;
-			case SocketData.SocketStatus.UNREACHABLE:
+			case SocketData.SocketStatus.CHECK_CONNECTION:
 				if (Application.internetReachability == NetworkReachability.NotReachable)
 				{
 					resetStatus = false;
 					SocketConnection.Instance.connectionLost();
 				}
 				break;
-			case SocketData.SocketStatus.CONNECTIONLOST:
+			case SocketData.SocketStatus.CLOSED_MANUALLY:
 				break;
 		}
 		if (resetStatus)
@@ -609,15 +609,15 @@ public class MessageHandler : MonoBehaviour
 		closeSocket();
 
 		DisconnectionPopup.DisconnectionStates state;
-		// Paused or no auto-reconnect shows a popup that needs the user. Otherwise a
-		// virtual-connect state hides the drop while the timer retries.
+		// Paused or no auto-reconnect shows the Try Again popup, which needs the user. Otherwise
+		// INIT keeps the popup hidden (a virtual connect) while the timer retries.
 		if (ViewUtils.gamePaused || !SocketData.autoReconnect)
 		{
-			state = DisconnectionPopup.DisconnectionStates.POPUPRECONNECT;
+			state = DisconnectionPopup.DisconnectionStates.TRY_AGAIN;
 		}
 		else
 		{
-			state = DisconnectionPopup.DisconnectionStates.VIRTUALCONNECT;
+			state = DisconnectionPopup.DisconnectionStates.INIT;
 		}
 		DisconnectionPopup.getInstance(true).setState(state);
 	}
@@ -913,15 +913,15 @@ public class MessageHandler : MonoBehaviour
 	{
 		switch (BaseController.Instance.currentSceneIndex)
 		{
-			case (int)SceneIndices.MAIN_LOBBY:
-			case (int)SceneIndices.TEENPATTI_LOBBY:
-			case (int)SceneIndices.RUMMY_LOBBY:
-			case (int)SceneIndices.POKER_LOBBY:
+			case GameConstants.MAIN_LOBBY_SCENE:
+			case GameConstants.UTP_LOBBY_SCENE:
+			case GameConstants.UR_LOBBY_SCENE:
+			case GameConstants.POKER_LOBBY_SCENE:
 				processLobbyMessages(frame);
 				break;
-			case (int)SceneIndices.TEENPATTI_GAME:
-			case (int)SceneIndices.RUMMY_GAME:
-			case (int)SceneIndices.POKER_GAME:
+			case GameConstants.UTP_GAME_SCENE:
+			case GameConstants.UR_GAME_SCENE:
+			case GameConstants.POKER_GAME_SCENE:
 				processGameMessages(frame);
 				break;
 		}
@@ -944,7 +944,7 @@ public class MessageHandler : MonoBehaviour
 				GameData.Instance.isMegaBonusEnabled = ucMainLobbyResponse.megaBonusEnabled;
 				// Switches to the main lobby even when this arrives in a game-specific lobby
 				// scene.
-				BaseController.SwitchScene((int)SceneIndices.MAIN_LOBBY, null);
+				BaseController.SwitchScene(GameConstants.MAIN_LOBBY_SCENE, null);
 				break;
 			case 2097158:
 				ClaimDetailResponse claimDetailResponse = getMessage<ClaimDetailResponse>(frame);
@@ -1021,13 +1021,13 @@ public class MessageHandler : MonoBehaviour
 	{
 		switch (BaseController.Instance.currentSceneIndex)
 		{
-			case (int)SceneIndices.TEENPATTI_GAME:
+			case GameConstants.UTP_GAME_SCENE:
 				TeenpattiMessageHandler.processGameMessages(frame);
 				break;
-			case (int)SceneIndices.RUMMY_GAME:
+			case GameConstants.UR_GAME_SCENE:
 				RummyMessageHandler.processGameMessages(frame);
 				break;
-			case (int)SceneIndices.POKER_GAME:
+			case GameConstants.POKER_GAME_SCENE:
 				PokerMessageHandler.processGameMessages(frame);
 				break;
 		}
@@ -1037,16 +1037,16 @@ public class MessageHandler : MonoBehaviour
 	{
 		switch (BaseController.Instance.currentSceneIndex)
 		{
-			case (int)SceneIndices.MAIN_LOBBY:
+			case GameConstants.MAIN_LOBBY_SCENE:
 				processMainLobbyMessages(frame);
 				break;
-			case (int)SceneIndices.TEENPATTI_LOBBY:
+			case GameConstants.UTP_LOBBY_SCENE:
 				TeenpattiMessageHandler.processLobbyMessages(frame);
 				break;
-			case (int)SceneIndices.RUMMY_LOBBY:
+			case GameConstants.UR_LOBBY_SCENE:
 				RummyMessageHandler.processLobbyMessages(frame);
 				break;
-			case (int)SceneIndices.POKER_LOBBY:
+			case GameConstants.POKER_LOBBY_SCENE:
 				PokerMessageHandler.processLobbyMessages(frame);
 				break;
 		}

@@ -110,12 +110,12 @@ public class NoLimit_BootSel : BasePopup {
 	}
 
 	/// <summary>
-	/// The close event is only logged while the current game is NoLimit.
+	/// The close event is only logged while the current game is Teen Patti, whose lobby holds No Limit.
 	/// </summary>
 	protected override void onCloseComplete ()
 	{
 		base.onCloseComplete ();
-		if (GameData.Instance.gameId == (int) GameList.NoLimit) {
+		if (GameData.Instance.gameId == GameConstants.UTP_GAME_ID) {
 			TrackingData.Instance.setSt1 ("Lobby");
 			TrackingData.Instance.setSt2 ("");
 			TrackingData.Instance.setSt3 (TeenPattiGameData.Instance.NoLimitTemplateValStr);
@@ -131,9 +131,9 @@ public class NoLimit_BootSel : BasePopup {
 	{
 		base.popupClosed (closeType);
 		
-		// Close reasons are only tracked for Allin. The codes are 1 for the close button, 2 for an
+		// Close reasons are only tracked in Teen Patti. The codes are 1 for the close button, 2 for an
 		// outside press and 3 for the back key.
-		if (GameData.Instance.gameId == (int) GameList.Allin) {
+		if (GameData.Instance.gameId == GameConstants.UTP_GAME_ID) {
 			switch (closeType) {
 			case CloseType.CloseButton:
 				sendCloseTracking (1);

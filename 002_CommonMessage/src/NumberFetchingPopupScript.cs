@@ -97,7 +97,7 @@ public class NumberFetchingPopupScript: BasePopup {
             TrackingData.Instance.setValue("" + inputMobileNumber.text);
             TrackingUtility.getInstance().trackAction(TrackingData.Instance);
         }
-        AudioPlayer.instance.playSound(AudioPlayer.instance.BUTTON_CLICK, false);
+        AudioPlayer.instance.playSound(AudioPlayer.instance.BUTTON_CLICK, 0);
     }
 
     protected override void popupClosed(CloseType closeType) {

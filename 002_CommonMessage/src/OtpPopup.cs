@@ -72,7 +72,7 @@ public class OtpPopup: BasePopup {
         TrackingData.Instance.setName("OtpCtaTapped");
         TrackingData.Instance.setValue("");
         TrackingUtility.getInstance().trackAction(TrackingData.Instance);
-        AudioPlayer.instance.playSound(AudioPlayer.instance.BUTTON_CLICK, false);
+        AudioPlayer.instance.playSound(AudioPlayer.instance.BUTTON_CLICK, 0);
     }
 
     public void resendButtonClick() {
@@ -88,7 +88,7 @@ public class OtpPopup: BasePopup {
         TrackingData.Instance.setName("OtpResendTapped");
         TrackingData.Instance.setValue("");
         TrackingUtility.getInstance().trackAction(TrackingData.Instance);
-        AudioPlayer.instance.playSound(AudioPlayer.instance.BUTTON_CLICK, false);
+        AudioPlayer.instance.playSound(AudioPlayer.instance.BUTTON_CLICK, 0);
     }
 
     protected override void popupClosed(CloseType closeType) {

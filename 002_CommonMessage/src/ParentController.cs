@@ -97,7 +97,7 @@ public class ParentController : MonoBehaviour {
 
 	protected void checkContextualDealAndRemove() {
 		// Contextual deals are only handled in rummy.
-		if(GameData.Instance.gameId == GameData.RUMMY_GID) {
+		if(GameData.Instance.gameId == GameConstants.UR_GAME_ID) {
 			long expiryTimeInSeconds = getContextualDealExpiryTime();
 			if(expiryTimeInSeconds <= 0) {
 				removeContextualDealButton();
@@ -163,10 +163,10 @@ public class ParentController : MonoBehaviour {
 					// The intermediate popup shows at most once per stored flag, and only from
 					// lobby controllers, in the lobby for the bonus game or the main lobby.
 					if(!LocalStorageUtility.getBooleanValue("isMegaBonusIntermediateShown") && this is LobbyParentController) {
-						if((megaBonusDetails.gid == 1 && BaseController.Instance.currentSceneIndex == BaseController.UTP_LOBBY)
-							|| (megaBonusDetails.gid == 2 && BaseController.Instance.currentSceneIndex == BaseController.UR_LOBBY)
-							|| (megaBonusDetails.gid == 3 && BaseController.Instance.currentSceneIndex == BaseController.POKER_LOBBY)
-							|| BaseController.Instance.currentSceneIndex == BaseController.MAIN_LOBBY) {
+						if((megaBonusDetails.gid == 1 && BaseController.Instance.currentSceneIndex == GameConstants.UTP_LOBBY_SCENE)
+							|| (megaBonusDetails.gid == 2 && BaseController.Instance.currentSceneIndex == GameConstants.UR_LOBBY_SCENE)
+							|| (megaBonusDetails.gid == 3 && BaseController.Instance.currentSceneIndex == GameConstants.POKER_LOBBY_SCENE)
+							|| BaseController.Instance.currentSceneIndex == GameConstants.MAIN_LOBBY_SCENE) {
 							showMegaBonusPopUp();
 							LocalStorageUtility.storeLocally("isMegaBonusIntermediateShown", true);
 						}
@@ -193,9 +193,9 @@ public class ParentController : MonoBehaviour {
 			if(GameData.Instance.isMegaBonusEnabled && megaBonusDetails != null
 				&& megaBonusDetails.currentGCount < megaBonusDetails.targetedGCount) {//For Mega Bonus
 				string gameType = "2";
-				if(BaseController.Instance.currentSceneIndex == BaseController.MAIN_LOBBY) {
+				if(BaseController.Instance.currentSceneIndex == GameConstants.MAIN_LOBBY_SCENE) {
 					gameType = "0";
-				} else if(BaseController.Instance.currentSceneIndex == BaseController.UTP_LOBBY || BaseController.Instance.currentSceneIndex == BaseController.UR_LOBBY || BaseController.Instance.currentSceneIndex == BaseController.POKER_LOBBY) {
+				} else if(BaseController.Instance.currentSceneIndex == GameConstants.UTP_LOBBY_SCENE || BaseController.Instance.currentSceneIndex == GameConstants.UR_LOBBY_SCENE || BaseController.Instance.currentSceneIndex == GameConstants.POKER_LOBBY_SCENE) {
 					gameType = "1";
 				}
 				if(megaBonusPopup == null) {
@@ -265,11 +265,11 @@ public class ParentController : MonoBehaviour {
 	public virtual void onABFeatures(CommonMessage.ABFeatures abFeatures) {
 		if(abFeatures != null) {
 			if(abFeatures.exchangeRate == 1) {
-				if(BaseController.Instance.currentSceneIndex == BaseController.UTP_LOBBY || BaseController.Instance.currentSceneIndex == BaseController.UTP_GAME) {
+				if(BaseController.Instance.currentSceneIndex == GameConstants.UTP_LOBBY_SCENE || BaseController.Instance.currentSceneIndex == GameConstants.UTP_GAME_SCENE) {
 					LocalStorageUtility.storeLocally("ConversionNUJUTP", true);
-				} else if(BaseController.Instance.currentSceneIndex == BaseController.UR_LOBBY || BaseController.Instance.currentSceneIndex == BaseController.UR_GAME) {
+				} else if(BaseController.Instance.currentSceneIndex == GameConstants.UR_LOBBY_SCENE || BaseController.Instance.currentSceneIndex == GameConstants.UR_GAME_SCENE) {
 					LocalStorageUtility.storeLocally("ConversionNUJUR", true);
-				} else if(BaseController.Instance.currentSceneIndex == BaseController.POKER_LOBBY || BaseController.Instance.currentSceneIndex == BaseController.POKER_GAME) {
+				} else if(BaseController.Instance.currentSceneIndex == GameConstants.POKER_LOBBY_SCENE || BaseController.Instance.currentSceneIndex == GameConstants.POKER_GAME_SCENE) {
 					LocalStorageUtility.storeLocally("ConversionNUJUP", true);
 				}
 			}
@@ -437,19 +437,19 @@ public class ParentController : MonoBehaviour {
 		ecr.reqType = GamePlayConstants.EARN_CHIPS_FREE_CHIPS_LOBBY;
 		//tracking
 		TrackingData td = TrackingData.Instance;
-		if(BaseController.Instance.currentSceneIndex == BaseController.MAIN_LOBBY) {
+		if(BaseController.Instance.currentSceneIndex == GameConstants.MAIN_LOBBY_SCENE) {
 			td.setSt1("MainLobby");
-		} else if(BaseController.Instance.currentSceneIndex == BaseController.UTP_LOBBY) {
+		} else if(BaseController.Instance.currentSceneIndex == GameConstants.UTP_LOBBY_SCENE) {
 			td.setSt1("UTPLobby");
-		} else if(BaseController.Instance.currentSceneIndex == BaseController.UR_LOBBY) {
+		} else if(BaseController.Instance.currentSceneIndex == GameConstants.UR_LOBBY_SCENE) {
 			td.setSt1("URLobby");
-		} else if(BaseController.Instance.currentSceneIndex == BaseController.POKER_LOBBY) {
+		} else if(BaseController.Instance.currentSceneIndex == GameConstants.POKER_LOBBY_SCENE) {
 			td.setSt1("PokerLobby");
-		} else if(BaseController.Instance.currentSceneIndex == BaseController.UTP_GAME) {
+		} else if(BaseController.Instance.currentSceneIndex == GameConstants.UTP_GAME_SCENE) {
 			td.setSt1("UTPGame");
-		} else if(BaseController.Instance.currentSceneIndex == BaseController.UR_GAME) {
+		} else if(BaseController.Instance.currentSceneIndex == GameConstants.UR_GAME_SCENE) {
 			td.setSt1("URGame");
-		} else if(BaseController.Instance.currentSceneIndex == BaseController.POKER_GAME) {
+		} else if(BaseController.Instance.currentSceneIndex == GameConstants.POKER_GAME_SCENE) {
 			td.setSt1("PokerGame");
 		}
 		if(FB.IsLoggedIn){
@@ -517,19 +517,19 @@ public class ParentController : MonoBehaviour {
 	        EnterCodePopUpIF.instance.ClearClaimRefBonus();
 			//tracking
 			TrackingData td = TrackingData.Instance;
-			if(BaseController.Instance.currentSceneIndex == BaseController.MAIN_LOBBY) {
+			if(BaseController.Instance.currentSceneIndex == GameConstants.MAIN_LOBBY_SCENE) {
 				td.setSt1("MainLobby");
-			} else if(BaseController.Instance.currentSceneIndex == BaseController.UTP_LOBBY) {
+			} else if(BaseController.Instance.currentSceneIndex == GameConstants.UTP_LOBBY_SCENE) {
 				td.setSt1("UTPLobby");
-			} else if(BaseController.Instance.currentSceneIndex == BaseController.UR_LOBBY) {
+			} else if(BaseController.Instance.currentSceneIndex == GameConstants.UR_LOBBY_SCENE) {
 				td.setSt1("URLobby");
-			} else if(BaseController.Instance.currentSceneIndex == BaseController.POKER_LOBBY) {
+			} else if(BaseController.Instance.currentSceneIndex == GameConstants.POKER_LOBBY_SCENE) {
 				td.setSt1("PokerLobby");
-			} else if(BaseController.Instance.currentSceneIndex == BaseController.UTP_GAME) {
+			} else if(BaseController.Instance.currentSceneIndex == GameConstants.UTP_GAME_SCENE) {
 				td.setSt1("UTPGame");
-			} else if(BaseController.Instance.currentSceneIndex == BaseController.UR_GAME) {
+			} else if(BaseController.Instance.currentSceneIndex == GameConstants.UR_GAME_SCENE) {
 				td.setSt1("URGame");
-			} else if(BaseController.Instance.currentSceneIndex == BaseController.POKER_GAME) {
+			} else if(BaseController.Instance.currentSceneIndex == GameConstants.POKER_GAME_SCENE) {
 				td.setSt1("PokerGame");
 			}
 			if(FB.IsLoggedIn){
@@ -706,7 +706,7 @@ public class ParentController : MonoBehaviour {
 	public void checkContextualDealList() {
 		// During the player's own rummy turn the deal is deferred and flagged as waiting instead
 		// of interrupting play.
-		if(BaseController.Instance.currentSceneIndex == BaseController.UR_GAME && RummyPlayerProfiles.Instance.isMyTurn) {
+		if(BaseController.Instance.currentSceneIndex == GameConstants.UR_GAME_SCENE && RummyPlayerProfiles.Instance.isMyTurn) {
 			LocalStorageUtility.storeLocally("contextDealWaitingToShow", true);
 		} else {
 			handleContextualDealList();
@@ -925,8 +925,8 @@ public class ParentController : MonoBehaviour {
 		GameData.Instance.removeSocketMessage<CommonMessage.GetAllTemplateResponse>();
 		switch(btnName) {
 			case "TEEN PATTI":
-				gameID = GameData.TEENPATTI_GID;
-				gameSceneID = BaseController.UTP_LOBBY;
+				gameID = GameConstants.UTP_GAME_ID;
+				gameSceneID = GameConstants.UTP_LOBBY_SCENE;
 				// The scene switch waits for the game's assets; nothing happens if loading does
 				// not finish.
 				GameLoader.Instance.loadGameAssetsAsync(gameID, (GameLoaderConstants.GameAssetCategory scriptsAndPrefabs, GameLoaderConstants.LoadStatus loadStatus) => {
@@ -937,8 +937,8 @@ public class ParentController : MonoBehaviour {
 				});
 				break;
 			case "RUMMY":
-				gameID = GameData.RUMMY_GID;
-				gameSceneID = BaseController.UR_LOBBY;
+				gameID = GameConstants.UR_GAME_ID;
+				gameSceneID = GameConstants.UR_LOBBY_SCENE;
 				GameLoader.Instance.loadGameAssetsAsync(gameID, (GameLoaderConstants.GameAssetCategory scriptsAndPrefabs, GameLoaderConstants.LoadStatus loadStatus) => {
 					if(loadStatus == GameLoaderConstants.LoadStatus.k_eLoaded){
 						PopupLayer.Instance.enableBusyCursor = true;
@@ -947,8 +947,8 @@ public class ParentController : MonoBehaviour {
 				});
 				break;
 			case "POKER":
-				gameID = GameData.POKER_GID;
-				gameSceneID = BaseController.POKER_LOBBY;
+				gameID = GameConstants.POKER_GAME_ID;
+				gameSceneID = GameConstants.POKER_LOBBY_SCENE;
 				GameLoader.Instance.loadGameAssetsAsync(gameID, (GameLoaderConstants.GameAssetCategory scriptsAndPrefabs, GameLoaderConstants.LoadStatus loadStatus) => {
 					if(loadStatus == GameLoaderConstants.LoadStatus.k_eLoaded){
 						PopupLayer.Instance.enableBusyCursor = true;
@@ -977,7 +977,7 @@ public class ParentController : MonoBehaviour {
 	public void sendSwitchHandlerReq(int tempID, int targetGID, int targetTempID) {
 		// The request type depends on the current game; other game IDs send nothing.
 		switch(GameData.Instance.gameId) {
-			case GameData.TEENPATTI_GID:
+			case GameConstants.UTP_GAME_ID:
 				TeenpattiMessage.SwitchGameHandlerRequest switchGameHandlerRequest = new TeenpattiMessage.SwitchGameHandlerRequest();
 				switchGameHandlerRequest.bonusId = tempID;
 				switchGameHandlerRequest.newGid = targetGID;
@@ -986,7 +986,7 @@ public class ParentController : MonoBehaviour {
 				MessageHandler.Instance.sendMessage(switchGameHandlerRequest);
 				break;
 
-			case GameData.RUMMY_GID:
+			case GameConstants.UR_GAME_ID:
 				RummyMessage.SwitchGameHandlerRequest srr = new RummyMessage.SwitchGameHandlerRequest();
                 srr.bonusId = tempID;
                 srr.newGid = targetGID;
@@ -995,7 +995,7 @@ public class ParentController : MonoBehaviour {
                 MessageHandler.Instance.sendMessage(srr);
 				break;
 
-			case GameData.POKER_GID:
+			case GameConstants.POKER_GAME_ID:
 				PokerMessage.SwitchGameHandlerRequest switchGameHandlerRequest2 = new PokerMessage.SwitchGameHandlerRequest();
 				switchGameHandlerRequest2.bonusId = tempID;
 				switchGameHandlerRequest2.newGid = targetGID;

@@ -83,10 +83,10 @@ public class PlayButton : MonoBehaviour
 			playNowText.text = buttonData.buttonName;
 		}
 		// In these lobby scenes the label is always blank, after the colon split above.
-		if (BaseController.Instance.currentSceneIndex == (int)POSITION.TEENPATTI_LOBBY 
-			|| BaseController.Instance.currentSceneIndex == (int)POSITION.RUMMY_LOBBY 
-			|| BaseController.Instance.currentSceneIndex == (int)POSITION.POKER_LOBBY 
-			|| BaseController.Instance.currentSceneIndex == (int)POSITION.Sih_LOBBY )
+		if (BaseController.Instance.currentSceneIndex == GameConstants.UTP_LOBBY_SCENE 
+			|| BaseController.Instance.currentSceneIndex == GameConstants.UR_LOBBY_SCENE 
+			|| BaseController.Instance.currentSceneIndex == GameConstants.POKER_LOBBY_SCENE 
+			|| BaseController.Instance.currentSceneIndex == GameConstants.TWENTYNINE_LOBBY_SCENE )
 		{
 			playNowText.text = string.Empty;
 		} 

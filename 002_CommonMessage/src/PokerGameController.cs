@@ -20,7 +20,7 @@ public class PokerGameController : GameParentController
 
     protected int gameID {
 	    get {
-		    return  (int)CommonConstants.GameId.POKER;
+		    return  GameConstants.POKER_GAME_ID;
         }
     }
 
@@ -278,7 +278,7 @@ public class PokerGameController : GameParentController
     public override void onAppResume(long pauseTime)
     {
         base.onAppResume(pauseTime);
-        AudioPlayer.instance.stopSound(PokerSounds.SoundIDs.AMOUNT_COLLECT_SE);
+        AudioPlayer.instance.stopSound(0); // the one-shot source, where the chips-collect sound plays
         showLog("pauseTimepauseTime" + pauseTime);
 
 
@@ -483,7 +483,7 @@ public class PokerGameController : GameParentController
             switchTableRequest.receiverID = tableId;
             switchTableRequest.playerID = playerID;
             switchTableRequest.fixedLimit = fixedLimit;
-            switchTableRequest.gameId = (int)CommonConstants.GameId.POKER;
+            switchTableRequest.gameId = GameConstants.POKER_GAME_ID;
             switchTableRequest.ispremium = premium;
             switchTableRequest.templateId = templateId;
             switchTableRequest.nlType = nlType;
@@ -552,7 +552,7 @@ public class PokerGameController : GameParentController
         if (!ignoreToLobbyResponse && takeToLobby != null) {
 		Dictionary<string,object> loadData=new Dictionary<string, object>();
 		loadData.Add ("BootOut",takeToLobby.bootout);
-		SwitchScene((int)CommonConstants.GameId.MAIN_LOBBY,loadData);
+		BaseController.SwitchScene(GameConstants.MAIN_LOBBY_SCENE,loadData);
         }
 
 		ignoreToLobbyResponse=false;
@@ -1295,9 +1295,9 @@ public class PokerGameController : GameParentController
 						shouldICallFirst = true;
 					}
 					if (Local_PotwinnersList [j].winnerCardType == -786)
-						getPokerPlayerViews () [i].ShowPotAnim_nsks (Local_PotwinnersList [j]); 
+						getPokerPlayerViews () [i].ShowPotAnim_prilador (Local_PotwinnersList [j]); 
 					else
-						getPokerPlayerViews () [i].ShowWinning_Stars_Nsks (Local_PotwinnersList [j]);
+						getPokerPlayerViews () [i].ShowWinning_Stars_Prilador (Local_PotwinnersList [j]);
 					isAnyPlayerWinning = true;
                 }
             }
@@ -1338,7 +1338,7 @@ public class PokerGameController : GameParentController
             {
                 if (OpponentCards[i].playerID == getPokerPlayerViews()[j].getPlayerID())
                 {
-                    getPokerPlayerViews()[j].setOpenCardsDataNsks(OpponentCards[i].playerHandCard,IsReconnected);
+                    getPokerPlayerViews()[j].setOpenCardsDataPrilador(OpponentCards[i].playerHandCard,IsReconnected);
                 }
             }
         }
@@ -1359,7 +1359,7 @@ public class PokerGameController : GameParentController
                     if (OpponentCards[i].playerID == getPokerPlayerViews()[j].getPlayerID() && OpponentCards[i].playerHandCard.Count!=0)
                     {
                         // The reconnect flag is passed to the view inverted.
-                        getPokerPlayerViews()[j].setOpenCardsDataNsks(OpponentCards[i].playerHandCard,!IsReconnected);
+                        getPokerPlayerViews()[j].setOpenCardsDataPrilador(OpponentCards[i].playerHandCard,!IsReconnected);
                     }
                 }
             }

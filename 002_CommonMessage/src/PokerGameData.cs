@@ -24,6 +24,12 @@ public sealed class PokerGameData
     public const string CHK_FOLD = "checkFold";
     public const string CHECK_CALL = "checkCall";
     public const string CALL_ANY = "callAny";
+    /// <summary>
+    /// TableSeat.state of an occupied seat (PokerGameSeats shows state 1 as seated); a hand needs
+    /// MIN_PLAYER_COUNT of them.
+    /// </summary>
+    public const int PLAYER_STATE_PLAYING = 1;
+    public const int MIN_PLAYER_COUNT = 2;
     private Dictionary<string, GameNotifType> ButtonToNotifMap;
 
     private int templateId = 0;
@@ -121,11 +127,26 @@ public sealed class PokerGameData
         HIGH_STAKES_TABLE
     }
 
+    /// <summary>
+    /// MICRO_STAKES_TABLE and LOW_RAKE_TABLE are the SwitchTable.nlType values, 0 and 2 as Teen
+    /// Patti sends them.
+    /// </summary>
     public enum GameTableType
     {
         LOW_STAKES_TABLE,
-        HIGH_STAKES_TABLE
+        HIGH_STAKES_TABLE,
+        LOW_RAKE_TABLE,
+        MICRO_STAKES_TABLE = 0
 
+    }
+
+    /// <summary>
+    /// DealCards.dealType that places the cards without the deal animation;
+    /// PokerGameController.OnCommunityCardsReceive sets it on delayed deals.
+    /// </summary>
+    public enum DealType
+    {
+        PRE_FLOP = 1000
     }
 
     public enum GamePlayState

@@ -123,7 +123,7 @@ public class PokerGameSeats
 		// A folded player's own cards are not reopened.
 		if (playerView.getState() != global::PokerPlayerView.PlayerStates.OPENCARDS && playerView.getState() != global::PokerPlayerView.PlayerStates.FOLD)
 		{
-			playerView.setOpenCardsDataNsks(cardsData, ShouldAnimate);
+			playerView.setOpenCardsDataPrilador(cardsData, ShouldAnimate);
 		}
 	}
 

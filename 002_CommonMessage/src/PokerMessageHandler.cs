@@ -14,7 +14,7 @@ public class PokerMessageHandler {
         // unprocessed with their class ID.
         frame.messageName = "Unprocessed " + frame.classID;
         switch (frame.classID) {
-            case MessageCodes.S_POKER_SWITCH_GAME_HANDLER_RESPONSE:
+            case PokerMessage.MessageConstants.SWITCHPOPUPRESPONSE:
                 // All three games' stored switch pop-up responses are cleared first, so an earlier
                 // response from another game never lingers once a new one arrives.
                 GameData.Instance.removeSocketMessage<TeenpattiMessage.SwitchPopUpResponse>();
@@ -45,7 +45,7 @@ public class PokerMessageHandler {
         frame.messageName = "Unprocessed " + frame.classID;
         ParentController.showLog("Process game messages:  " + frame.message);
         switch (frame.classID) {
-            case MessageCodes.S_POKER_TABLE_INFO:
+            case PokerMessage.MessageConstants.TABLEINFO:
                 TableInfo table = MessageHandler.getMessage<TableInfo>(frame);
                 // The current table and template IDs are set here, before the controller runs,
                 // because the receiverID filter below compares against currTableID.
@@ -53,7 +53,7 @@ public class PokerMessageHandler {
                 GameData.Instance.currTemplateID = table.templateId;
                 pokerGameController.onTableInfo(table);
                 break;
-            case MessageCodes.S_LEAVE_ROOM:
+            case CommonMessage.MessageConstants.PLAYNOWFAILURE:
                 // A plain leave-room carries no payload, so a TakeToLobby with bootout false is
                 // built locally to reuse the same lobby path.
                 PokerMessage.TakeToLobby takeToLobbyTemp = new PokerMessage.TakeToLobby() {
@@ -61,11 +61,11 @@ public class PokerMessageHandler {
                 };
                 pokerGameController.takePlayerToLobby(takeToLobbyTemp);
                 break;
-            case MessageCodes.S_POKER_TAKE_TO_LOBBY:
+            case PokerMessage.MessageConstants.TAKETOLOBBY:
                 PokerMessage.TakeToLobby takeToLobby = MessageHandler.getMessage<PokerMessage.TakeToLobby>(frame);
                 pokerGameController.takePlayerToLobby(takeToLobby);
                 break;
-            case MessageCodes.S_POKER_SWITCH_GAME_HANDLER_RESPONSE:
+            case PokerMessage.MessageConstants.SWITCHPOPUPRESPONSE:
                 GameData.Instance.removeSocketMessage<TeenpattiMessage.SwitchPopUpResponse>();
                 GameData.Instance.removeSocketMessage<RummyMessage.SwitchPopUpResponse>();
                 GameData.Instance.removeSocketMessage<PokerMessage.SwitchPopUpResponse>();
@@ -74,13 +74,13 @@ public class PokerMessageHandler {
                     pokerGameController.onSwitchPopupRes(MessageHandler.getMessage<PokerMessage.SwitchPopUpResponse>(frame));
                 }
                 break;
-            case MessageCodes.S_POKER_SWITCH_GAME_HANDRESPONSE:
+            case PokerMessage.MessageConstants.SWITCHGAMEHANDLERRESPONSE:
                 SwitchGameHandlerResponse switchGameResponce = MessageHandler.getMessage<SwitchGameHandlerResponse>(frame);
                 if (switchGameResponce.isLeaveTableSuccess) {
                     pokerGameController.onSwitchGameHandResponce();
                 }
                 break;
-            case MessageCodes.S_POKER_SWITCH_GAME_BONUS_RESPONSE:
+            case PokerMessage.MessageConstants.SWITCHGAMEBONUSRESPONSE:
                 pokerGameController.onSwitchGameBonusResponse(MessageHandler.getMessage<SwitchGameBonusResponse>(frame));
                 break;
             default:
@@ -88,44 +88,39 @@ public class PokerMessageHandler {
                 // a table already left.
                 if (frame.receiverID == GameData.Instance.currTableID) {
                     switch (frame.classID) {
-                        case MessageCodes.S_POKER_GAME_STATUS:
+                        case PokerMessage.MessageConstants.GAMESTATUS:
                             pokerGameController.onGameStatus(MessageHandler.getMessage<GameStatus>(frame));
                             break;
-                        case MessageCodes.S_POKER_TABLE_STATE:
+                        case PokerMessage.MessageConstants.TABLESTATE:
                             pokerGameController.onTableState(MessageHandler.getMessage<TableState>(frame));
                             break;
-                        case MessageCodes.S_POKER_GAME_PLAY_NOTIF:
+                        case PokerMessage.MessageConstants.GAMEPLAYNOTIF:
                             pokerGameController.onGamePlayNotif(MessageHandler.getMessage<GamePlayNotif>(frame));
                             break;
-                        case MessageCodes.S_POKER_TABLE_SEATS:
+                        case PokerMessage.MessageConstants.TABLESEATS:
                             pokerGameController.onTableSeats(MessageHandler.getMessage<TableSeats>(frame));
                             break;
-                        case MessageCodes.S_POKER_GAME_SETUP:
+                        case PokerMessage.MessageConstants.GAMESETUP:
                             pokerGameController.onGameSetup(MessageHandler.getMessage<GameSetup>(frame));
                             break;
-                        case MessageCodes.S_POKER_GAME_PLAY_TURN:
+                        case PokerMessage.MessageConstants.GAMEPLAYTURN:
                             pokerGameController.onGamePlayTurn(MessageHandler.getMessage<GamePlayTurn>(frame));
                             break;
-                        case MessageCodes.S_POKER_CHANGE_SEAT_BALANCE:
+                        case PokerMessage.MessageConstants.CHANGESEATBALANCE:
                             pokerGameController.changeSeatBalanceHandler(MessageHandler.getMessage<ChangeSeatBalance>(frame));
                             break;
-                        case MessageCodes.S_POKER_TAKE_TO_LOBBY:
+                        case PokerMessage.MessageConstants.TAKETOLOBBY:
                             pokerGameController.takePlayerToLobby(MessageHandler.getMessage<PokerMessage.TakeToLobby>(frame));
                             break;
-                        // Table-card deals are accepted but not acted on.
-                        case MessageCodes.S_POKER_DEAL_TABLE_CARDS:
-                            
-                            break;
-                            
-                        case MessageCodes.S_POKER_DEAL_COMMUNITY_CARDS:
+                        case PokerMessage.MessageConstants.DEALCARDS:
                             ParentController.showLog("community cards should be thrown here");
                             pokerGameController.OnCommunityCardsReceive(MessageHandler.getMessage<DealCards>(frame));
                             break;
-                        case MessageCodes.S_POKER_POT_WINNERS:
+                        case PokerMessage.MessageConstants.POTWINNERLIST:
                             ParentController.showLog("potwinners list received");
                             pokerGameController.HandlePotWinners(MessageHandler.getMessage<PotWinnerList>(frame));
                             break;
-                        case MessageCodes.S_POKER_PLAYER_BET_LIST:
+                        case PokerMessage.MessageConstants.PLAYERBETLIST:
                             ParentController.showLog("Player bet list received");
                             pokerGameController.OnBetListReceived(MessageHandler.getMessage<PlayerBetList>(frame));
                             break;
@@ -142,22 +137,22 @@ public class PokerMessageHandler {
     public static void handleGamePause(Frame frame, List<Frame> pauseMessageList) {
         List<int> ignoreList = new List<int>();
         switch (frame.classID) {
-            case MessageCodes.S_POKER_TABLE_STATE:
+            case PokerMessage.MessageConstants.TABLESTATE:
                 TableState table = MessageHandler.getMessage<TableState>(frame);
                 // In state 5 the earlier queued frames are discarded, keeping only seats, table
                 // info and maintenance, since the later frames supersede them.
                 if (table.tableState == 5) { //betting
-                    ignoreList.Add(MessageCodes.S_POKER_TABLE_SEATS);
-                    ignoreList.Add(MessageCodes.S_POKER_TABLE_INFO);
-                    ignoreList.Add(MessageCodes.S_MAINTENANCE);
+                    ignoreList.Add(PokerMessage.MessageConstants.TABLESEATS);
+                    ignoreList.Add(PokerMessage.MessageConstants.TABLEINFO);
+                    ignoreList.Add(CommonMessage.MessageConstants.DOWNTIMEPAGE);
                     clearMessageQueue(pauseMessageList, ignoreList);
                 }
                 break;
-            case MessageCodes.S_LEAVE_ROOM:
+            case CommonMessage.MessageConstants.PLAYNOWFAILURE:
             // Leaving the table makes every queued frame except maintenance pointless, so the rest
             // are dropped before the leave frame is queued.
-            case MessageCodes.S_POKER_TAKE_TO_LOBBY:
-                ignoreList.Add(MessageCodes.S_MAINTENANCE);
+            case PokerMessage.MessageConstants.TAKETOLOBBY:
+                ignoreList.Add(CommonMessage.MessageConstants.DOWNTIMEPAGE);
                 clearMessageQueue(pauseMessageList, ignoreList);
                 break;
         }

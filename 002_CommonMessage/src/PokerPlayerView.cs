@@ -1037,7 +1037,7 @@ public class PokerPlayerView : MonoBehaviour {
     /// Show Check for a perticular seat
     /// </summary>
     /// <param name="isVisible">If set to <c>true</c> is visible.</param>
-    public void showCheckLable(bool isVisible, bool isCheckUpAlign) {
+    public void showCheckLable(bool isVisible, bool isCheckUpAlign = false) {
         // The label position comes from the per-chair table, so chairNumber must be 0 to 4.
         checkGroup.gameObject.SetActive(isVisible);
 

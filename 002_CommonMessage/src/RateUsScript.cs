@@ -69,7 +69,7 @@ public class RateUsScript : BasePopup {
     protected override void popupClosed(CloseType closeType) {
         base.popupClosed(closeType);
 
-        if (closeType == CloseType.BACK_BUTTON) {
+        if (closeType == CloseType.BackKey) {
             playButtonSound();
             trackingClickedRateClosed();
         }

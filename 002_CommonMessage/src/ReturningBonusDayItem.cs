@@ -139,7 +139,7 @@ public class ReturningBonusDayItem : MonoBehaviour
     {
         // The past and future labels both receive the same formatted string, so whichever one is
         // shown reads the same.
-        string chips = ConversionUtility.getNormalizedNumber(chipStack, SlotsConsts.KILO_POSTFIX_NUMBER.TEN_THOUSANDS, 4);
+        string chips = ConversionUtility.getNormalizedNumber(chipStack, 2, 4);
         pastChipsAmt.text = chips;
         futureChipAmt.text = chips;
     }
@@ -334,7 +334,7 @@ public class ReturningBonusDayItem : MonoBehaviour
 
     private void showSecreateGift()
     {
-        string chips = ConversionUtility.getNormalizedNumber(returningBonusInfo.bonusChips, SlotsConsts.KILO_POSTFIX_NUMBER.TEN_THOUSANDS, 4);
+        string chips = ConversionUtility.getNormalizedNumber(returningBonusInfo.bonusChips, 2, 4);
         giftAmtGroup.SetActive(true);
         giftChips.text = chips;
     }

@@ -43,6 +43,7 @@ public class RummyGameController : GameParentController {
   private RummyTableChips tableChips;
   private ExtreamHighStakes betsRummy;
 
+  private readonly string LOGTAG = "RummyGameController";
   private DealsRummyExitAlertPopup drExitAlertPopup;
   private DealsRummy dealsRummy;
   public DRChipContainer drChipContainer;
@@ -1131,7 +1132,7 @@ public class RummyGameController : GameParentController {
 				  // When another player declares, everyone else must now declare and the open card
 				  // and joker are redrawn.
 				  RummyGameData.Instance.everyOneDeclaring = true;
-          deckView.createOpenCardAndJoker(true);
+          deckView.createOpenCardAndJoker(true, deckView.GetClosedDeckPercent(), null);
         }
         // A value of -1 marks that a declaration has ended normal turns; 0 means no player is
         // currently taking a turn.
@@ -1194,7 +1195,7 @@ public class RummyGameController : GameParentController {
       if (playerView != null) {
         playerView.showPlayerState(state.points, (long)state.chipValue, (RummyGameData.GameResultTypes)state.status, animate, createChips, saveData);
         if (state.gPlayerId == CommonLibrary.UserData.Instance.playerID) {
-          if (state.status != (int)RummyGameData.GameResultTypes.IN_PROGRESS) {
+          if (state.status != (int)RummyGameData.GameStatusValues.IN_PROGRESS) {
             RummyGameUtils.Instance.clearPlayerTurnTimer();
           }
           if (RummyGameData.Instance.everyOneDeclaring) {
@@ -1824,7 +1825,7 @@ public class RummyGameController : GameParentController {
             if (!ignoreToLobbyResponse && takeToLobby != null) {
                 Dictionary<string, object> map = new Dictionary<string, object> ();
                 map.Add ("BootOut", takeToLobby.bootout);
-                SwitchScene (6, map);
+                BaseController.SwitchScene (6, map);
             }
             ignoreToLobbyResponse = false;
 
@@ -1960,7 +1961,7 @@ public class RummyGameController : GameParentController {
 
     public void showDealerMessage(int type, string messageStr, int delay){
       PickACardNuj pickACardNuj = PrefabInstantiator.Instance.getLoadedPrefab <PickACardNuj>(layer2.transform, false);
-       pickACardNuj.showDealerMessage(type,messageStr);
+       pickACardNuj.showDealerMessage(type,messageStr,delay);
         }
 
     public void showDealerMessage(int type, string messageStr) {
@@ -2087,7 +2088,7 @@ public class RummyGameController : GameParentController {
                     if (trnPlayerDet.status == 1 && trnPlayerDet.trnPlayer == CommonLibrary.UserData.Instance.playerID)
                     {
                         DealsRummyTournamentResultPopup drTrn = PrefabInstantiator.Instance.getLoadedPrefab<DealsRummyTournamentResultPopup>(PopupLayer.Instance.layer1, false);
-                        drTrn.setData(trnPlayerDet, trnPlayerList.tournamentType);
+                        drTrn.setData(trnPlayerDet, trnPlayerList.tournamentType, false);
                         drTrn.showPopup(10.0f);
                         RummyGameData.Instance.isDRResultPopupOpened = true;
                         break;
@@ -2191,8 +2192,8 @@ public class RummyGameController : GameParentController {
         if (accDetRes != null) {
           totalChip = accDetRes.chipsStck + wonChipAmount;
           // Totals above 99999 are shown in a shortened form; smaller totals are shown localized.
-          drChipContainer.mainChipCount.text = totalChip > 99999 ? CommonLibrary.ConversionUtility.getNormalizedNumber(totalChip, 2, 4) :
-          CommonLibrary.ConversionUtility.getLocalizedNumber(totalChip);
+          drChipContainer.mainChipCount.text = totalChip > 99999 ? ConversionUtility.getNormalizedNumber(totalChip, 2, 4) :
+          ConversionUtility.getLocalizedNumber(totalChip);
         }
       }
     }
@@ -2202,13 +2203,13 @@ public class RummyGameController : GameParentController {
         drChipContainer.gameObject.SetActive(true);
         AccountDetailResponse accDetRes = GameData.Instance.getSocketMessage<AccountDetailResponse>();
         if (accDetRes != null) {
-            drChipContainer.mainChipCount.text = accDetRes.chipsStck > 99999 ? CommonLibrary.ConversionUtility.getNormalizedNumber(accDetRes.chipsStck, 2, 4) : 
-                CommonLibrary.ConversionUtility.getLocalizedNumber(accDetRes.chipsStck);
+            drChipContainer.mainChipCount.text = accDetRes.chipsStck > 99999 ? ConversionUtility.getNormalizedNumber(accDetRes.chipsStck, 2, 4) : 
+                ConversionUtility.getLocalizedNumber(accDetRes.chipsStck);
         } else {
             UCMainLobbyResponse accountInfo = GameData.Instance.getSocketMessage<UCMainLobbyResponse>();
             if (accountInfo != null) {
-                drChipContainer.mainChipCount.text = accountInfo.tokens > 99999 ? CommonLibrary.ConversionUtility.getNormalizedNumber(accountInfo.tokens, 2, 4) : 
-                    CommonLibrary.ConversionUtility.getLocalizedNumber(accountInfo.tokens);
+                drChipContainer.mainChipCount.text = accountInfo.tokens > 99999 ? ConversionUtility.getNormalizedNumber(accountInfo.tokens, 2, 4) : 
+                    ConversionUtility.getLocalizedNumber(accountInfo.tokens);
             }
         }
     }

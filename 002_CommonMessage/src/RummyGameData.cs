@@ -112,6 +112,14 @@ public sealed class RummyGameData
 		TOURNEY_END=10
 	};
 
+	/// <summary>
+	/// TableSeat.state: 0 is an empty seat, any higher value an occupied one.
+	/// </summary>
+	public enum SeatStateValues
+	{
+		EMPTY=0
+	};
+
 	public enum GameResultTypes
 	{
 		LOST=0,

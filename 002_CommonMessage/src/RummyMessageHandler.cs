@@ -20,11 +20,11 @@ public class RummyMessageHandler {
         RummyLobbyController rummyLobbyController = RummyLobbyController.Instance;
         frame.messageName = "Unprocessed " + frame.classID;
         switch (frame.classID) {
-            case MessageCodes.S_RUMMY_URUPGRADE_NUJ:
+            case RummyMessage.MessageConstants.URUPGRADENUJ:
                 GameData.Instance.setSocketMessage(MessageHandler.getMessage<URUpgradeNUJ>(frame));
                 rummyLobbyController.checkForURtoUCNuj();
                 break;
-            case MessageCodes.S_RUMMY_SWITCH_GAME_HANDLER_RESPONSE:
+            case RummyMessage.MessageConstants.SWITCHPOPUPRESPONSE:
                 GameData.Instance.removeSocketMessage<TeenpattiMessage.SwitchPopUpResponse>();
                 GameData.Instance.removeSocketMessage<RummyMessage.SwitchPopUpResponse>();
                 GameData.Instance.removeSocketMessage<PokerMessage.SwitchPopUpResponse>();
@@ -45,31 +45,31 @@ public class RummyMessageHandler {
         RummyGameController rummyGameController = RummyGameController.Instance;
         frame.messageName = "Unprocessed " + frame.classID;
         switch (frame.classID) {
-            case MessageCodes.S_RUMMY_TABLE_INFO:
+            case RummyMessage.MessageConstants.TABLEINFO:
                 TableInfo table = MessageHandler.getMessage<TableInfo>(frame);
                 GameData.Instance.currTableID = table.tableID;
                 GameData.Instance.currTemplateID = table.templateId;
                 rummyGameController.onTableInfo(table);
                 break;
-            case MessageCodes.S_LEAVE_ROOM:
+            case CommonMessage.MessageConstants.PLAYNOWFAILURE:
                 RummyMessage.TakeToLobby takeToLobbyTemp = new RummyMessage.TakeToLobby() {
                     bootout = false,
                 };
                 rummyGameController.takePlayerToLobby(takeToLobbyTemp);
                 break;
-            case MessageCodes.S_RUMMY_TAKE_TO_LOBBY:
+            case RummyMessage.MessageConstants.TAKETOLOBBY:
                 RummyMessage.TakeToLobby takeToLobby = MessageHandler.getMessage<RummyMessage.TakeToLobby>(frame);
                 rummyGameController.takePlayerToLobby(takeToLobby);
                 break;
-            case MessageCodes.S_RUMMY_TRAILING_MATCHES_PLAYER_LIST:
+            case RummyMessage.MessageConstants.TRNPLAYERLIST:
                 TrnPlayerList players = MessageHandler.getMessage<TrnPlayerList>(frame);
                 GameData.Instance.setSocketMessage(players);
                 rummyGameController.onTrnPlayerDetails(players);
                 break;
-            case MessageCodes.S_RUMMY_URUPGRADE_NUJ:
+            case RummyMessage.MessageConstants.URUPGRADENUJ:
                 GameData.Instance.setSocketMessage(MessageHandler.getMessage<URUpgradeNUJ>(frame));
                 break;
-            case MessageCodes.S_RUMMY_SWITCH_GAME_HANDLER_RESPONSE:
+            case RummyMessage.MessageConstants.SWITCHPOPUPRESPONSE:
                 GameData.Instance.removeSocketMessage<TeenpattiMessage.SwitchPopUpResponse>();
                 GameData.Instance.removeSocketMessage<RummyMessage.SwitchPopUpResponse>();
                 GameData.Instance.removeSocketMessage<PokerMessage.SwitchPopUpResponse>();
@@ -78,59 +78,59 @@ public class RummyMessageHandler {
                     rummyGameController.onSwitchPopupRes(MessageHandler.getMessage<RummyMessage.SwitchPopUpResponse>(frame));
                 }
                 break;
-            case MessageCodes.S_RUMMY_SWITCH_GAME_HAND_RESPONSE:
+            case RummyMessage.MessageConstants.SWITCHGAMEHANDLERRESPONSE:
                 SwitchGameHandlerResponse switchGameResponce = MessageHandler.getMessage<SwitchGameHandlerResponse>(frame);
                 if (switchGameResponce.isLeaveTableSuccess) {
                     rummyGameController.onSwitchGameHandResponce();
                 }
                 break;
-            case MessageCodes.S_RUMMY_SWITCH_GAME_BONUS_RESPONSE:
+            case RummyMessage.MessageConstants.SWITCHGAMEBONUSRESPONSE:
                 rummyGameController.onSwitchGameBonusResponse(MessageHandler.getMessage<SwitchGameBonusResponse>(frame));
                 break;
             default:
                 if (frame.receiverID == GameData.Instance.currTableID) {
                     switch (frame.classID) {
-                        case MessageCodes.S_RUMMY_TABLE_STATE:
+                        case RummyMessage.MessageConstants.TABLESTATE:
                             rummyGameController.onTableState(MessageHandler.getMessage<TableState>(frame));
                             // The frame is parsed a second time so that GameData stores its own
                             // TableState object.
                             GameData.Instance.setSocketMessage(MessageHandler.getMessage<TableState>(frame));
                             break;
-                        case MessageCodes.S_RUMMY_TABLE_SEATS:
+                        case RummyMessage.MessageConstants.TABLESEATS:
                             rummyGameController.onTableSeats(MessageHandler.getMessage<TableSeats>(frame), true);
                             break;
-                        case MessageCodes.S_RUMMY_PLAYER_SEQ:
+                        case RummyMessage.MessageConstants.PLAYERSEQ:
                             rummyGameController.onPlayerSeq(MessageHandler.getMessage<PlayerSeq>(frame));
                             break;
-                        case MessageCodes.S_RUMMY_GAME_STATUS:
+                        case RummyMessage.MessageConstants.GAMESTATUS:
                             rummyGameController.onGameStatus(MessageHandler.getMessage<GameStatus>(frame));
                             break;
-                        case MessageCodes.S_RUMMY_GAME_SETUP:
+                        case RummyMessage.MessageConstants.GAMESETUP:
                             rummyGameController.setupGame(MessageHandler.getMessage<GameSetup>(frame));
                             break;
-                        case MessageCodes.S_RUMMY_GAME_PLAY_NOTIF:
+                        case RummyMessage.MessageConstants.GAMEPLAYNOTIF:
                             rummyGameController.onGamePlayNotif(MessageHandler.getMessage<GamePlayNotif>(frame));
                             break;
-                        case MessageCodes.S_RUMMY_CHANGE_SEAT_BALANCE:
+                        case RummyMessage.MessageConstants.CHANGESEATBALANCE:
                             rummyGameController.changeSeatBalanceHandler(MessageHandler.getMessage<ChangeSeatBalance>(frame));
                             break;
-                        case MessageCodes.S_RUMMY_PLAYER_STATE_DETAILS:
+                        case RummyMessage.MessageConstants.PLAYERSTATEDETAILS:
                             rummyGameController.onPlayerStateDetails(MessageHandler.getMessage<PlayerStateDetails>(frame));
                             break;
-                        case MessageCodes.S_RUMMY_GAME_WINNER:
+                        case RummyMessage.MessageConstants.GAMEWINNER:
                             rummyGameController.onGameWinner(MessageHandler.getMessage<GameWinner>(frame));
                             break;
-                        case MessageCodes.S_RUMMY_SCORE_WINDOW:
+                        case RummyMessage.MessageConstants.SCOREWINDOW:
                             rummyGameController.onScoreWindow(MessageHandler.getMessage<ScoreWindow>(frame));
                             break;
-                        case MessageCodes.S_RUMMY_STAKE_UPDATE:
+                        case RummyMessage.MessageConstants.STAKEUPDATE:
                             rummyGameController.onStakeUpdate(MessageHandler.getMessage<StakeUpdate>(frame));
                             break;
-                        case MessageCodes.S_RUMMY_DEAL_INFO:
+                        case RummyMessage.MessageConstants.DEALINFO:
                             GameData.Instance.setSocketMessage(MessageHandler.getMessage<DealInfo>(frame));
                             rummyGameController.onDealInfo(MessageHandler.getMessage<DealInfo>(frame));
                             break;
-                        case MessageCodes.S_RUMMY_RESET_CARDS:
+                        case RummyMessage.MessageConstants.RESETCARDS:
                             ParentController.showLog("Nsks: Resetting Cards");
                             rummyGameController.onResetCards(MessageHandler.getMessage<ResetCards>(frame));
                             break;
@@ -147,8 +147,8 @@ public class RummyMessageHandler {
         string messageName = message.classID + string.Empty;
         // Player-state and seat-balance frames get a numbered suffix (e.g. code+"1", code+"2") so
         // each one is kept, not replaced.
-        if (message.classID == MessageCodes.S_RUMMY_PLAYER_STATE_DETAILS ||
-            message.classID == MessageCodes.S_RUMMY_CHANGE_SEAT_BALANCE) {
+        if (message.classID == RummyMessage.MessageConstants.PLAYERSTATEDETAILS ||
+            message.classID == RummyMessage.MessageConstants.CHANGESEATBALANCE) {
             int num = 1;
             while (messageNames.Contains(messageName + num)) {
                 num++;
@@ -158,7 +158,7 @@ public class RummyMessageHandler {
             messageNames.Remove(messageName);
         }
 
-        if (message.classID == MessageCodes.S_RUMMY_GAME_PLAY_NOTIF) {
+        if (message.classID == RummyMessage.MessageConstants.GAMEPLAYNOTIF) {
             GamePlayNotif gamePlayNotif = MessageHandler.getMessage<GamePlayNotif>(message);
             // Type 1 is treated as the local player's turn: auto-drop is sent straight away even
             // while paused.
@@ -210,7 +210,7 @@ public class RummyMessageHandler {
                     RummyGameUtils.Instance.savePlayerTurnTimer(gamePlayNotif.playTimeout, gamePlayNotif.timeLeft);
                     break;
             }
-        } else if (message.classID == MessageCodes.S_RUMMY_TABLE_STATE) {
+        } else if (message.classID == RummyMessage.MessageConstants.TABLESTATE) {
             TableState tableState = MessageHandler.getMessage<TableState>(message);
 
             // State 3 is treated as game complete: the queue is cut back to seats, seat balances
@@ -222,8 +222,8 @@ public class RummyMessageHandler {
                 GameData.Instance.removeSocketMessage<StakeUpdate>();
                 RummyGameUtils.Instance.clearPlayerTurnTimer();
             }
-        } else if (message.classID == MessageCodes.S_LEAVE_ROOM ||
-                   message.classID == MessageCodes.S_RUMMY_TAKE_TO_LOBBY) {
+        } else if (message.classID == CommonMessage.MessageConstants.PLAYNOWFAILURE ||
+                   message.classID == RummyMessage.MessageConstants.TAKETOLOBBY) {
             // Leaving clears everything but a maintenance frame; the leave frame itself is queued
             // after this.
             clearQueue();
@@ -247,7 +247,7 @@ public class RummyMessageHandler {
             // i only advances when an entry is kept, since Remove shifts the next key into slot i.
             for (int i = 0; i < messageNames.Count;) {
                 string key = messageNames[i];
-                if (!key.Equals(MessageCodes.S_MAINTENANCE + string.Empty)) {
+                if (!key.Equals(CommonMessage.MessageConstants.DOWNTIMEPAGE + string.Empty)) {
                     messageNames.Remove(key);
                     messagesList.Remove(key);
                 } else {
@@ -257,9 +257,9 @@ public class RummyMessageHandler {
         } else {
             for (int i = 0; i < messageNames.Count;) {
                 string key = messageNames[i];
-                if (!key.Equals(MessageCodes.S_RUMMY_TABLE_SEATS + string.Empty) &&
-                    !key.Contains(MessageCodes.S_RUMMY_CHANGE_SEAT_BALANCE + string.Empty) &&
-                    !key.Equals(MessageCodes.S_RUMMY_TABLE_INFO + string.Empty)) {
+                if (!key.Equals(RummyMessage.MessageConstants.TABLESEATS + string.Empty) &&
+                    !key.Contains(RummyMessage.MessageConstants.CHANGESEATBALANCE + string.Empty) &&
+                    !key.Equals(RummyMessage.MessageConstants.TABLEINFO + string.Empty)) {
                     messageNames.Remove(key);
                     messagesList.Remove(key);
                 } else {

@@ -5,9 +5,10 @@ using CommonLibrary;
 
 /// <summary>
 /// Holds one seat's stake arrow, bet labels and chat bubble; the stake is kept here and read back
-/// when the arrow is restored.
+/// when the arrow is restored. A plain object, not a component: RummyGameController makes one per
+/// seat with new on resume.
 /// </summary>
-public class RummyPlayerData : MonoBehaviour
+public class RummyPlayerData
 {
     public int chairNumber = 0;
     public Image staticBet = null;
@@ -68,7 +69,7 @@ public class RummyPlayerData : MonoBehaviour
     /// Only the stored stake changes here; updateShade is not used and nothing on screen is
     /// redrawn.
     /// </summary>
-    public void setPlayerStake(long stake, bool updateShade)
+    public void setPlayerStake(long stake, bool updateShade = false)
     {
         _playerStake = stake;
     }

@@ -231,7 +231,7 @@ public class RummyPlayerView : MonoBehaviour {
 		}
 	}
 
-	public void setPlayerStake(long stake, bool updateShade) {
+	public void setPlayerStake(long stake, bool updateShade = false) {
 
 		// A zero stake updates the stake bounds before the stake is applied.
 		if (stake == 0) {
@@ -370,7 +370,7 @@ public class RummyPlayerView : MonoBehaviour {
 		dynamicBet.gameObject.SetActive (false);
 	}
 
-	public void updatePlayerChipBalance(long playerChipBalance, bool isFirstCall) {
+	public void updatePlayerChipBalance(long playerChipBalance, bool isFirstCall = false) {
 		if(isFirstCall) {
 			playerChips.setInitialValue(playerChipBalance);
 		}
@@ -483,7 +483,7 @@ public class RummyPlayerView : MonoBehaviour {
 		AudioPlayer.instance.playSound (AudioPlayer.instance.DROP);
 	}
 
-	public void showPlayerState(int score, long chips, RummyGameData.GameResultTypes state, bool animate, bool createChips, bool saveData) {
+	public void showPlayerState(int score, long chips, RummyGameData.GameResultTypes state, bool animate, bool createChips = false, bool saveData = false) {
 		// Observers and dropped or lost seats never create table chips, whatever the caller
 		// passed.
 		if (!isPlayingPlayer()) {
@@ -545,7 +545,7 @@ public class RummyPlayerView : MonoBehaviour {
 	public void onPlayerKnockedOut(bool isAnimate) {
 	}
 
-	public void clearPlayerData(bool animate, bool animateChips) {
+	public void clearPlayerData(bool animate, bool animateChips = false) {
 
 		//for moveing chips upto dealer when table clear
 		if (isPlayingPlayer() && animateChips && RummyPlayerProfiles.Instance.playingPlayers.Count>1) {

@@ -68,7 +68,7 @@ public class RummyTableChips : MonoBehaviour  {
 		return rummyCard;
 	}
 
-	public void createChip(int score, long chips , RummyPlayerView player , bool moveToDealer = true , GenericCallback chipCreateCallback = null){
+	public void createChip(int score, long chips , RummyPlayerView player , bool moveToDealer = true , CommonData.GenericCallback chipCreateCallback = null){
 		int chipLocation = player.chairNumber;
 		player.hideHSChipStakes ();
 		RummySingleChipStack playerChip =  playerChipStack[chipLocation];
@@ -84,7 +84,7 @@ public class RummyTableChips : MonoBehaviour  {
 		ParentController.showLog (CLASSNAME + " : Created Table Chips for the player position : "+player.chairNumber);
 	}
 
-	public void moveMyChipsToDealer(RummyPlayerView player, GenericCallback moveCompleteCallback , float startDelay = 0f){
+	public void moveMyChipsToDealer(RummyPlayerView player, CommonData.GenericCallback moveCompleteCallback , float startDelay = 0f){
 		RummySingleChipStack playerChip =  playerChipStack[player.chairNumber];
 		if(playerChip.gameObject.activeSelf){
 			// The count is read before the move starts, so the dealer stack is rebuilt with the
@@ -103,7 +103,7 @@ public class RummyTableChips : MonoBehaviour  {
 
 	public void collectAllChips(RummyPlayerView player , long totalChips){
 		addGlowToChipHolder (()=>{
-			GenericCallback playerChipMoveCompleteCallback = ()=>{
+			CommonData.GenericCallback playerChipMoveCompleteCallback = ()=>{
 				AudioPlayer.instance.playSound (AudioPlayer.instance.CHIPS_STACK_COLLIDE,0);
 				collectingChipStack.setNumberOfChips(6);
 				collectingChipStack.animateChips();
@@ -136,7 +136,7 @@ public class RummyTableChips : MonoBehaviour  {
 		});
 	}
 
-	private void addGlowToChipHolder(GenericCallback chipMoveCallback){
+	private void addGlowToChipHolder(CommonData.GenericCallback chipMoveCallback){
 		bool maxBetReached = RummyGameData.Instance.isMaxBets();
 		// The collection runs only if max bets haven't been reached, or if a dealer stack exists.
 		// If neither is true, the callback is dropped and nothing moves.

@@ -12,12 +12,12 @@ public class SignalStrengthIndicator:MonoBehaviour
     [SerializeField]private Image signalIndicator;
     [SerializeField]private Sprite[] signalSprites;
 
-    private SignalStrengthLogic.SignalStrengthStates currentState = SignalStrengthLogic.SignalStrengthStates.STRONG;
+    private SignalStrengthLogic.SignalStrengthStates currentState = SignalStrengthLogic.SignalStrengthStates.GOOD;
 
     void Start()
     {
-        // currentState already starts as STRONG, so this sets the sprite without logging a change.
-        setSignalIndicator(SignalStrengthLogic.SignalStrengthStates.STRONG);
+        // currentState already starts as GOOD, so this sets the sprite without logging a change.
+        setSignalIndicator(SignalStrengthLogic.SignalStrengthStates.GOOD);
         signalStrengthTooltip.SetActive(false);
     }
 
@@ -30,7 +30,7 @@ public class SignalStrengthIndicator:MonoBehaviour
         {
             // The count persists in local storage, so after three showings the tooltip never
             // appears again. It is skipped while already open so one showing is counted once.
-            if(timesShown < 3 && signalStrengthState == SignalStrengthLogic.SignalStrengthStates.WEAK && !signalStrengthTooltip.activeSelf)
+            if(timesShown < 3 && signalStrengthState == SignalStrengthLogic.SignalStrengthStates.POOR && !signalStrengthTooltip.activeSelf)
             {
                 timesShown++;
                 LocalStorageUtility.storeLocally("SignalStrengthToolTipCount", timesShown);
@@ -48,18 +48,18 @@ public class SignalStrengthIndicator:MonoBehaviour
 
         currentState = signalStrengthState;
 
-        // signalSprites must hold four sprites in STRONG, AVERAGE, WEAK, DISCONNECTED order.
+        // signalSprites must hold four sprites in GOOD, MODERATE, POOR, DISCONNECTED order.
         switch (signalStrengthState)
         {
-            case SignalStrengthLogic.SignalStrengthStates.STRONG:
+            case SignalStrengthLogic.SignalStrengthStates.GOOD:
                 signalIndicator.sprite = signalSprites[0];
                 break;
 
-            case SignalStrengthLogic.SignalStrengthStates.AVERAGE:
+            case SignalStrengthLogic.SignalStrengthStates.MODERATE:
                 signalIndicator.sprite = signalSprites[1];
                 break;
 
-            case SignalStrengthLogic.SignalStrengthStates.WEAK:
+            case SignalStrengthLogic.SignalStrengthStates.POOR:
                 signalIndicator.sprite = signalSprites[2];
                 break;
 

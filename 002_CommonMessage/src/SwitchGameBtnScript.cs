@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using CommonMessage;
 
 /// <summary>
 /// One choice row in the switch popup; itemCount is its index into availableSwitchOPtion.

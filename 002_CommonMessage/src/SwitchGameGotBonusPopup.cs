@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using CommonMessage;
 
 /// <summary>
 /// Confirmation popup that shows a collected switch bonus.

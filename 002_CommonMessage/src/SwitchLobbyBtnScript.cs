@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using CommonMessage;
 
 /// <summary>
 /// Row in the lobby switch popup; it opens the target game rather than sending a switch request.

@@ -118,7 +118,7 @@ public class SwitchPopupScript : BasePopup
 		TrackingData data = TrackingData.Instance;
 		data.setSt1("SwitchPopUp");
 
-		if (closeType == CloseType.Manual)
+		if (closeType == CloseType.CloseButton)
 		{
 			data.setSt2("Manual");
 		}

@@ -92,7 +92,7 @@ public class SwithLobbyPopupScript: BasePopup
 		base.popupClosed (closeType);
 		TrackingData mData = TrackingData.Instance;
 		mData.setSt1 ("SwitchPopUp");
-		if (closeType == CloseType.MANUAL)
+		if (closeType == CloseType.CloseButton)
 		{
 			mData.setSt2 ("Manual");
 		}

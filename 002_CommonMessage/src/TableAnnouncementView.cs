@@ -17,7 +17,7 @@ public class TableAnnouncementView : MonoBehaviour {
     {
         defaultPositionVector = positionVector;
         setPosition(positionVector);
-        if (GameData.Instance.gameId == (int)GameId.TeenPatti)
+        if (GameData.Instance.gameId == GameConstants.UTP_GAME_ID)
             announceMsg.color = Color.yellow;
     }
 

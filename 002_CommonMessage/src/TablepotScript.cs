@@ -34,7 +34,7 @@ public class tablepotscript : MonoBehaviour {
         gameObject.SetActive (isVisible);
     }
 
-    public void addBetToPot (long amount, bool animate)
+    public void addBetToPot (long amount, bool animate = true)
     {
         // A zero amount leaves the pot hidden and skips the chip animation and sound of a bet.
         if (amount != 0)

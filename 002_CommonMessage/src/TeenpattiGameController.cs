@@ -15,6 +15,7 @@ using static GameLoaderConstants;
 
 public class TeenpattiGameController : GameParentController {
 
+	private readonly string TAG = "TeenpattiGameController";
 	public NoLimitBonusBtn noLimitBonusBtn;
 	BottomBarGamePlayButtons bottomBarGamePlayButtons;
 
@@ -904,7 +905,7 @@ public class TeenpattiGameController : GameParentController {
 		PlayerView userPlayerView = gameSeats.getPlayerView(2);
 
 		PlayerView.PlayerStates userPlayerState = userPlayerView.getState();
-		if (userPlayerState == PlayerView.PlayerStates.PACKED || userPlayerState == PlayerView.PlayerStates.EMPTY)
+		if (userPlayerState == PlayerView.PlayerStates.PACKED || userPlayerState == PlayerView.PlayerStates.LEFT)
 		{
 			showBottomInfoBar = true;
 		}

@@ -94,7 +94,7 @@ public class TeenpattiLobbyController : LobbyParentController {
 
 					if (megaBonusDetails.lobbyId == itemIdList[i]) {
 							
-						if ( megaBonusDetails.gid == ((int)GameData.GameType.TEENPATTI) ) {
+						if ( megaBonusDetails.gid == GameConstants.UTP_GAME_ID ) {
 							buttonData.showMegaBonusTag = true;
 						}
 					}
@@ -185,7 +185,7 @@ public class TeenpattiLobbyController : LobbyParentController {
 
 	private void sendNLBootRequest(bool isVariation, bool recon = false) {
 
-		int gameId = ((int)GameData.GameType.TEENPATTI);
+		int gameId = GameConstants.UTP_GAME_ID;
 		
 		CommonMessage.NLBootRequest nlBootReq = new CommonMessage.NLBootRequest();
 		nlBootReq.gameId = gameId;
@@ -199,7 +199,7 @@ public class TeenpattiLobbyController : LobbyParentController {
 	public override void handleNLBootRes(CommonMessage.NLBootResponse nlBootResponse)
 	{
 		// Boot responses for other game types are ignored, leaving the busy cursor as it is.
-		if (nlBootResponse.gameId != (int)GameData.GameType.TEENPATTI) {
+		if (nlBootResponse.gameId != GameConstants.UTP_GAME_ID) {
 			return;
 		}
 
@@ -371,7 +371,7 @@ public class TeenpattiLobbyController : LobbyParentController {
 			loadData.Add(GamePlayConstants.TABLE_INDEX, tableIndex);
 			loadData.Add(GamePlayConstants.USER_SELECTED_TABLE_TYPE, tableType);
 			loadData.Add(GamePlayConstants.USER_SELECTED_TEMPLATE_ID, templateId);
-			BaseController.SwitchScene ( (int)GameScene.Teenpatti, loadData);
+			BaseController.SwitchScene ( GameConstants.UTP_GAME_SCENE, loadData);
 		}
 	}
 

@@ -70,7 +70,7 @@ public class TeenpattiMessageHandler
             frame.classID != 4194307 &&   // chats
             frame.classID != 4194333)      // emoji
         {
-            AudioPlayer.instance.stopSound((int)AudioManager.SOUNDS.PLAYER_ACTIONS_SOUNDS);
+            AudioPlayer.instance.stopSound(0); // the one-shot source, where action sounds play
         }
 
         switch (frame.classID)
@@ -196,9 +196,10 @@ public class TeenpattiMessageHandler
         {
             case 4194323: // GameStatus
                 TeenpattiMessage.GameStatus gameStatus = MessageHandler.getMessage<TeenpattiMessage.GameStatus>(frame);
-                // When a declare starts, older round traffic is dropped but seat and table info
-                // are kept, so the table can still be rebuilt on resume.
-                if (gameStatus.status == (int)TeenpattiMessage.GameStatus.TeenpattiGameStatus.DECLARESTART)
+                // When the declare starts (the game nears completion), older round traffic is
+                // dropped but seat and table info are kept, so the table can still be rebuilt on
+                // resume.
+                if (gameStatus.status == (int)GamePlayUtils.GameState.NEAR_COMPLETION)
                 {
                     clearMessageQueue(pauseMessageList, false);
                 }

@@ -147,17 +147,13 @@ public class TurnTimer : MonoBehaviour
 
             // For any other scene index topLineY stays 0, so the line stays at the bottom.
             float topLineY = 0;
-            if (BaseController.Instance.currentSceneIndex == (int)GameId.Rummy)
+            if (BaseController.Instance.currentSceneIndex == GameConstants.UR_GAME_SCENE)
             {
                 // Top edge of the fill plus a per-game margin. For example, fill y 0, height 153,
                 // heightOffset 0 and scale 0.5 give 88.5 in Rummy.
                 topLineY = colorFill.transform.localPosition.y + (colorFillHeight - heightOffset) * colorFill.transform.localScale.y + 12;
             }
-            if (BaseController.Instance.currentSceneIndex == (int)GameId.MiniPoker)
-            {
-                topLineY = colorFill.transform.localPosition.y + (colorFillHeight - heightOffset) * colorFill.transform.localScale.y + 8.8f;
-            }
-            if (BaseController.Instance.currentSceneIndex == (int)GameId.Poker)
+            if (BaseController.Instance.currentSceneIndex == GameConstants.POKER_GAME_SCENE)
             {
                 topLineY = colorFill.transform.localPosition.y + (colorFillHeight - heightOffset) * colorFill.transform.localScale.y + 8.8f;
 
@@ -208,9 +204,9 @@ public class TurnTimer : MonoBehaviour
         if (AudioPlayer.instance != null)
         {
             if (playSound)
-                AudioPlayer.instance.playSound(AudioPlayer.instance.TIMER_ALERT, (int)SoundType.sound_Timer_alert);
+                AudioPlayer.instance.playSound(AudioPlayer.instance.TIMER_ALERT, 1);
             else
-                AudioPlayer.instance.stopSound((int)SoundType.sound_Timer_alert);
+                AudioPlayer.instance.stopSound(1);
         }
         // The flag follows the request even without an AudioPlayer, so Update does not retry every
         // frame.

@@ -71,12 +71,12 @@ public class TwentyNineCardsMovement : MonoBehaviour, RummySingleCard.CardTouchL
                () =>
                {
                    ohgod(gamePlayHandcards.seventhCard);
-               }, isHandCard: RummySingleCard.CardCategory.HANDCARD);
+               }, category: RummySingleCard.CardCategory.HANDCARD);
             }
 
             else
             {
-                cards.flipCard(true, 1f, 0, false, null, null, isHandCard: RummySingleCard.CardCategory.HANDCARD);
+                cards.flipCard(true, 1f, 0, false, null, null, category: RummySingleCard.CardCategory.HANDCARD);
             }
             cards.addListener(this);
         }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using CommonLibrary;
 
 /// <summary>
 /// The native side calls these handlers by name with one string argument, so private handlers are

@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 [JsonConverter(typeof(JavaWrapper))]
 public class VIPShopDetails : AbstractMessage
 {
-    public VIPShopDetails():base(MessageCodes.S_VIP_DETAILS)
+    public VIPShopDetails():base(MessageConstants.VIPSHOPDETAILS, 0L, 0L)
 	{
 	}
 

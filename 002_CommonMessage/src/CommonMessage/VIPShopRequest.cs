@@ -9,7 +9,7 @@ using Newtonsoft.Json;
 [JsonConverter(typeof(JavaWrapper))]
 public class VIPShopRequest : AbstractMessage
 {
-    public VIPShopRequest():base(MessageCodes.C_VIP_REQ)
+    public VIPShopRequest():base(MessageConstants.VIPSHOPREQUEST, 0L, 0L)
 	{
 	}
 

@@ -10,7 +10,7 @@ using Newtonsoft.Json;
 [JsonConverter(typeof(JavaWrapper))]
 public class VIPShopResponse : AbstractMessage
 {
-    public VIPShopResponse():base(MessageCodes.S_VIP_RESPONSE)
+    public VIPShopResponse():base(MessageConstants.VIPSHOPRESPONSE, 0L, 0L)
 	{
 	}
 

@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 [JsonConverter(typeof(JavaWrapper))]
 public class WatchAdResponse : AbstractMessage
 {
-    public WatchAdResponse():base(MessageCodes.WATCH_AD_RESPONSE)
+    public WatchAdResponse():base(MessageConstants.WATCHADRESPONSE, 0L, 0L)
 	{
 	}
 

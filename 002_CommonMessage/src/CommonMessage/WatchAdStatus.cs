@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 [JsonConverter(typeof(JavaWrapper))]
 public class WatchAdStatus : AbstractMessage
 {
-    public WatchAdStatus():base(MessageCodes.WATCH_AD_STATUS)
+    public WatchAdStatus():base(MessageConstants.WATCHADSTATUS, 0L, 0L)
 	{
 	}
 

@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 [JsonConverter(typeof(JavaWrapper))]
 public class Work : AbstractMessage
 {
-    public Work():base(MessageCodes.UPDATE_WORK)
+    public Work():base(MessageConstants.WORK, 0L, 0L)
 	{
 	}
 

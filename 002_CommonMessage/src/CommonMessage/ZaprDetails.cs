@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 [JsonConverter(typeof(JavaWrapper))]
 public class ZaprDetails : AbstractMessage
 {
-    public ZaprDetails():base(MessageCodes.ZAPR_DETAILS)
+    public ZaprDetails():base(MessageConstants.ZAPRDETAILS, 0L, 0L)
 	{
 	}
 

@@ -1106,7 +1106,7 @@ namespace PokerGame
             TrackingData trackingData = TrackingData.Instance;
             // The game id is taken from the cached GameSetup, or 0 if none is cached, so St1 then
             // ends in "_0".
-            GameSetup gs = CommonLibrary.GameData.Instance.getSocketMessage<GameSetup>();
+            GameSetup gs = GameData.Instance.getSocketMessage<GameSetup>();
             long gameId = 0;
             if (gs != null)
             {
@@ -1128,7 +1128,7 @@ namespace PokerGame
         {
             AccountDetailResponse adr = GameData.Instance.getSocketMessage<AccountDetailResponse>();
             TrackingData trackingData = TrackingData.Instance;
-            GameSetup gs = CommonLibrary.GameData.Instance.getSocketMessage<GameSetup>();
+            GameSetup gs = GameData.Instance.getSocketMessage<GameSetup>();
             long gameId = 0;
             if (gs != null)
             {

@@ -111,7 +111,7 @@ namespace PokerGame
             this.communityCards.setData(dealCards.communityCard);
             if (dealCards.communityCard.Count > 0)
             {
-                if (dealCards.dealType == PokerGameData.DealType.PRE_FLOP)
+                if (dealCards.dealType == (int)PokerGameData.DealType.PRE_FLOP)
                 {
                     this.communityCards.showCards(false);
                 }
@@ -243,7 +243,7 @@ namespace PokerGame
             PokerPlayerView pokerPlayerView = PokerGameController.Instance.GetPokerSeat().getPlayerView(2);
             PokerPlayerView.PlayerStates currentPlayerState = pokerPlayerView.getState();
 
-            if (currentPlayerState == PokerPlayerView.PlayerStates.FOLD || currentPlayerState == PokerPlayerView.PlayerStates.EMPTY)
+            if (currentPlayerState == PokerPlayerView.PlayerStates.FOLD || currentPlayerState == PokerPlayerView.PlayerStates.LEFT)
             {
                 shouldShowInBarMenu = true;
             }
@@ -502,14 +502,14 @@ namespace PokerGame
                                 {
                                     // Check labels and all-in text are shown only while the game
                                     // is in progress.
-                                    if (this.gameStatus != null && this.gameStatus.status == PokerGameData.GAME_IN_PROGRESS)
+                                    if (this.gameStatus != null && this.gameStatus.status == (int)PokerGameData.GameState.e_InProgress)
                                     {
                                         this.handlePlayerCheck(pbet.playerID);
                                     }
                                 }
                                 else if (_type == PokerGameData.GameNotifType.e_AllIn)
                                 {
-                                    if (this.gameStatus != null && this.gameStatus.status == PokerGameData.GAME_IN_PROGRESS)
+                                    if (this.gameStatus != null && this.gameStatus.status == (int)PokerGameData.GameState.e_InProgress)
                                     {
                                         int _chairNo = pokerPlayerView.chairNumber;
                                         TableContents.instance.AllInTextShow(_chairNo, true);
@@ -539,7 +539,7 @@ namespace PokerGame
             {
                 onSeat = true;
             }
-            if (gpn.notifType == PokerGameData.TYPE_PLAYER_LEFT)
+            if (gpn.notifType == (int)PokerGameData.GameNotifType.e_PlayerLeft)
             {
                 onSeat = true;
             }
@@ -856,7 +856,7 @@ namespace PokerGame
             PokerPlayerView pokerPlayerView = PokerGameController.Instance.GetPokerSeat().getPlayerViewFromPlayerID(playNotif.playingUser);
             switch (playNotif.notifType)
             {
-                case PokerGameData.TYPE_BET:
+                case (int)PokerGameData.GameNotifType.e_Bet:
                     {
                         if (pokerPlayerView != null)
                         {
@@ -864,7 +864,7 @@ namespace PokerGame
                         }
                     }
                     break;
-                case PokerGameData.TYPE_CHECK:
+                case (int)PokerGameData.GameNotifType.e_Check:
                     {
                         // The player id, not a bet value, is what handlePlayerCheck expects.
                         long betValueCheck = playNotif.playingUser;
@@ -963,7 +963,7 @@ namespace PokerGame
             PokerMessage.TableState _TableStateResponse = GameData.Instance.getSocketMessage<PokerMessage.TableState>();
             if (_TableStateResponse != null)
             {
-                if (_TableStateResponse.tableState != PokerGameData.TABLE_IN_PROGRESS)
+                if (_TableStateResponse.tableState != (int)PokerGameData.TableState.e_InProgress)
                 {
                     rt = false;
                 }
