@@ -132,7 +132,7 @@ public class RummyResultPopup : BasePopup {
 
         // Only a close with the cross is tracked. The game controller is told about every kind of
         // close.
-        if (closeType == CloseType.CROSS) {
+        if (closeType == CloseType.CloseButton) {
             TrackingData trackData = TrackingData.Instance;
 
             trackData.setSt1(GameData.Instance.currTableID + "_" + GameData.Instance.gameId);
