@@ -21,10 +21,10 @@ public class WireTests
         else body.Write(payload);
         var frame = new MemoryStream();
         frame.WriteByte((byte)((large ? 0x80 : 0) | (compress ? 0x40 : 0)));
-        Span<byte> n = stackalloc byte[8];
-        BinaryPrimitives.WriteInt32BigEndian(n, classID); frame.Write(n[..4]);
-        BinaryPrimitives.WriteInt64BigEndian(n, receiverID); frame.Write(n[..8]);
-        void Length(int v) { if (large) { BinaryPrimitives.WriteInt32BigEndian(n, v); frame.Write(n[..4]); } else { BinaryPrimitives.WriteInt16BigEndian(n, (short)v); frame.Write(n[..2]); } }
+        byte[] n = new byte[8];
+        BinaryPrimitives.WriteInt32BigEndian(n, classID); frame.Write(n, 0, 4);
+        BinaryPrimitives.WriteInt64BigEndian(n, receiverID); frame.Write(n, 0, 8);
+        void Length(int v) { if (large) { BinaryPrimitives.WriteInt32BigEndian(n, v); frame.Write(n, 0, 4); } else { BinaryPrimitives.WriteInt16BigEndian(n, (short)v); frame.Write(n, 0, 2); } }
         Length(payload.Length);
         if (compress) Length((int)body.Length);
         frame.Write(body.ToArray());

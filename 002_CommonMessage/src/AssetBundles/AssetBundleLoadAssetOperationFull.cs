@@ -5,7 +5,8 @@ namespace AssetBundles
     /// <summary>
     /// Loads one asset of a bundle: waits for the bundle's download when it comes from a URL, then
     /// loads the asset. On this engine the asset of a bundle is the prefab of the same name, read
-    /// through Resources. Nothing else updates the operation, so it is polled where it is awaited.
+    /// through Resources. Nothing else updates the operation, so it is polled where it is awaited,
+    /// once a frame; like an engine load, it is never done in the frame it starts.
     /// </summary>
     public class AssetBundleLoadAssetOperationFull : AssetBundleLoadAssetOperation
     {
@@ -39,8 +40,10 @@ namespace AssetBundles
 
         public override bool IsDone()
         {
-            Update();
-            return m_Started && (m_Request == null || m_Request.isDone);
+            bool done = m_Started && (m_Request == null || m_Request.isDone);
+            if (!done)
+                Update();
+            return done;
         }
 
         public override T GetAsset<T>()
