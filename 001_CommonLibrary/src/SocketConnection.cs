@@ -351,7 +351,7 @@ namespace CommonLibrary
 				{
 					throw new InvalidDataException("Decompressed payload exceeds announced length : " + length);
 				}
-				if(count == 0 && (decompressor.IsNeedingInput || decompressor.IsNeedingDictionary))
+				if(count == 0 && !decompressor.IsFinished && (decompressor.IsNeedingInput || decompressor.IsNeedingDictionary))
 				{
 					throw new InvalidDataException("Incomplete compressed payload");
 				}

@@ -368,9 +368,12 @@ public class MessageHandler : MonoBehaviour
 		{
 			switch (frame.classID)
 			{
-				// These class IDs are dropped without queuing.
+				// Heartbeats are dropped without queuing, except the response the login flow waits for.
 				case 1048583:
+					break;
 				case 1048584:
+					if (isLoginFlow)
+						receivedMessageList.Add(frame);
 					break;
 				// This class ID is stored at once, even while paused, and never goes through
 				// either queue.
