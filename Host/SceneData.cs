@@ -1,13 +1,30 @@
 // What the scenes and prefabs would hold that code can't see: which method each button calls
-// (its persistent listener) and the sizes of the serialized arrays the code indexes.
+// (its persistent listener) and the sizes of the serialized arrays the code indexes. One part per
+// area of the client (SceneData.*.cs).
 using UnityEngine;
 
-static class SceneData
+static partial class SceneData
 {
     public static void Apply()
+    {
+        Login(); Lobby(); Store(); TeenPatti(); Poker(); Rummy(); TwentyNine(); Across();
+    }
+
+    static partial void Lobby();
+    static partial void Store();
+    static partial void TeenPatti();
+    static partial void Poker();
+    static partial void Rummy();
+    static partial void TwentyNine();
+    static partial void Across();
+
+    static void Login()
     {
         // Sign-in (scene 2)
         Engine.SetListener(typeof(SigninController), "guestLoginBtn", "clickOnGuestButton");
         Engine.SetListener(typeof(SigninController), "facebookLoginBtn", "clickOnFaceBookButton");
+        // Main lobby (scene 3): one sprite per play-button name, the video-ad chips
+        Engine.SetArraySize(typeof(LobbySprites), "playNowButtons", 12);
+        Engine.SetArraySize(typeof(VideoAdLobbyButton), "chipArray", 2);
     }
 }
