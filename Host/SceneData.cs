@@ -7,7 +7,7 @@ static partial class SceneData
 {
     public static void Apply()
     {
-        Login(); Lobby(); Store(); TeenPatti(); Poker(); Rummy(); TwentyNine(); Across();
+        Login(); Lobby(); Store(); TeenPatti(); Poker(); Rummy(); TwentyNine(); Across(); Bonus();
     }
 
     static partial void Lobby();
@@ -17,6 +17,7 @@ static partial class SceneData
     static partial void Rummy();
     static partial void TwentyNine();
     static partial void Across();
+    static partial void Bonus();
 
     static void Login()
     {

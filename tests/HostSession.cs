@@ -15,6 +15,9 @@ public sealed class HostSession : IDisposable
     readonly Process server, host;
     readonly BlockingCollection<string> hostLines = new BlockingCollection<string>();
     readonly List<string> serverLines = new List<string>();
+    /// <summary>What the client answered the automation's read commands (its bankData calls).</summary>
+    public readonly List<string> Replies = new List<string>();
+    readonly List<string> hostLog = new List<string>();
 
     public HostSession(string script, float speed = 3)
     {
@@ -24,7 +27,7 @@ public sealed class HostSession : IDisposable
         Assert.StartsWith("LISTENING ", first);
         new Thread(() => { string l; while ((l = server.StandardOutput.ReadLine()) != null) lock (serverLines) serverLines.Add(l); }) { IsBackground = true }.Start();
         host = Start("Host.dll", "--port " + first.Substring(10) + " --speed " + speed.ToString(System.Globalization.CultureInfo.InvariantCulture));
-        new Thread(() => { string l; while ((l = host.StandardOutput.ReadLine()) != null) hostLines.Add(l); }) { IsBackground = true }.Start();
+        new Thread(() => { string l; while ((l = host.StandardOutput.ReadLine()) != null) { hostLines.Add(l); if (l.StartsWith("bankData ")) lock (Replies) Replies.Add(l.Substring(9)); } }) { IsBackground = true }.Start();
     }
 
     static Process Start(string dll, string args)
@@ -50,9 +53,32 @@ public sealed class HostSession : IDisposable
         {
             if (line == "==") return sb.ToString();
             if (line.StartsWith("== scene ") || sb.Length > 0) sb.AppendLine(line);
+            else lock (hostLog) hostLog.Add(line);
         }
         throw new TimeoutException("host gave no screen");
     }
+
+    /// <summary>Runs the loop a second at a time until the screen shows the text; returns that screen.</summary>
+    public string Until(string text, float maxSeconds = 60)
+    {
+        for (float t = 0; t < maxSeconds; t++)
+        {
+            string screen = Screen(1);
+            if (screen.Contains(text)) return screen;
+        }
+        throw new TimeoutException("the screen never showed " + text + ":\n" + Screen());
+    }
+
+    /// <summary>Logs in as a guest from the sign-in screen and waits for the main lobby.</summary>
+    public string GuestLogin()
+    {
+        Until("guestLoginBtn");
+        Type("{\"action\":0,\"path\":\"SigninController/guestLoginBtn\"}");
+        return Until("== scene 3");
+    }
+
+    /// <summary>Host lines printed outside the screens read so far (engine reports such as "[engine] OpenURL …") that contain the text.</summary>
+    public List<string> Printed(string text) { lock (hostLog) return hostLog.Where(l => l.Contains(text)).ToList(); }
 
     /// <summary>The scene index the screen shows.</summary>
     public static int SceneOf(string screen) => int.Parse(screen.Split('\n')[0].Substring(9).Trim());
@@ -66,7 +92,9 @@ public sealed class HostSession : IDisposable
     }
 
     /// <summary>Pushes a frame from the server now.</summary>
-    public void ServerSend(string frameJson) { server.StandardInput.WriteLine("send " + frameJson); server.StandardInput.Flush(); }
+    public void ServerSend(string frameJson) => Server("send " + frameJson);
+    /// <summary>Types a line into the server ("drop" closes the client's connection).</summary>
+    public void Server(string line) { server.StandardInput.WriteLine(line); server.StandardInput.Flush(); }
 
     public void Dispose()
     {

@@ -3,6 +3,8 @@ using Xunit;
 // Part A of the jobs: start-up, connection and login, from the host against the stand-in server.
 public class LoginTests
 {
+    const string Guest = "{\"action\":0,\"path\":\"SigninController/guestLoginBtn\"}";
+
     [Fact]
     public void LaunchShowsSplashThenTheSignInScreen()
     {
@@ -10,9 +12,7 @@ public class LoginTests
         string splash = s.Screen(0.5f);
         Assert.Equal(1, HostSession.SceneOf(splash));
         Assert.Contains("SplashController", splash);
-        string signin = s.Screen(8);
-        Assert.Equal(2, HostSession.SceneOf(signin));
-        Assert.Contains("guestLoginBtn", signin);
+        Assert.Equal(2, HostSession.SceneOf(s.Until("guestLoginBtn")));
         Assert.Empty(s.Received(2097178)); // nothing is sent before a login is asked for
     }
 
@@ -20,14 +20,86 @@ public class LoginTests
     public void GuestLoginReachesTheMainLobbyWithNameAndTokens()
     {
         using var s = new HostSession("login.json");
-        s.Screen(8);
-        s.Type("{\"action\":0,\"path\":\"SigninController/guestLoginBtn\"}");
-        string lobby = s.Screen(8);
-        Assert.Equal(3, HostSession.SceneOf(lobby));
+        string lobby = s.GuestLogin();
         Assert.Contains("playerName : \"Asha\"", lobby);
         Assert.Contains("\"250\"", lobby);
         Assert.Single(s.Received(2097178));          // GetUserIDRequest
         Assert.Single(s.Received(1048580));          // HandShake after UserIDResponse
         Assert.Contains("\"playerID\":1001", s.Received(2097380)[0]); // UCMainLobbyRequest after the heartbeat
+    }
+
+    [Fact]
+    public void ChangeLobbyMessageAtLoginOpensThatGamesLobby()
+    {
+        using var s = new HostSession("login-changelobby.json");
+        s.Until("guestLoginBtn");
+        s.Type(Guest);
+        s.Until("== scene 8");
+        Assert.Contains("\"acqGame\":3", s.Received(2097153)[0]); // AccountDetail for Poker
+    }
+
+    [Fact]
+    public void FacebookButtonOnADesktopTakesTheGuestPath()
+    {
+        using var s = new HostSession("login.json");
+        s.Until("guestLoginBtn");
+        s.Type("{\"action\":0,\"path\":\"SigninController/facebookLoginBtn\"}");
+        s.Until("== scene 3");
+        Assert.Contains("\"loginChannel\":1", s.Received(2097178)[0]);
+    }
+
+    [Fact]
+    public void DroppedConnectionLogsInAgainAndReturnsToTheLobby()
+    {
+        using var s = new HostSession("login.json");
+        s.GuestLogin();
+        s.Server("drop");
+        for (int i = 0; i < 60 && s.Received(2097380).Count < 2; i++) s.Screen(1);
+        Assert.Equal(2, s.Received(2097178).Count); // a full login again on the new connection
+        Assert.Equal(3, HostSession.SceneOf(s.Until("playerName : \"Asha\"")));
+    }
+
+    [Fact]
+    public void MaintenancePageAtLoginShowsItsPopup()
+    {
+        using var s = new HostSession("notice-downtime.json");
+        s.Until("guestLoginBtn");
+        s.Type(Guest);
+        Assert.Equal(2, HostSession.SceneOf(s.Until("MaintenancePopup")));
+    }
+
+    [Fact]
+    public void MandatoryUpdateAtLoginShowsItsPopup()
+    {
+        using var s = new HostSession("notice-update.json");
+        s.Until("guestLoginBtn");
+        s.Type(Guest);
+        s.Until("MandatoryupdatePopup");
+    }
+
+    [Fact]
+    public void MultipleLoginAndErrorCodeOneSendThePlayerToSignIn()
+    {
+        using var s = new HostSession("login.json");
+        s.GuestLogin();
+        s.ServerSend("{\"classID\":1048582,\"json\":{\"classID\":1048582,\"receiverID\":0,\"playerID\":1001}}");
+        Assert.Equal(2, HostSession.SceneOf(s.Until("guestLoginBtn", 10)));
+        s.Type(Guest);
+        s.Until("== scene 3");
+        s.ServerSend("{\"classID\":2097379,\"json\":{\"classID\":2097379,\"receiverID\":0,\"playerID\":1001,\"errorCode\":2,\"errorInfo\":\"other\"}}");
+        Assert.Equal(3, HostSession.SceneOf(s.Screen(2))); // only code 1 logs out
+        s.ServerSend("{\"classID\":2097379,\"json\":{\"classID\":2097379,\"receiverID\":0,\"playerID\":1001,\"errorCode\":1,\"errorInfo\":\"limited\"}}");
+        s.Until("guestLoginBtn", 10);
+    }
+
+    [Fact]
+    public void AutomationReadsTextAndVisibility()
+    {
+        using var s = new HostSession("login.json");
+        s.GuestLogin();
+        s.Type("{\"action\":1,\"path\":\"LobbyPlayerProfile(Clone)/playerName\"}");
+        s.Type("{\"action\":2,\"path\":\"MainLobbyController/layer2\"}");
+        s.Screen(0.5f);
+        Assert.Equal(new[] { "Asha", "True" }, s.Replies);
     }
 }

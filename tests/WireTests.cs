@@ -10,6 +10,7 @@ using CommonLibrary;
 using Xunit;
 
 // The wire path every job uses: frames written as Frame.cs describes reach the client's receiver.
+[Collection("client in process")]
 public class WireTests
 {
     static byte[] Encode(int classID, long receiverID, string json, bool compress, bool large)

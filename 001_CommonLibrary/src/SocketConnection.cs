@@ -122,8 +122,8 @@ namespace CommonLibrary
 				//setup the call back.
 				socketEventArgs.Completed += new EventHandler<SocketAsyncEventArgs>(socketConnectComplete);
 
-				//connect now
-				socket.ConnectAsync(socketEventArgs);
+				//connect now; false means it completed at once and raises no Completed event
+				if (!socket.ConnectAsync(socketEventArgs)) socketConnectComplete(socket, socketEventArgs);
 				
 			} catch (SocketException se) {
 				CommonUtility.errorLog = GetType().Name + " : Connection Error in connectSocket() : " + se.Message;

@@ -167,13 +167,15 @@ public class GameLoader : Loader
 
     public void loadGameAssetsAsync(short gameId, Action<GameLoaderConstants.GameAssetCategory, GameLoaderConstants.LoadStatus> completeAction = null)
     {
-        // Game ids 1, 2 and 3 map to Teenpatti, Rummy and Poker; these loads report no progress.
+        // Game ids 1, 2 and 3 map to Teenpatti, Rummy and Poker; Twenty-Nine (5) uses the Rummy
+        // cards. These loads report no progress.
         switch (gameId)
         {
             case 1:
                 loadTeenpattiAssetBundleAsync(null, completeAction);
                 break;
             case 2:
+            case GameConstants.TWENTYNINE_GAME_ID:
                 loadRummyAssetBundleAsync(null, completeAction);
                 break;
             case 3:

@@ -182,7 +182,7 @@ public class MainLobbyController : LobbyParentController
 
             CommonMessage.MegaBonusDetails megaBonusResponse = GameData.Instance.getSocketMessage<CommonMessage.MegaBonusDetails>();
 
-            // Ids 1, 2 and 3 map to TEEN PATTI, RUMMY and POKER; any other id gets no button.
+            // Ids 1, 2, 3 and 5 map to TEEN PATTI, RUMMY, POKER and TWENTY NINE; any other id gets no button.
             // Names must match the cases in playNowButtonClicked.
             for (int _k = 0; _k < _plnowItemList.Count; _k++)
             {
@@ -219,6 +219,10 @@ public class MainLobbyController : LobbyParentController
 
                     case 3:
                         _btnData.buttonName = "POKER";
+                        break;
+
+                    case GameConstants.TWENTYNINE_GAME_ID:
+                        _btnData.buttonName = GamePlayConstants.BTN_TWENTYNINE;
                         break;
 
                     default:
@@ -273,6 +277,18 @@ public class MainLobbyController : LobbyParentController
             case "POKER":
                 gameID = 3;
                 gameSceneID = 8;
+                GameLoader.Instance.loadGameAssetsAsync(gameID, (x, y) =>
+                {
+                    if (y == GameLoaderConstants.LoadStatus.k_eLoaded)
+                    {
+                        PopupLayer.Instance.enableBusyCursor = true;
+                        StartCoroutine(ShowBtnShrinkAnim(gameSceneID, gameID));
+                    }
+                });
+                return;
+            case GamePlayConstants.BTN_TWENTYNINE:
+                gameID = GameConstants.TWENTYNINE_GAME_ID;
+                gameSceneID = GameConstants.TWENTYNINE_LOBBY_SCENE;
                 GameLoader.Instance.loadGameAssetsAsync(gameID, (x, y) =>
                 {
                     if (y == GameLoaderConstants.LoadStatus.k_eLoaded)

@@ -920,11 +920,13 @@ public class MessageHandler : MonoBehaviour
 			case GameConstants.UTP_LOBBY_SCENE:
 			case GameConstants.UR_LOBBY_SCENE:
 			case GameConstants.POKER_LOBBY_SCENE:
+			case GameConstants.TWENTYNINE_LOBBY_SCENE:
 				processLobbyMessages(frame);
 				break;
 			case GameConstants.UTP_GAME_SCENE:
 			case GameConstants.UR_GAME_SCENE:
 			case GameConstants.POKER_GAME_SCENE:
+			case GameConstants.TWENTYNINE_GAME_SCENE:
 				processGameMessages(frame);
 				break;
 		}
@@ -1033,6 +1035,9 @@ public class MessageHandler : MonoBehaviour
 			case GameConstants.POKER_GAME_SCENE:
 				PokerMessageHandler.processGameMessages(frame);
 				break;
+			case GameConstants.TWENTYNINE_GAME_SCENE:
+				TwentyNineMessageHandler.processGameMessages(frame);
+				break;
 		}
 	}
 
@@ -1051,6 +1056,9 @@ public class MessageHandler : MonoBehaviour
 				break;
 			case GameConstants.POKER_LOBBY_SCENE:
 				PokerMessageHandler.processLobbyMessages(frame);
+				break;
+			case GameConstants.TWENTYNINE_LOBBY_SCENE:
+				TwentyNineMessageHandler.processLobbyMessages(frame);
 				break;
 		}
 	}

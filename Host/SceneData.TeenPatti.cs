@@ -1,0 +1,25 @@
+// Scene and prefab data of the Teen Patti table (scene 5).
+using UnityEngine;
+
+static partial class SceneData
+{
+    static partial void TeenPatti()
+    {
+        Engine.SetEmpty(typeof(ChipsFlying), "pvCurrentPlayer"); // a Poker seat, set while chips fly there
+        Engine.SetEmpty(typeof(NoLimitBonusBtn), "tpontroller"); // the table controller sets itself there
+        // the table's parts come from prefabs in instantiatePrefabs; the scene leaves these empty
+        foreach (string f in new[] { "noLimitBonusBtn", "sideshowScript", "showTextGrp", "jackpotScript", "tablepot",
+            "teenpattiPlayerViews", "cardDealing", "forceTokensDisplay", "chipsFlying" })
+            Engine.SetEmpty(typeof(TeenpattiGameController), f);
+        Engine.SetArraySize(typeof(CardDealing), "layers", 5);            // one card layer per chair
+        Engine.SetArraySize(typeof(SideShowScript), "sideShowRequest", 5);
+        Engine.SetArraySize(typeof(SignalStrengthIndicator), "signalSprites", 4);
+        Engine.SetChild(typeof(GamePlayButtonScript), "Text", typeof(UnityEngine.UI.Text)); // the button's label
+        // the table's back menu: three game/store buttons, their icons and labels, four rows
+        Engine.SetArraySize(typeof(BackMenu), "backMenuBtn", 3);
+        Engine.SetArraySize(typeof(BackMenu), "gameIconSprite", 5);
+        Engine.SetArraySize(typeof(BackMenu), "playTextImg", 2);
+        Engine.SetArraySize(typeof(BackMenu), "playTexts", 2);
+        Engine.SetArraySize(typeof(BackMenu), "AllBackMenuButs", 4);
+    }
+}

@@ -1,0 +1,132 @@
+using Xunit;
+
+// Part B: what sits around the games in the main lobby (bonuses, settings, rate us, conversion
+// info, notices), from the host against the stand-in server.
+public class LobbyBonusTests
+{
+    const string Click = "{{\"action\":0,\"path\":\"{0}\"}}";
+    static void Tap(HostSession s, string path) => s.Type(string.Format(Click, path));
+
+    [Fact]
+    public void TimedBonusIsClaimedOnEntryAndFromTheBonusButton()
+    {
+        using var s = new HostSession("bonus-lobby.json", 4);
+        string lobby = s.GuestLogin();
+        lobby = s.Until("BonusPopup(Clone)");
+        Assert.Contains("chipstext : \"1,500\"", lobby);
+        Assert.Contains("hammertext : \"3\"", lobby);
+        Assert.Contains("\"gameId\":0", s.Received(2097157)[0]); // Claim, sent because lastbonustime is due
+        Tap(s, "BonusItem(Clone)/bonusBtn");
+        s.Screen(1);
+        Assert.Equal(2, s.Received(2097157).Count);
+    }
+
+    [Fact]
+    public void RateUsFollowsTheBonusAndSendsFewStarsToFeedback()
+    {
+        using var s = new HostSession("bonus-lobby.json", 4);
+        s.GuestLogin();
+        string rating = s.Until("RatingPopup(Clone)");          // the daily bonus closes → PopupRequest → PopupList RATE_US
+        Assert.Contains("\"contextType\":0", s.Received(2097262)[0]);
+        Assert.Contains("star5", rating);
+        Tap(s, "star2");
+        Tap(s, "submitButton");
+        s.Screen(2);
+        Assert.Contains("r%3D2", Assert.Single(s.Printed("[engine] OpenURL https://docs.google.com/forms")));
+        Assert.DoesNotContain("RatingPopup(Clone)", s.Screen());
+        Tap(s, "LobbyHeader(Clone)/rateUsButton");
+        Assert.Contains("RatingPopup(Clone)", s.Screen(1));
+    }
+
+    [Fact]
+    public void SettingsTogglesStayOnReopeningAndAboutOpensTheTerms()
+    {
+        using var s = new HostSession("bonus-lobby.json", 4);
+        s.GuestLogin();
+        Tap(s, "LobbyHeader(Clone)/settingsButton");
+        string settings = s.Screen(1);
+        Assert.Contains("soundOnImg", settings);
+        Assert.Contains("vibrationOnImg", settings);
+        foreach (string b in new[] { "SoundOnButton", "VibrationOnButton", "AutoRefillOnButton" }) Tap(s, b);
+        Tap(s, "SettingsPopup(Clone)/PopupPrefab(Clone)/closeButton");
+        Assert.DoesNotContain("SettingsPopup(Clone)", s.Screen(1));
+        Tap(s, "LobbyHeader(Clone)/settingsButton");
+        settings = s.Screen(1);
+        foreach (string off in new[] { "soundOffImg", "vibrationOffImage", "autoRefillOffImg" }) Assert.Contains(off, settings);
+        Assert.DoesNotContain("soundOnImg", settings);
+        Tap(s, "aboutButton");
+        Assert.Contains("messageOneText : \"v1.0\"", s.Screen(1));
+        Tap(s, "termsButton");
+        Assert.DoesNotContain("AboutUsPopup(Clone)", s.Screen(0.5f));
+        Assert.Single(s.Printed("[engine] OpenURL https://www.tablegames.example/html/terms-of-service.html"));
+    }
+
+    [Fact]
+    public void ConversionRatesShowOnEntryAndFromTheInfoButton()
+    {
+        using var s = new HostSession("bonus-lobby.json", 4);
+        s.GuestLogin();
+        string popup = s.Until("ConversionPopup(Clone)");            // the lobby's own request, answered type 2
+        Assert.Contains("\"type\":0", s.Received(2097387)[0]);
+        Assert.Contains("schipAmnt : \"1,000  x 1\"", popup);
+        Assert.Contains("sTotalChips : \"500\"", popup);
+        Tap(s, "LobbyHeader(Clone)/infoButton");
+        popup = s.Until("ConversionInfoPopup(Clone)");
+        Assert.Contains("\"type\":1", s.Received(2097387)[1]);
+        // 1000 coins at rates 0.5, 0.25 and 2 reduce to 2:1, 4:1 and 1:2.
+        foreach (string t in new[] { "utpChip : \"2\"", "utpChipText : \"1\"", "urChip : \"4\"", "urChipText : \"1\"", "upChip : \"1\"", "upChipText : \"2\"" })
+            Assert.Contains(t, popup);
+    }
+
+    [Fact]
+    public void MegaBonusTagOnTheGameButtonCollectsTheBonus()
+    {
+        using var s = new HostSession("bonus-mega.json", 4);
+        string lobby = s.GuestLogin();
+        lobby = s.Until("txtGameLeftNum : \"0\"");                    // 3 of 3 games played: collectable
+        Assert.Contains("txtGames : \"Games\"", lobby);
+        Tap(s, "TEEN PATTI/megaBonusTag/bottomTagBtn");
+        string got = s.Until("MegaBonusGotBonusPopup(Clone)");
+        Assert.Single(s.Received(2097398));                             // MegaBonusClaimRequest
+        Assert.Contains("chipAmount : \"5,000\"", got);
+        Assert.Contains("_headerText : \"Teenpatti Mega Bonus\"", got);
+    }
+
+    [Fact]
+    public void ReturningBonusShowsTheDaysAndClaimsToday()
+    {
+        using var s = new HostSession("bonus-notices.json", 4);
+        s.GuestLogin();
+        string popup = s.Until("ReturningBonusPopup(Clone)");
+        foreach (string t in new[] { "pastDayCount : \"Day 1\"", "futureDayCount : \"Day 2\"", "dayTypeText : \"Today\"", "futureChipAmt : \"2K\"", "dayTypeText : \"Tomorrow\"" })
+            Assert.Contains(t, popup);
+        Tap(s, "ReturningBonusPopup(Clone)/PopupPrefab(Clone)/popupView/collectBtn");
+        Assert.Contains("winningAmt : \"2,000\"", s.Screen(1));
+        string claim = Assert.Single(s.Received(2097392));
+        Assert.Contains("\"dayCounter\":2,\"bonusChips\":2000,\"bonusHammers\":1", claim);
+        Tap(s, "okButton");
+        Assert.DoesNotContain("ReturningBonusPopup(Clone)", s.Screen(1));
+        Assert.Single(s.Received(2097392));                             // closing does not claim again
+    }
+
+    [Fact]
+    public void MobileNumberAndOtpEarnTheNumberBonus()
+    {
+        using var s = new HostSession("bonus-notices.json", 4);
+        s.GuestLogin();
+        s.ServerSend("{\"classID\":2097283,\"json\":{\"classID\":2097283,\"mobileVerificationEnabled\":true}}"); // ABFeatures
+        s.ServerSend("{\"classID\":2097424,\"json\":{\"classID\":2097424,\"title\":\"Verify\",\"buttonText\":\"Get OTP\",\"image\":\"mv\"," +
+            "\"consentCheckboxText\":\"Send me offers\",\"TermsAndConditionsURL\":\"\",\"actionType\":1,\"bonusAmt\":3000}}");
+        Assert.Contains("txtSendOtp : \"Get OTP\"", s.Until("NumberFetchingPopup(Clone)"));
+        s.Type("input inputMobileNumber 9876543210");
+        Tap(s, "sendOtpButton");
+        Assert.Contains("txtTitle : \"Enter the code sent to your phone\"", s.Until("OtpPopup(Clone)"));
+        Assert.Contains("\"phoneNumber\":9876543210,\"checkBoxStatus\":true,\"oneTimePassword\":0,\"verificationType\":1", s.Received(2097425)[0]);
+        s.Type("input inputOTP 4321");
+        Tap(s, "verifyButton");
+        string bonus = s.Until("BonusPopup(Clone)");
+        Assert.Contains("\"oneTimePassword\":4321,\"verificationType\":2", s.Received(2097425)[1]);
+        Assert.Contains("chipstext : \"3,000\"", bonus);
+        Assert.DoesNotContain("OtpPopup(Clone)", bonus);
+    }
+}

@@ -1,0 +1,123 @@
+using System;
+using System.IO;
+using UnityEngine.Purchasing;
+using Xunit;
+
+// Part B, store and free chips (jobs 20-23, 44): from the main lobby after guest login.
+public class StoreTests
+{
+    internal static string Click(string path) => "{\"action\":0,\"path\":\"" + path + "\"}";
+
+    static HostSession Lobby(string script)
+    {
+        var s = new HostSession(script, 4);
+        s.Until("guestLoginBtn");
+        s.Type(Click("SigninController/guestLoginBtn"));
+        for (int i = 0; i < 30; i++)
+            if (s.Screen(1) is string lobby && HostSession.SceneOf(lobby) == 3 && lobby.Contains("BuyNowGrp(Clone)")) return s;
+        throw new TimeoutException("no main lobby");
+    }
+
+    [Fact]
+    public void StoreListsTheShopAndADeclinedPurchaseShowsTryAgainWhichOrdersAgain()
+    {
+        using var s = Lobby("store.json");
+        s.Type(Click("MainLobbyController/layer1/BuyNowGrp(Clone)"));
+        string store = s.Screen(2);
+        Assert.Contains("txtBuyBtnPrice : \"99\"", store);
+        Assert.Contains("txtChipCount : \"12,000\"", store);
+        s.Type(Click("popupView/storeItems[0]"));
+        Assert.Contains("tryAgainBut", s.Until("TransactionFailed(Clone)"));
+        Assert.Contains("\"productId\":11", s.Received(2097234)[0]);
+        Assert.Contains("\"status\":2", s.Received(2097165)[0]);          // the billing stand-in declined
+        s.Type(Click("tryAgainBut"));
+        s.Screen(2);
+        Assert.Equal(2, s.Received(2097234).Count);                         // Try Again asked for a new order
+        Assert.Equal(2, s.Received(2097165).Count);                         // and was declined again
+    }
+
+    [Fact]
+    public void VideoAdButtonPlaysTheAdAndTheRewardPopupShowsTheChips()
+    {
+        using var s = Lobby("videoad.json");
+        s.Screen(1.5f);
+        Assert.Single(s.Received(2097310));                                 // VideoToShowReq on lobby start
+        s.Type(Click("MainLobbyController/layer1/VideoAdsLobbyBtn(Clone)"));
+        string popup = s.Until("AwesomeVideoAdsPopup(Clone)");
+        Assert.Single(s.Received(2097307));                                 // AdvVideoCompleteRequest after the reward
+        Assert.Contains("chipAmount : \"2,500\"", popup);
+    }
+
+    [Fact]
+    public void FreeChipsOpensTheInvitePopupSharesAndAReferralCodeAddsChipsAfterAWrongOneDoesNot()
+    {
+        using var s = Lobby("freechips.json");
+        s.Type(Click("MainLobbyController/layer1/FreeChips(Clone)"));
+        string invite = s.Until("InviteFriendsPopUpIF(Clone)");
+        Assert.Contains("\"reqType\":1", s.Received(5242889)[0]);           // EarnChipsRequest
+        Assert.Contains("refCodeSmall : \"1001\"", invite);
+        s.Type(Click("whatsAppInviteImg"));
+        s.Type(Click("claimRefBonusBtn"));
+        s.Until("EnterCodePopUpIF(Clone)");
+        Assert.Single(s.Received(2097305));                                 // InviteBounsRequest on sharing
+        s.Type("input codeInputField NOPE");
+        s.Type(Click("enterBtn"));
+        string wrong = s.Screen(1);
+        Assert.Contains("\"code\":\"NOPE\"", s.Received(5242891)[0]);
+        Assert.Contains("EnterCodePopUpIF(Clone)", wrong);                  // a refused code only toasts
+        Assert.DoesNotContain("SuccessfullChipsAddedPopUpIF", wrong);
+        s.Type("input codeInputField FRIEND7");
+        s.Type(Click("enterBtn"));
+        string added = s.Until("SuccessfullChipsAddedPopUpIF(Clone)");
+        Assert.Contains("chipsAmount : \"3,000\"", added);
+        Assert.Contains("refCodeTxtBig", added);                            // the claim button gives way to the code
+        Assert.DoesNotContain("claimRefBonusBtn", added);
+    }
+
+    [Fact]
+    public void ServerPopupListOpensTheInviteAndVideoAdPopupsAndAnInviteBonusShowsItsChips()
+    {
+        using var s = Lobby("freechips.json");
+        const string names = "\"receiverNames\":{\"entityType\":3,\"elementType\":11,\"messageType\":0,\"jsonObj\":[]}";
+        s.ServerSend("{\"classID\":2097259,\"json\":{\"classID\":2097259,\"bonusAmt\":0," + names + ",\"popupMessages\":{\"entityType\":3," +
+            "\"elementType\":12,\"messageType\":0,\"jsonObj\":[{\"type\":2},{\"type\":3}]}}}");   // INVITE_FRIEND, FREECHIPSVIDEOADS
+        s.Until("FreeChipsVideoAdsPopup(Clone)");
+        s.Until("InviteFriendsPopUpIF(Clone)");
+        s.ServerSend("{\"classID\":2097322,\"json\":{\"classID\":2097322,\"bonusAmt\":700," + names + "}}");
+        Assert.Contains("chipsAmount : \"700\"", s.Until("BonusPopUpIF(Clone)"));
+    }
+}
+
+// Job 20's paid purchase: only the test's own call may make the billing stand-in pay, so it runs
+// on the in-process client.
+[Collection("client in process")]
+public class StorePaidPurchaseTests
+{
+    readonly InProcessClient client;
+    public StorePaidPurchaseTests(InProcessClient client) { this.client = client; }
+
+    [Fact]
+    public void APurchaseTheTestPaysSendsItsReceiptAndTheSuccessPopupShowsTheChips()
+    {
+        client.Until("guestLoginBtn");
+        AutomationInput.perfromJsonActions(StoreTests.Click("SigninController/guestLoginBtn"));
+        client.Until("BuyNowGrp(Clone)");
+        AutomationInput.perfromJsonActions(StoreTests.Click("MainLobbyController/layer1/BuyNowGrp(Clone)"));
+        client.Until("txtBuyBtnPrice");
+        var log = new StringWriter(); var old = Console.Out; Console.SetOut(log);
+        string screen;
+        try
+        {
+            UnityPurchasing.NextPurchasePaid = true;                        // this purchase, and no other, is paid
+            AutomationInput.perfromJsonActions(StoreTests.Click("popupView/storeItems[0]"));
+            screen = client.Until("chipValueTxt");
+        }
+        finally { Console.SetOut(old); }
+        Assert.Contains("chipValueTxt : \"5,000\"", screen);
+        Assert.Contains("offerChipsTxt : \"1,000\"", screen);
+        Assert.Matches("Sending PaymentCompleteRequest : \\{\"status\":1,.*\"transactionId\":\"TEST-", log.ToString());
+        Assert.False(UnityPurchasing.NextPurchasePaid);
+        LoginHandler.Instance.logoutUser();                                 // the collection's other tests start at sign-in
+        client.Until("guestLoginBtn");
+    }
+}
