@@ -8,5 +8,6 @@ static partial class SceneData
         Engine.SetListener(typeof(PlayButton), "leftArrow", "leftArrowClicked");
         Engine.SetListener(typeof(PlayButton), "rightArrow", "rightArrowClicked");
         Engine.SetListener(typeof(LobbyPlayerProfile), "backToLobby", "backToLobbyClicked");
+        Engine.SetArraySize(typeof(ChipsFlying), "chipArray", 5); // the game lobbies' first-visit chip flight
     }
 }

@@ -15,9 +15,24 @@ static partial class SceneData
         Engine.SetEmpty(typeof(HandCardsThrow), "pokerGameController");
         Engine.SetEmpty(typeof(CommunityCards), "tableContents");
         Engine.SetEmpty(typeof(PokerPlayerProfiles), "cardDealing");
+        // The bottom bar's action buttons sit under gamePlayButtons; each button names its action.
+        foreach (string b in new[] { "foldButton", "callButton", "checkButton", "betButton", "allInButton", "raiseButton",
+            "betActiveButton", "checkChkButton", "checkFoldButton", "checkCallButton", "checkOrFoldButton", "callAnyButton" })
+        {
+            Engine.SetChild(typeof(PokerGame.PokerBottomBar), "gamePlayButtons/" + b, typeof(UnityEngine.UI.Button));
+            Engine.SetChild(typeof(PokerGame.PokerBottomBar), "gamePlayButtons/" + b, typeof(PokerGamePlayButtonScript));
+        }
+        Engine.SetChild(typeof(PokerGame.PokerBottomBar), "raiseSlider", typeof(PokerGame.RaiseSliderScript));
         Engine.SetArraySize(typeof(CommunityCards), "pokerCards", 5); // flop, turn, river
         Engine.SetArraySize(typeof(CommunityCards), "shadow", 5);
         Engine.SetArraySize(typeof(HandCardsThrow), "layers", 5);     // one card layer per chair
+        foreach (string f in new[] { "betViews", "smallBetViews", "travellingBets" })
+            Engine.SetArraySize(typeof(TableContents), f, 5);           // one per chair
+        // A bet view's children: the chip, the amount, the bet type text (read by index).
+        Engine.SetChild(typeof(BetView), "betChip", typeof(UnityEngine.UI.Image));
+        Engine.SetChild(typeof(BetView), "labelTick", typeof(LabelTick));
+        Engine.SetChild(typeof(BetView), "betType", typeof(UnityEngine.UI.Text));
+        Engine.SetArraySize(typeof(PokerHand), "cardFront", 2);       // the two hole cards
         Engine.SetChild(typeof(PokerPlayerView), "pack", typeof(UnityEngine.UI.Text)); // the fold marker's label
     }
 }

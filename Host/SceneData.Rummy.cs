@@ -1,5 +1,5 @@
-// Scene and prefab data of the Rummy lobby and table (scenes 6, 7): which method each button calls
-// and what the prefabs leave empty.
+// Scene and prefab data of the Rummy lobby and table (scenes 6, 7): which method each button calls,
+// what the prefabs leave empty and the sizes of the arrays the code indexes.
 using UnityEngine;
 
 static partial class SceneData
@@ -7,5 +7,19 @@ static partial class SceneData
     static partial void Rummy()
     {
         Engine.SetEmpty(typeof(ContextualDealScript), "popup"); // the controller's initContextualDeal sets it
+        Engine.SetArraySize(typeof(RummyDeckView), "decks", 4); // one per DECK_PERCENT step
+        Engine.SetArraySize(typeof(SwitchTableText), "_BtnImages", 4); // enabled/disabled, with and without switch game
+        Engine.SetArraySize(typeof(SwitchTableText), "colls", 4);
+        foreach (string suit in new[] { "clubs", "diamonds", "hearts", "spades" }) Engine.SetArraySize(typeof(RummySprites), suit, 13);
+        Engine.SetArraySize(typeof(RummySingleChipStack), "chips", 5);
+        Engine.SetArraySize(typeof(RummyPlayerView), "raiseAnimSprites", 4);
+        Engine.SetArraySize(typeof(ExtreamHighStakes), "raiseAnimSprites", 4);
+        Engine.RegisterScene(GameConstants.UR_GAME_SCENE, () =>
+        {
+            // the table's button prefab: the drop button's label is its first child
+            Transform drop = GameLoader.Instance.GetLoadedGameObject("Prefabs/Rummy/RummyGamePlayButtons").GetComponent<RummyGamePlayButtons>().transform.Find("dropButton");
+            if (drop.childCount == 0) new GameObject("label").AddComponent<UnityEngine.UI.Text>().transform.SetParent(drop, false);
+            new GameObject(nameof(RummyGameController)).AddComponent<RummyGameController>();
+        });
     }
 }

@@ -11,6 +11,10 @@ static partial class SceneData
         Engine.SetChild(typeof(StoreScript), "StoreDropdown", typeof(StoreDropdown)); // the currency picker inside the store
         Engine.SetArraySize(typeof(StoreDropdown), "gameButtons", 4);          // one per game id 0-3
         Engine.SetArraySize(typeof(StoreDropdown), "spGames", 4);
+        Engine.SetListener(typeof(StoreDropdown), "txtHeader", "headerClicked", 1);          // 1: closed by the header
+        for (int i = 0; i < 4; i++) Engine.SetListener(typeof(StoreDropdown), "gameButtons[" + i + "]", "btnClicked", i);
+        Engine.SetListener(typeof(StoreScript), "storePromTag", "showSalePromo");
+        Engine.SetListener(typeof(NotEnoughChipsPopup), "buyBtn", "showStore");
         Engine.SetChild(typeof(PaymentFailurePopupScript), "tryAgainBut", typeof(UnityEngine.UI.Button)); // Start adds its listener
         Engine.SetChild(typeof(PaymentSuccessPopupScript), "okBut", typeof(UnityEngine.UI.Button));
         Engine.SetChild(typeof(TargetDealScript), "dealBtn", typeof(UnityEngine.UI.Button)); // the deal button is the first child
@@ -18,6 +22,8 @@ static partial class SceneData
         // Deals
         Engine.SetListener(typeof(TargetDealScript), "dealBtn", "dealButtonClick");
         Engine.SetListener(typeof(TargetDealPopupScript), "buyBtn", "buybtnClick");
+        Engine.SetListener(typeof(ContextualDealScript), "dealBtn", "dealButtonClick");
+        Engine.SetListener(typeof(ContextualDealPopup), "buyBtn", "buybtnClicked");
         // Free chips
         Engine.SetListener(typeof(FreeChipsLobbyBtn), "go", "onButtonClick");
         Engine.SetListener(typeof(InviteFriendsScript), "claimRefBonusBtn", "ClaimRefBonus");

@@ -14,6 +14,11 @@ static partial class SceneData
         Engine.SetArraySize(typeof(CardDealing), "layers", 5);            // one card layer per chair
         Engine.SetArraySize(typeof(SideShowScript), "sideShowRequest", 5);
         Engine.SetArraySize(typeof(SignalStrengthIndicator), "signalSprites", 4);
+        Engine.SetListener(typeof(PlayerView), "see", "seeClicked");
+        Engine.SetArraySize(typeof(HandCards), "cardFront", 3);           // three cards a hand
+        Engine.SetArraySize(typeof(CardView), "suites", 4);
+        Engine.SetArraySize(typeof(CardView), "redNumbers", 13);
+        Engine.SetArraySize(typeof(CardView), "blackNumbers", 13);
         Engine.SetChild(typeof(GamePlayButtonScript), "Text", typeof(UnityEngine.UI.Text)); // the button's label
         // the table's back menu: three game/store buttons, their icons and labels, four rows
         Engine.SetArraySize(typeof(BackMenu), "backMenuBtn", 3);

@@ -24,6 +24,11 @@ static partial class SceneData
         // Sign-in (scene 2)
         Engine.SetListener(typeof(SigninController), "guestLoginBtn", "clickOnGuestButton");
         Engine.SetListener(typeof(SigninController), "facebookLoginBtn", "clickOnFaceBookButton");
+        // Facebook sign-in or logout: the settings button, the lobby's sign-in group, the confirmation
+        Engine.SetListener(typeof(SettingsScript), "fbButton", "onFbBtnClick");
+        Engine.SetListener(typeof(FBSigninGrp), "fbButton", "fbLoginClick");
+        Engine.SetListener(typeof(ConfirmationPopup), "btnYes", "onYesButtonClick");
+        Engine.SetListener(typeof(ConfirmationPopup), "btnNo", "onNoButtonClick");
         // Main lobby (scene 3): one sprite per play-button name, the video-ad chips
         Engine.SetArraySize(typeof(LobbySprites), "playNowButtons", 12);
         Engine.SetArraySize(typeof(VideoAdLobbyButton), "chipArray", 2);

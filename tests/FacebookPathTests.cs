@@ -17,4 +17,21 @@ public class FacebookPathTests
         string screen = client.Until("CustomMessagePopup", 3);
         Assert.Equal(2, HostSession.SceneOf(screen));
     }
+
+    [Fact]
+    public void FacebookUserLogsOutFromSettingsToTheSignInScreen()
+    {
+        client.Until("guestLoginBtn");
+        // What the sign-in service answers for a Facebook user; its stand-in never logs anyone in.
+        LoginHandler.Instance.fbLoginComplete(new System.Collections.Generic.Dictionary<string, object> {
+            { "id", 5551234L }, { "first_name", "Ravi" }, { "email", "ravi@mail.example" } });
+        client.Until("== scene 3");
+        AutomationInput.perfromJsonActions("{\"action\":0,\"path\":\"LobbyHeader(Clone)/settingsButton\"}");
+        Assert.Contains("fbLoginText : \"Logout\"", client.Until("fbLoginText"));
+        AutomationInput.perfromJsonActions("{\"action\":0,\"path\":\"fbButton\"}");
+        client.Until("btnYes");
+        AutomationInput.perfromJsonActions("{\"action\":0,\"path\":\"btnYes\"}");
+        client.Until("guestLoginBtn");
+        Assert.False(UserData.Instance.isLoggedIn);
+    }
 }

@@ -129,4 +129,20 @@ public class LobbyBonusTests
         Assert.Contains("chipstext : \"3,000\"", bonus);
         Assert.DoesNotContain("OtpPopup(Clone)", bonus);
     }
+
+    [Fact]
+    public void AdhocNoticeOpensWithItsButtonAndInstallOpensTheLink()
+    {
+        using var s = new HostSession("bonus-lobby.json", 4);
+        s.GuestLogin();
+        s.ServerSend("{\"classID\":2097287,\"json\":{\"classID\":2097287,\"image\":\"festival\",\"button1\":\"news_install\",\"button2\":\"na\"," +
+            "\"action\":\"https://apps.example/festival\",\"minimize\":0,\"priority\":1,\"strRedirect\":\"TL\",\"label1\":\"news_install\",\"label2\":\"na\",\"showClose\":true}}");
+        string notice = s.Until("AdhocZoom(Clone)");
+        Assert.Contains("AdhocIcon(Clone)", notice);
+        Assert.Contains("btn1 : \"Install\"", notice);                // label "news_install"; button 2 is "na"
+        Assert.DoesNotContain("btn2", notice);
+        Tap(s, "AdhocZoom(Clone)/PopupPrefab(Clone)/popupView/btn1");
+        Assert.DoesNotContain("AdhocZoom(Clone)", s.Screen(1));
+        Assert.Single(s.Printed("[engine] OpenURL https://apps.example/festival"));
+    }
 }

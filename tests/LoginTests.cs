@@ -46,6 +46,15 @@ public class LoginTests
         s.Type("{\"action\":0,\"path\":\"SigninController/facebookLoginBtn\"}");
         s.Until("== scene 3");
         Assert.Contains("\"loginChannel\":1", s.Received(2097178)[0]);
+        // From the lobby: settings offers a guest the Facebook sign-in, which takes the same path.
+        s.Type("{\"action\":0,\"path\":\"LobbyHeader(Clone)/settingsButton\"}");
+        Assert.Contains("fbLoginText : \"SIGN IN\"", s.Until("fbLoginText"));
+        s.Type("{\"action\":0,\"path\":\"fbButton\"}");
+        s.Until("btnYes");
+        s.Type("{\"action\":0,\"path\":\"btnYes\"}");
+        string after = s.Screen(3); // a guest already logged in stays where it is
+        Assert.Equal(3, HostSession.SceneOf(after));
+        Assert.DoesNotContain("btnYes", after);
     }
 
     [Fact]

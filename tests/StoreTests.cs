@@ -37,6 +37,33 @@ public class StoreTests
     }
 
     [Fact]
+    public void StorePromotionTagsTheOpenStoreAndOpensThePromoPopup()
+    {
+        using var s = Lobby("store.json");
+        s.Type(Click("MainLobbyController/layer1/BuyNowGrp(Clone)"));
+        s.Until("txtBuyBtnPrice");
+        s.ServerSend("{\"classID\":2097296,\"json\":{\"classID\":2097296,\"header\":\"h\",\"message\":\"m\",\"duration\":18000000," +
+            "\"graphicId\":2,\"rightessage\":\"r\",\"enablePopup\":2}}");             // 5 hours, popup always
+        string promo = s.Until("StorePromo");
+        Assert.Contains("storeTxt : \"5 hours\"", promo);
+        Assert.Contains("storePromTag", promo);
+    }
+
+    [Fact]
+    public void LowBalanceStoreInTheRummyLobbyShowsNotEnoughChipsWhoseButtonAsksTheShopForRummy()
+    {
+        using var s = Lobby("lobby.json");
+        s.Type(Click("RUMMY/buttonBG"));
+        s.Until("RummyLobbyController");
+        s.ServerSend("{\"classID\":2097236,\"json\":{\"classID\":2097236,\"status\":1,\"shopDetails\":{\"entityType\":3,\"elementType\":12," +
+            "\"messageType\":0,\"jsonObj\":[{\"chips\":5000,\"price\":99,\"productId\":11,\"gameId\":2}]}}}");
+        s.Until("NotEnoughChips");
+        s.Type(Click("NotEnoughChips(Clone)/PopupPrefab(Clone)/popupView/buyBtn"));
+        s.Screen(1);
+        Assert.Contains("\"gameId\":2", Assert.Single(s.Received(2097232)));
+    }
+
+    [Fact]
     public void VideoAdButtonPlaysTheAdAndTheRewardPopupShowsTheChips()
     {
         using var s = Lobby("videoad.json");
@@ -46,6 +73,40 @@ public class StoreTests
         string popup = s.Until("AwesomeVideoAdsPopup(Clone)");
         Assert.Single(s.Received(2097307));                                 // AdvVideoCompleteRequest after the reward
         Assert.Contains("chipAmount : \"2,500\"", popup);
+    }
+
+    [Fact]
+    public void TargetDealPopupShowsTheOfferBuysThroughTheStoreAndItsButtonGoesWhenItExpires()
+    {
+        using var s = Lobby("deal.json");
+        s.ServerSend("{\"classID\":2097293,\"json\":{\"classID\":2097293,\"dealId\":5,\"header\":\"h\",\"message\":\"m\",\"chips\":20000," +
+            "\"price\":49,\"badgeMessage\":\"50\",\"prodId\":21,\"dealExpiryTime\":6000,\"specialImage\":\"na\"}}");   // expires in 6 s
+        string deal = s.Until("totalchipstext : \"20,000\"");
+        Assert.Contains("amounttext : \"Rs.49\"", deal);
+        Assert.Contains("percenttext : \"+50\"", deal);
+        Assert.Contains("TargetedDealFeature(Clone)\n      dealBtn", deal);
+        s.Type(Click("targetdealpopup(Clone)/PopupPrefab(Clone)/popupView/buyBtn"));
+        s.Until("TransactionFailed(Clone)");
+        Assert.Contains("\"productId\":21", s.Received(2097234)[0]);
+        Assert.DoesNotContain("TargetedDealFeature(Clone)\n      dealBtn", s.Screen(6));
+    }
+
+    [Fact]
+    public void ContextualDealInTheRummyLobbyShowsTheOfferBuysThroughTheStoreAndGoesWhenItExpires()
+    {
+        using var s = Lobby("lobby.json");
+        s.Type(Click("RUMMY/buttonBG"));
+        s.Until("RummyLobbyController");
+        s.ServerSend("{\"classID\":4194348,\"json\":{\"classID\":4194348,\"isPreviousDealFlush\":true,\"DealContextList\":{\"entityType\":3," +
+            "\"elementType\":12,\"messageType\":0,\"jsonObj\":[{\"dealId\":7,\"header\":\"h\",\"message\":\"m\",\"chips\":9000,\"price\":29," +
+            "\"offerPrice\":25,\"badgeMessage\":\"0\",\"prodId\":31,\"dealExpiryTime\":6000}]}}}");
+        string deal = s.Until("totalchipstext : \"9,000\"");
+        Assert.Contains("amounttext : \"Rs. 25\"", deal);                 // Rummy shows the offer price
+        Assert.Contains("ContextualdealFeature(Clone)\n      dealBtn", deal);
+        s.Type(Click("RummyLobbyContextualDealPopup(Clone)/PopupPrefab(Clone)/popupView/buyBtn"));
+        s.Screen(1);
+        Assert.Contains("\"productId\":31", s.Received(2097234)[0]);
+        Assert.DoesNotContain("ContextualdealFeature(Clone)\n      dealBtn", s.Screen(6));
     }
 
     [Fact]

@@ -26,6 +26,7 @@ public class CardDealing : MonoBehaviour
        
         float delay = 0;
         float totaltime = 0.65f;
+        Tween lastTween = null;
 
         // Cards go round seat by seat: every player's first card, then second, then third.
         for (int count = 0; count < 3; count++)
@@ -59,11 +60,17 @@ public class CardDealing : MonoBehaviour
                         });
                     Vector3 rotationTo = new Vector3(0, 0, -360);
                     Tween rotationTween = cardObj.transform.DOLocalRotate(rotationTo, totaltime, RotateMode.FastBeyond360).SetDelay(delay + masterDelay);
+                    lastTween = scaleTween;
                     // Each card starts 0.1625 s after the previous, so a 0.65 s flight overlaps
                     // the next three.
                     delay += totaltime / 4f;
                 }
             }
+        }
+        // When the last card lands, the local player's cards settle and the see button appears.
+        if (lastTween != null)
+        {
+            lastTween.OnComplete(dealAnimationPart1Over);
         }
     }    
     void startThrow(GameObject cardObj)
