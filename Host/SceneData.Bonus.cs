@@ -30,6 +30,7 @@ static partial class SceneData
         Engine.SetArraySize(typeof(ReturningBonusDayItem), "chipStacks", 7);
         Engine.SetListener(typeof(ReturningBonusPopup), "collectBtn", "onCollectedBtnClicked");
         Engine.SetListener(typeof(ReturningBonusPopup), "okButton", "onOkButtonClick");
+        Engine.SetChild(typeof(PlayButton), "jackpotAnimGO", typeof(NLJackpotAnim)); // the No Limit button's jackpot banner
         // Rate us: five star rows (the code lights row count - stars) and a submit button.
         Engine.SetArraySize(typeof(RateUsScript), "yellowStarRows", 5);
         for (int i = 1; i <= 5; i++) Engine.SetListener(typeof(RateUsScript), "star" + i, "rowButtonClicked", i);

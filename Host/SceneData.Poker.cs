@@ -5,6 +5,10 @@ static partial class SceneData
 {
     static partial void Poker()
     {
+        // The table header (all tables) and the auto-refill button, which is its own button.
+        Engine.SetListener(typeof(GameHeader), "infoButton", "onInfoBtnClick");
+        Engine.SetListener(typeof(GameHeader), "settingsButton", "onSettingsBtnClick");
+        Engine.SetListener(typeof(AutoRefillButton), "go", "checkBoxClick");
         // Fields PokerGameController.instantiatePrefabs fills from the loaded prefabs.
         foreach (string f in new[] { "TableCtrl", "pokerPlayerProfiles", "autoRefillButton", "mainChipContainer", "chipsFlying", "basicCardBack", "handCardsThrow" })
             Engine.SetEmpty(typeof(PokerGameController), f);
@@ -25,6 +29,13 @@ static partial class SceneData
         Engine.SetChild(typeof(PokerGame.PokerBottomBar), "raiseSlider", typeof(PokerGame.RaiseSliderScript));
         Engine.SetArraySize(typeof(CommunityCards), "pokerCards", 5); // flop, turn, river
         Engine.SetArraySize(typeof(CommunityCards), "shadow", 5);
+        // The table notice's text sits inside the view that show(false) hides (all tables).
+        Engine.SetChild(typeof(TableAnnouncementView), "announcementsView/announceMsg", typeof(UnityEngine.UI.Text));
+        Engine.SetArraySize(typeof(PotHolder), "potItems", 4);       // main pot and side pots
+        Engine.SetArraySize(typeof(WinBanner), "Types", 11);         // one banner per winning hand type
+        Engine.SetArraySize(typeof(TeenPattiSprites), "redNumbers", 13); // card art: ranks and suits
+        Engine.SetArraySize(typeof(TeenPattiSprites), "blackNumbers", 13);
+        Engine.SetArraySize(typeof(TeenPattiSprites), "suites", 4);
         Engine.SetArraySize(typeof(HandCardsThrow), "layers", 5);     // one card layer per chair
         foreach (string f in new[] { "betViews", "smallBetViews", "travellingBets" })
             Engine.SetArraySize(typeof(TableContents), f, 5);           // one per chair

@@ -6,17 +6,27 @@ static partial class SceneData
 {
     static partial void Rummy()
     {
+        Engine.SetListener(typeof(RummyDeckView), "closedDeck", "clickedClosedDeck");
+        Engine.SetListener(typeof(RummyDeckView), "openDeck", "clickedOpenDeck");
+        Engine.SetListener(typeof(RummyDeckView), "discardCardsButton", "clickedDiscardedCardsButton");
+        foreach (var (button, method) in new[] { ("finishButton", "onFinishClick"), ("declareButton", "onDeclareClick"),
+            ("groupButton", "onGroupClick"), ("discardButton", "onDiscardClick"), ("dropButton", "onDropClick"), ("dropCheckBoxView", "onDropClick") })
+            Engine.SetListener(typeof(RummyGamePlayButtons), button, method);
         Engine.SetEmpty(typeof(ContextualDealScript), "popup"); // the controller's initContextualDeal sets it
         Engine.SetArraySize(typeof(RummyDeckView), "decks", 4); // one per DECK_PERCENT step
         Engine.SetArraySize(typeof(SwitchTableText), "_BtnImages", 4); // enabled/disabled, with and without switch game
         Engine.SetArraySize(typeof(SwitchTableText), "colls", 4);
         foreach (string suit in new[] { "clubs", "diamonds", "hearts", "spades" }) Engine.SetArraySize(typeof(RummySprites), suit, 13);
+        foreach (string holder in new[] { "greenGroupHolder", "redGroupHolder", "yellowGroupHolder" }) Engine.SetArraySize(typeof(RummySprites), holder, 3); // sharp, curved, middle
+        Engine.SetArraySize(typeof(RummySprites), "addHereButtons", 3);
+        Engine.SetListener(typeof(RummyGroupHolderPrefab), "addHereSprite", "addHereClick");
         Engine.SetArraySize(typeof(RummySingleChipStack), "chips", 5);
         Engine.SetArraySize(typeof(RummyPlayerView), "raiseAnimSprites", 4);
         Engine.SetArraySize(typeof(ExtreamHighStakes), "raiseAnimSprites", 4);
         Engine.RegisterScene(GameConstants.UR_GAME_SCENE, () =>
         {
-            // the table's button prefab: the drop button's label is its first child
+            // the group bar prefab carries its component; the drop button's label is its first child
+            GameLoader.Instance.GetLoadedGameObject("Prefabs/Rummy/RummyGroupHolder").GetComponent<RummyGroupHolderPrefab>();
             Transform drop = GameLoader.Instance.GetLoadedGameObject("Prefabs/Rummy/RummyGamePlayButtons").GetComponent<RummyGamePlayButtons>().transform.Find("dropButton");
             if (drop.childCount == 0) new GameObject("label").AddComponent<UnityEngine.UI.Text>().transform.SetParent(drop, false);
             new GameObject(nameof(RummyGameController)).AddComponent<RummyGameController>();

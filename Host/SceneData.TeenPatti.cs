@@ -19,6 +19,19 @@ static partial class SceneData
         Engine.SetArraySize(typeof(CardView), "suites", 4);
         Engine.SetArraySize(typeof(CardView), "redNumbers", 13);
         Engine.SetArraySize(typeof(CardView), "blackNumbers", 13);
+        foreach (string f in new[] { "cardNumber", "cardSuite", "jokerIcon", "jokerCardDesign", "jokerRevealAnimSplashImg" })
+            Engine.SetChild(typeof(CardView), f, typeof(UnityEngine.UI.Image)); // a card's parts over its face
+        // the bet badges hold their texts; the announcement panel holds its message
+        foreach (string f in new[] { "staticbetbg", "dynamicbetbg" }) Engine.SetChild(typeof(PlayerView), f, typeof(UnityEngine.UI.Image));
+        foreach (string f in new[] { "staticbetbg/staticbettext", "staticbetbg/staticbetamount", "dynamicbetbg/dynamicbetamount" })
+            Engine.SetChild(typeof(PlayerView), f, typeof(UnityEngine.UI.Text));
+        // the bottom bar: the action buttons in their group, the table limits in the info bar
+        foreach (string b in new[] { "packButton", "blindButton", "showButton", "sideShowButton" })
+            Engine.SetChild(typeof(BottomBarGamePlayButtons), "gamePlayButtons/" + b, typeof(GamePlayButtonScript));
+        Engine.SetChild(typeof(BottomBarGamePlayButtons), "gamePlayButtons/betChangeGroup", typeof(BetChangeGroupScript));
+        foreach (string t in new[] { "maxBlindValue", "maxChaalValue", "bootAmountValue", "maxPotValue" })
+            Engine.SetChild(typeof(BottomBarGamePlayButtons), "infoBar/" + t, typeof(UnityEngine.UI.Text));
+        Engine.SetChild(typeof(TableAnnouncementView), "announcementsView/announceMsg", typeof(UnityEngine.UI.Text));
         Engine.SetChild(typeof(GamePlayButtonScript), "Text", typeof(UnityEngine.UI.Text)); // the button's label
         // the table's back menu: three game/store buttons, their icons and labels, four rows
         Engine.SetArraySize(typeof(BackMenu), "backMenuBtn", 3);

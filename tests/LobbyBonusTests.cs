@@ -59,6 +59,10 @@ public class LobbyBonusTests
         Tap(s, "termsButton");
         Assert.DoesNotContain("AboutUsPopup(Clone)", s.Screen(0.5f));
         Assert.Single(s.Printed("[engine] OpenURL https://www.tablegames.example/html/terms-of-service.html"));
+        Tap(s, "LobbyHeader(Clone)/settingsButton");
+        Tap(s, "supportButton");
+        s.Screen(1);
+        Assert.EndsWith("Support%20%28UCC%29%20-%20ID%3A%20%2F1001", Assert.Single(s.Printed("[engine] OpenURL mailto:help@cardsupport.example?subject=")));
     }
 
     [Fact]
@@ -144,5 +148,42 @@ public class LobbyBonusTests
         Tap(s, "AdhocZoom(Clone)/PopupPrefab(Clone)/popupView/btn1");
         Assert.DoesNotContain("AdhocZoom(Clone)", s.Screen(1));
         Assert.Single(s.Printed("[engine] OpenURL https://apps.example/festival"));
+    }
+
+    [Fact]
+    public void TeenPattiLobbyShowsConversionJackpotBannerAndTheChosenAvatar()
+    {
+        using var s = new HostSession("bonus-tplobby.json", 4);
+        s.GuestLogin();
+        Tap(s, "TEEN PATTI/buttonBG");
+        string lobby = s.Until("jackpotWinAmount");
+        // first visit: 1 coin is 100 Teen Patti chips, the 5000 chips shown converted
+        Assert.Contains("_headerText : \"Coin to Teen Patti Chip Conversion\"", lobby);
+        Assert.Contains("convertedChipAMnt : \"100\"", lobby);
+        Assert.Contains("totalConvertedChipAMnt : \"5,000\"", lobby);
+        // the No Limit button's banner names the last jackpot winner
+        Assert.Contains("nameOfWinner : \"Ravi WON\"", lobby);
+        Assert.Contains("jackpotWinAmount : \"2,50,000\"", lobby);
+        // AvatarList: the chosen avatar's name replaces the player's; its picture download fails
+        Assert.Contains("playerName : \"Tiger\"", lobby);
+        Assert.Contains("playerImage\n", lobby.Replace("\r", ""));
+    }
+
+    [Theory]   // amounts as the bonus windows and day tiles show them (Indian grouping, K/L units)
+    [InlineData(1500, "1,500", "1.5K")]
+    [InlineData(250000, "2,50,000", "2.5L")]
+    [InlineData(123456789, "12,34,56,789", "12.3Cr")]   // at most 4 characters of number
+    public void BonusAmountsUseIndianGroupingAndUnits(long chips, string full, string shortForm)
+    {
+        Assert.Equal(full, ConversionUtility.getLocalizedNumber(chips));
+        Assert.Equal(shortForm, ConversionUtility.getNormalizedNumber(chips, 2, 4));
+    }
+
+    [Fact]  // conversion rates are shown as the smallest whole coin:chip ratio of 1000 coins
+    public void ConversionRatesReduceByTheGreatestCommonDivisor()
+    {
+        Assert.Equal(500, ConversionUtility.GCD(1000, 500));
+        Assert.Equal(250, ConversionUtility.GCD(1000, 250));
+        Assert.Equal(1000, ConversionUtility.GCD(1000, 2000));
     }
 }

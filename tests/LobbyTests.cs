@@ -2,6 +2,7 @@
 // ABFeatures + AccountDetailResponse 5000 chips + LobbyItemList [1,2,9], GetAllTemplate 3145731 with
 // templates 101/102, NLBootRequest 3145743 with boots; copy its answers into your own script):
 //   using var s = new HostSession("lobby.json", 4); s.GuestLogin();
+// (after each lobby scene, wait for its button, e.g. s.Until("PLAY NOW\n"), before clicking it)
 //   s.Type(Click("TEEN PATTI/buttonBG"));  s.Until("== scene 4"); s.Type(Click("PLAY NOW/buttonBG"));       → scene 5
 //   s.Type(Click("RUMMY/buttonBG"));       s.Until("== scene 6"); s.Type(Click("Rummy:PLAY NOW/buttonBG")); → scene 7
 //   s.Type(Click("POKER/buttonBG"));       s.Until("== scene 8"); s.Type(Click("Poker:PLAY NOW/buttonBG")); → scene 9
@@ -15,12 +16,14 @@ public class LobbyTests
 {
     static string Click(string path) => "{\"action\":0,\"path\":\"" + path + "\"}";
 
-    static HostSession InLobby(string game, int scene)
+    // Logs in, picks the game and waits for the game lobby to show the button.
+    static HostSession InLobby(string game, int scene, string button)
     {
         var s = new HostSession("lobby.json", 4);
         s.GuestLogin();
         s.Type(Click(game + "/buttonBG"));
         s.Until("== scene " + scene);
+        s.Until(button + "\n");
         return s;
     }
 
@@ -31,7 +34,7 @@ public class LobbyTests
     [InlineData("TWENTY NINE", 10, "PLAY NOW", 11, 5)]
     public void PlayNowOpensTheTableAndAsksForAGame(string game, int lobby, string play, int table, int gameId)
     {
-        using var s = InLobby(game, lobby);
+        using var s = InLobby(game, lobby, play);
         s.Type(Click(play + "/buttonBG"));
         s.Until("== scene " + table);
         Assert.Contains("\"gameId\":" + gameId + ",", s.Received(3145729)[0]);

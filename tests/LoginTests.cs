@@ -111,4 +111,17 @@ public class LoginTests
         s.Screen(0.5f);
         Assert.Equal(new[] { "Asha", "True" }, s.Replies);
     }
+
+    [Fact]
+    public void SignalStrengthAtATableFollowsTheConnectionChecker()
+    {
+        using var s = new HostSession("lobby.json", 4);
+        s.GuestLogin();
+        s.Type("{\"action\":0,\"path\":\"TEEN PATTI/buttonBG\"}");
+        s.Until("PLAY NOW");
+        s.Type("{\"action\":0,\"path\":\"PLAY NOW/buttonBG\"}");
+        Assert.DoesNotContain("signalStrengthTooltip", s.Until("SignalStrengthIndicator"));
+        s.Server("drop"); // heartbeats go unanswered: moderate, then poor, which shows the tooltip
+        Assert.Equal(5, HostSession.SceneOf(s.Until("signalStrengthTooltip", 40)));
+    }
 }

@@ -57,8 +57,8 @@ public class StoreTests
         s.Until("RummyLobbyController");
         s.ServerSend("{\"classID\":2097236,\"json\":{\"classID\":2097236,\"status\":1,\"shopDetails\":{\"entityType\":3,\"elementType\":12," +
             "\"messageType\":0,\"jsonObj\":[{\"chips\":5000,\"price\":99,\"productId\":11,\"gameId\":2}]}}}");
-        s.Until("NotEnoughChips");
-        s.Type(Click("NotEnoughChips(Clone)/PopupPrefab(Clone)/popupView/buyBtn"));
+        s.Until("notEnoughChipsPrefab(Clone)");
+        s.Type(Click("notEnoughChipsPrefab(Clone)/PopupPrefab(Clone)/popupView/buyBtn"));
         s.Screen(1);
         Assert.Contains("\"gameId\":2", Assert.Single(s.Received(2097232)));
     }
@@ -178,7 +178,25 @@ public class StorePaidPurchaseTests
         Assert.Contains("offerChipsTxt : \"1,000\"", screen);
         Assert.Matches("Sending PaymentCompleteRequest : \\{\"status\":1,.*\"transactionId\":\"TEST-", log.ToString());
         Assert.False(UnityPurchasing.NextPurchasePaid);
+        Assert.Equal("", CommonLibrary.LocalStorageUtility.getStringValue(PaymentUtils.PAYMENT_TRANSACTION_ID + CommonLibrary.UserData.Instance.playerID)); // nothing left pending
         LoginHandler.Instance.logoutUser();                                 // the collection's other tests start at sign-in
         client.Until("guestLoginBtn");
+    }
+
+    [Fact]
+    public void ContextualDealTimeLeftIsItsLifetimeLessTheTimeSinceItWasStoredAndMinusOneWithoutADeal()
+    {
+        for (int i = 0; i < 30 && ParentController.Instance == null; i++) client.Run(1);          // a scene's controller
+        int now = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+        try
+        {
+            CommonLibrary.LocalStorageUtility.storeLocally("contextDealData", new CommonMessage.DealContextConfig { dealId = 7, dealExpiryTime = 3600000 }.toJSON());
+            CommonLibrary.LocalStorageUtility.storeLocally("contextDealDataReceivedTime", now - 1000);
+            Assert.InRange(ParentController.Instance.getContextualDealExpiryTime(), 2599, 2600);     // 3600 s less 1000 s
+            CommonLibrary.LocalStorageUtility.storeLocally("contextDealDataReceivedTime", now - 4000);
+            Assert.True(ParentController.Instance.getContextualDealExpiryTime() <= 0);                // expired
+        }
+        finally { CommonLibrary.LocalStorageUtility.clearData("contextDealData"); CommonLibrary.LocalStorageUtility.clearData("contextDealDataReceivedTime"); }
+        Assert.Equal(-1, ParentController.Instance.getContextualDealExpiryTime());
     }
 }

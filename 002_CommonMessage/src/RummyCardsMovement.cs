@@ -543,9 +543,24 @@ public class RummyCardsMovement : MonoBehaviour, RummySingleCard.CardTouchListen
         rearrangeAllCards(false, 0.1f);
     }
 
+    /// <summary>
+    /// Sends the hand layout (SetCards) once it has rested a second after a change, or the game's
+    /// syncTime seconds after the first unsent change.
+    /// </summary>
     public void Update()
     {
-
+        RummyMessage.GameSetup setup = GameData.Instance.getSocketMessage<RummyMessage.GameSetup>();
+        if (!sendSetCards || setup == null)
+        {
+            return;
+        }
+        handCardsSyncTimer += Time.deltaTime;
+        handCardsForcedSyncTimer += Time.deltaTime;
+        if (handCardsSyncTimer >= 1f || handCardsForcedSyncTimer >= setup.syncTime)
+        {
+            MessageHandler.Instance.sendMessage(new RummyMessage.SetCards { cards = model.getHandCardsData() });
+            resetCardsSync();
+        }
     }
 
     public void clearEverything()

@@ -35,7 +35,7 @@ public class TwentyNineLobbyController : LobbyParentController
         base.handleAccDetResponce(acr);
 
         lobbyBonusScript.setBonusTime(acr.timeduration);
-
+        LobbyPlayerProfile.Instance.updateChips(false);
     }
 
     protected override void addPlayNowButtons()
