@@ -1,5 +1,6 @@
-// Scene and prefab data of what sits around the lobby games: header buttons, settings, about,
-// rate us. Buttons no field points at are named after the names the code passes on.
+// Scene and prefab data of what sits around the lobby games: header buttons, popups' close
+// button, settings, about, rate us, bonuses, mobile verification, the jackpot banner. Buttons no
+// field points at get the names the code passes on, or plain ones.
 using UnityEngine;
 static partial class SceneData
 {
@@ -19,7 +20,6 @@ static partial class SceneData
         // Mega bonus tag on a Play button: normal, alert and collect animations.
         Engine.SetArraySize(typeof(MegaBonusTag), "controller", 3);
         Engine.SetListener(typeof(MegaBonusTag), "bottomTagBtn", "onMegaBonusClick");
-        Engine.SetEmpty(typeof(ChipsFlying), "pvCurrentPlayer");            // set by the code for a poker seat
         // Mobile verification: the number and OTP popups come from the prefab list when asked for.
         Engine.SetEmpty(typeof(ParentController), "otpPopup");
         Engine.SetListener(typeof(NumberFetchingPopupScript), "sendOtpButton", "sendButtonClick");

@@ -28,5 +28,10 @@ static partial class SceneData
         for (int i = 0; i < 5; i++)
             foreach (string t in new[] { "/anteText", "/typeText" })
                 Engine.SetChild(typeof(Variation_bootSel), "noLimit_Btn[" + i + "]" + t, typeof(Text));
+        // Switch-lobby offer: three game rows, one background per game id 1-3.
+        Engine.SetArraySize(typeof(SwithLobbyPopupScript), "switchLobbyObj", 3);
+        Engine.SetArraySize(typeof(SwithLobbyPopupScript), "bgImgSprite", 3);
+        Engine.SetListener(typeof(SwitchLobbyBtnScript), "bgBtn", "btnClicked");
+        Engine.SetChild(typeof(SwitchLobbyBtnScript), "gameLimitGrp/gameText", typeof(Text)); // hidden with its group
     }
 }

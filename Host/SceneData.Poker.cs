@@ -29,8 +29,6 @@ static partial class SceneData
         Engine.SetChild(typeof(PokerGame.PokerBottomBar), "raiseSlider", typeof(PokerGame.RaiseSliderScript));
         Engine.SetArraySize(typeof(CommunityCards), "pokerCards", 5); // flop, turn, river
         Engine.SetArraySize(typeof(CommunityCards), "shadow", 5);
-        // The table notice's text sits inside the view that show(false) hides (all tables).
-        Engine.SetChild(typeof(TableAnnouncementView), "announcementsView/announceMsg", typeof(UnityEngine.UI.Text));
         Engine.SetArraySize(typeof(PotHolder), "potItems", 4);       // main pot and side pots
         Engine.SetArraySize(typeof(WinBanner), "Types", 11);         // one banner per winning hand type
         Engine.SetArraySize(typeof(TeenPattiSprites), "redNumbers", 13); // card art: ranks and suits

@@ -13,6 +13,12 @@ static partial class SceneData
             Engine.SetEmpty(typeof(TeenpattiGameController), f);
         Engine.SetArraySize(typeof(CardDealing), "layers", 5);            // one card layer per chair
         Engine.SetArraySize(typeof(SideShowScript), "sideShowRequest", 5);
+        // the side show prompt: its question and the accept / reject buttons on its panel
+        Engine.SetChild(typeof(SideShowScript), "sideshowbg", typeof(UnityEngine.UI.Image));
+        Engine.SetChild(typeof(SideShowScript), "sideshowbg/sideshowtext", typeof(UnityEngine.UI.Text));
+        foreach (string b in new[] { "acceptbtn", "rejectbtn" }) Engine.SetChild(typeof(SideShowScript), "sideshowbg/" + b, typeof(UnityEngine.UI.Button));
+        Engine.SetListener(typeof(SideShowScript), "acceptbtn", "sideshowYesClicked");
+        Engine.SetListener(typeof(SideShowScript), "rejectbtn", "sideshowNoClicked");
         Engine.SetArraySize(typeof(SignalStrengthIndicator), "signalSprites", 4);
         Engine.SetListener(typeof(PlayerView), "see", "seeClicked");
         Engine.SetArraySize(typeof(HandCards), "cardFront", 3);           // three cards a hand
@@ -39,5 +45,8 @@ static partial class SceneData
         Engine.SetArraySize(typeof(BackMenu), "playTextImg", 2);
         Engine.SetArraySize(typeof(BackMenu), "playTexts", 2);
         Engine.SetArraySize(typeof(BackMenu), "AllBackMenuButs", 4);
+        Engine.SetListener(typeof(GameHeader), "backMenuButton", "onBackMenuBtnClick");
+        Engine.SetListener(typeof(BackMenu), "exitToLobbyButton", "onExitToLobby");
+        Engine.SetListener(typeof(BackMenu), "switchTableButton", "switchTable");
     }
 }

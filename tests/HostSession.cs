@@ -19,14 +19,15 @@ public sealed class HostSession : IDisposable
     public readonly List<string> Replies = new List<string>();
     readonly List<string> hostLog = new List<string>();
 
-    public HostSession(string script, float speed = 3)
+    /// <param name="hostArgs">further host options, e.g. the device's "--platform Android"</param>
+    public HostSession(string script, float speed = 3, string hostArgs = "")
     {
         string dir = AppContext.BaseDirectory;
         server = Start("GameServer.dll", "0 " + Path.Combine(dir, "scripts", script));
         string first = server.StandardOutput.ReadLine();
         Assert.StartsWith("LISTENING ", first);
         new Thread(() => { string l; while ((l = server.StandardOutput.ReadLine()) != null) lock (serverLines) serverLines.Add(l); }) { IsBackground = true }.Start();
-        host = Start("Host.dll", "--port " + first.Substring(10) + " --speed " + speed.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        host = Start("Host.dll", "--port " + first.Substring(10) + " --speed " + speed.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + hostArgs);
         new Thread(() => { string l; while ((l = host.StandardOutput.ReadLine()) != null) { hostLines.Add(l); if (l.StartsWith("bankData ")) lock (Replies) Replies.Add(l.Substring(9)); } }) { IsBackground = true }.Start();
     }
 

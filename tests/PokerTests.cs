@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using PokerGame;
 using UnityEngine;
 using Xunit;
@@ -94,5 +95,121 @@ public class PokerTests
         s.ServerSend("{\"classID\":8388624,\"receiverID\":5001,\"json\":{\"classID\":8388624,\"receiverID\":5001,\"playerID\":1001," +
             "\"gplayerID\":1001,\"updateBal\":2950,\"seatId\":3,\"refill\":false}}");
         Assert.Contains("text : \"2,950\"", Part(s.Until("\"2,950\""), "PokerPlayerView2"));
+    }
+
+    static string Notif(int type, long bet) => "{\"classID\":8388611,\"receiverID\":5001,\"json\":{\"classID\":8388611,\"receiverID\":5001," +
+        "\"playerID\":1001,\"notifType\":" + type + ",\"playingUser\":1001,\"betAmount\":" + bet + ",\"potSize\":" +
+        "{\"entityType\":3,\"elementType\":7,\"messageType\":0,\"jsonObj\":[]},\"playTimeout\":15000,\"totalBetAmount\":0}}";
+
+    [Fact]
+    public void BetsAreRestoredAndAPreSelectedCheckIsSentOnlyWhenNothingIsOwed()
+    {
+        using var s = AtTable("poker-preselect.json");
+        string others = s.Until("callAnyButton");                            // Ravi's turn: pre-selection boxes
+        Assert.Equal(new[] { "checkChkButton", "checkOrFoldButton", "callAnyButton" }, Buttons(others));
+        Assert.Contains("text : \"40\"", Part(others, "betViews[1]"));       // PlayerBetList (Ravi's label goes on his turn)
+        Assert.Contains("text : \"20\"", Part(others, "betViews[2]"));
+        Assert.Contains("betType : \"Call\"", Part(others, "betViews[2]"));
+        s.Type(Button("checkChkButton"));
+        s.ServerSend(Notif(1, 20));                                          // her turn, 20 owed: not sent
+        s.Screen(2);
+        Assert.Empty(s.Received(8388610));
+        s.ServerSend(Notif(1, 0));                                           // nothing owed: the check goes
+        Assert.Contains("\"actionType\":8,\"betAmount\":0", Move(s, 1));
+        Assert.Equal(new[] { "foldButton", "callButton", "raiseButton" }, Buttons(s.Until("callValue : \"20\"")));
+        s.Type(Button("foldButton"));
+        Assert.Contains("\"actionType\":4,\"betAmount\":0", Move(s, 2));
+    }
+
+    [Fact]
+    public void AutoRefillButtonAndSettingsToggleStoreAndSendTheChoice()
+    {
+        using var s = AtTable("poker-preselect.json");
+        Assert.Contains("\"autoRefill\":true", s.Received(2097294)[0]);      // sent as the table starts
+        Assert.Contains("autoRefillCheck", s.Screen());
+        s.Type(Click("AutoRefillButton(Clone)"));
+        string off = s.Screen(3);
+        Assert.Contains("\"autoRefill\":false,\"isRebuy\":false,\"classID\":2097294,\"receiverID\":5001", s.Received(2097294)[1]);
+        Assert.DoesNotContain("AutoRefillButton(Clone)", off);              // the button slides away
+        s.Type(Click("GameHeader(Clone)/settingsButton"));
+        Assert.Contains("autoRefillOffImg", Part(s.Until("SettingsPopup(Clone)"), "popupView")); // stored off
+        s.Type(Click("AutoRefillOffButton"));
+        Assert.Contains("autoRefillOnImg", Part(s.Screen(1), "popupView"));
+        Assert.Contains("\"autoRefill\":true", s.Received(2097294)[2]);
+    }
+
+    [Fact]
+    public void InfoButtonLoadsThePokerHelpAndReportsAFailedDownload()
+    {
+        using var s = AtTable("poker-preselect.json");
+        s.Type(Click("GameHeader(Clone)/infoButton"));
+        string help = s.Until("Download Failed.");                          // the help bundle's address is out of reach here
+        Assert.Contains("txtInfo : \"Help download failed this time.", help);
+        Assert.Equal(9, HostSession.SceneOf(help));
+    }
+}
+
+// The rules the Poker hand rests on, on the client's own classes.
+[Collection("client in process")]
+public class PokerRuleTests
+{
+    static PokerMessage.PotWinners Winner(long player, int pot) => new PokerMessage.PotWinners { playerID = player, potType = pot };
+
+    [Fact]
+    public void WinnersAreGroupedPerPotLargestPotTypeFirst()
+    {
+        var game = new PokerGameController();
+        var winners = new List<PokerMessage.PotWinners> { Winner(1, 0), Winner(2, 2), Winner(3, 1), Winner(4, 2) };
+        Assert.Equal(new[] { 2, 1, 0 }, game.GetUniquePotTypes(winners));
+        var pots = game.GetWinnersEachPotWise(winners);
+        Assert.Equal(new[] { "2,4", "3", "1" }, pots.Select(p => string.Join(",", p.Select(w => w.playerID))));
+        Assert.Empty(game.GetWinnersEachPotWise(new List<PokerMessage.PotWinners>()));
+    }
+
+    [Fact]
+    public void CommunityCardsDealOnlyTheStreetsNotYetShown()
+    {
+        var sprites = new GameObject("sprites").AddComponent<TeenPattiSprites>();
+        var table = new GameObject("cards").AddComponent<CommunityCards>();
+        var cards = (PokerCard[])typeof(CommunityCards).GetField("pokerCards", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table);
+        int Shown(params string[] deal)
+        {
+            table.setData(deal.ToList());
+            table.showCards(false);
+            return cards.Count(c => c.gameObject.activeSelf);
+        }
+        foreach (var c in cards) c.gameObject.SetActive(false);
+        Assert.Equal(3, Shown("2c", "7d", "9s"));                          // flop
+        Assert.Equal(4, Shown("2c", "7d", "9s", "13d"));                   // turn
+        Assert.Equal(5, Shown("2c", "7d", "9s", "13d", "14s"));            // river
+        Assert.Equal("14s", cards[4].getCarddata());
+        foreach (var c in cards) c.gameObject.SetActive(false);
+        Assert.Equal(5, Shown("2c", "7d", "9s", "13d", "14s"));            // joined at the river: all five
+        Object.DestroyImmediate(table.gameObject);
+        Object.DestroyImmediate(sprites.gameObject);
+    }
+
+    [Theory]
+    [InlineData(100, 1000, 50, 3, 200)]    // 18 steps are stretched to 20 and snapped down to the 50 grid
+    [InlineData(100, 1000, 50, 19, 950)]   // 100 + 19 * 45 = 955
+    [InlineData(20, 1000, 10, 5, 70)]      // 98 steps: one increment each
+    [InlineData(20, 1000, 10, 98, 1000)]   // the last position is the maximum
+    public void RaiseSliderStepsOnTheIncrementGrid(long min, long max, long inc, float position, long bet)
+    {
+        var slider = new GameObject("slider").AddComponent<RaiseSliderScript>();
+        slider.updateBetValues(new PokerMessage.GamePlayTurn { betAmounts = new List<long> { min, max, inc } });
+        Assert.Equal(min.ToString(), slider.betAmount.text);
+        slider.mainSlider.value = position;
+        slider.ValueChangeCheck();
+        Assert.Equal(bet, slider.getCurrentBetAmount());
+        Object.DestroyImmediate(slider.gameObject);
+    }
+
+    [Fact]
+    public void EachButtonSendsItsAction()
+    {
+        var map = new[] { "fold", "call", "raise", "allIn", "check", "bet", "betActive", "checkChk", "checkFold", "checkCall", "callAny", "checkOrFold" }
+            .Select(PokerGameData.Instance.getActionTypeFromButton);
+        Assert.Equal(new[] { 4, 5, 6, 7, 8, 13, 6, 8, 4, 5, 5, 8 }, map);
     }
 }

@@ -163,24 +163,29 @@ public class StorePaidPurchaseTests
         client.Until("guestLoginBtn");
         AutomationInput.perfromJsonActions(StoreTests.Click("SigninController/guestLoginBtn"));
         client.Until("BuyNowGrp(Clone)");
-        AutomationInput.perfromJsonActions(StoreTests.Click("MainLobbyController/layer1/BuyNowGrp(Clone)"));
-        client.Until("txtBuyBtnPrice");
-        var log = new StringWriter(); var old = Console.Out; Console.SetOut(log);
+        var log = new StringWriter(); var old = Console.Out;
         string screen;
         try
         {
+            AutomationInput.perfromJsonActions(StoreTests.Click("MainLobbyController/layer1/BuyNowGrp(Clone)"));
+            client.Until("txtBuyBtnPrice");
+            Console.SetOut(log);
             UnityPurchasing.NextPurchasePaid = true;                        // this purchase, and no other, is paid
             AutomationInput.perfromJsonActions(StoreTests.Click("popupView/storeItems[0]"));
             screen = client.Until("chipValueTxt");
+            for (int i = 0; i < 50 && !log.ToString().Contains("Sending PaymentCompleteRequest"); i++) client.Run(0.1f); // logged by the sending thread
         }
-        finally { Console.SetOut(old); }
+        finally
+        {
+            Console.SetOut(old);
+            LoginHandler.Instance.logoutUser();                             // the collection's other tests start at sign-in
+            client.Until("guestLoginBtn");
+        }
         Assert.Contains("chipValueTxt : \"5,000\"", screen);
         Assert.Contains("offerChipsTxt : \"1,000\"", screen);
         Assert.Matches("Sending PaymentCompleteRequest : \\{\"status\":1,.*\"transactionId\":\"TEST-", log.ToString());
         Assert.False(UnityPurchasing.NextPurchasePaid);
         Assert.Equal("", CommonLibrary.LocalStorageUtility.getStringValue(PaymentUtils.PAYMENT_TRANSACTION_ID + CommonLibrary.UserData.Instance.playerID)); // nothing left pending
-        LoginHandler.Instance.logoutUser();                                 // the collection's other tests start at sign-in
-        client.Until("guestLoginBtn");
     }
 
     [Fact]

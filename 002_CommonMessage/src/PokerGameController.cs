@@ -200,8 +200,6 @@ public class PokerGameController : GameParentController
         autoRefillButton.autoRefillCheck.SetActive(!autoRefillButton.autoRefillCheck.activeSelf);
         autoRefillButton.autoRefillToolTip.SetActive(autoRefillButton.autoRefillCheck.activeSelf);
 
-        sendAutoRefill();
-
         if (autoRefillButton.autoRefillCheck.activeSelf)
         {
             EnableAutoRefillToolTip(false);
@@ -211,6 +209,7 @@ public class PokerGameController : GameParentController
         {
             LocalStorageUtility.storeLocally("pokerautorefill", 0);
         }
+        sendAutoRefill();
         hideAutoRefillNUJAnim();
     }
     /// <summary>

@@ -778,8 +778,11 @@ public class RummyGameController : GameParentController {
                 break;
             case RummyGameData.GamePlayNotifTypes.FINISH:
                 playerFinished(playerId, playNotif, isMe);
-                /// Cards are both discarded and finished by the player, so we do both the tasks.
-                playerDiscardedACard(playerId, isMe, playNotif.cardId, playNotif.currentStake, false);
+                /// Cards are both discarded and finished by the player, so we do both the tasks; my own
+                /// discard is already made by startDeclaring in playerFinished.
+                if (!isMe) {
+                    playerDiscardedACard(playerId, isMe, playNotif.cardId, playNotif.currentStake, false);
+                }
                 break;
             case RummyGameData.GamePlayNotifTypes.PLAY_TIMEOUT:
                 if (isMe) {

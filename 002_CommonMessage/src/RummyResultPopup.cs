@@ -81,7 +81,7 @@ public class RummyResultPopup : BasePopup {
 
         // Swaps the local player into slot 0. This changes the caller's list in place.
         for (int i = 0; i < size; i++) {
-            if (listOfPlayerScore[i].gPlayer.playerID == CommonLibrary.UserData.Instance.playerID) {
+            if (listOfPlayerScore[i].gPlayer.userID == CommonLibrary.UserData.Instance.playerID) {
                 //swapping needs to be done
                 RummyMessage.PlayerScore tempP = listOfPlayerScore[i];
 

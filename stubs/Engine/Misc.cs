@@ -21,14 +21,14 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> next = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
-        /// <summary>Host/test: the key reads as pressed (down) during the next frame.</summary>
+        static readonly HashSet<KeyCode> next = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        /// <summary>Host/test: the key reads as pressed (down) during the next frame and released (up) in the one after.</summary>
         public static void SetKeyDown(KeyCode key) => next.Add(key);
         internal static void BeginFrame() { down.UnionWith(next); next.Clear(); }
-        internal static void EndFrame() => down.Clear();
+        internal static void EndFrame() { up.Clear(); up.UnionWith(down); down.Clear(); }
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKey(KeyCode key) => down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => false;
+        public static bool GetKeyUp(KeyCode key) => up.Contains(key);
         public static bool multiTouchEnabled { get; set; } = true;
         public static Vector3 mousePosition => Vector3.zero;
     }

@@ -1,0 +1,22 @@
+// Scene and prefab data of the paths across the games (switching game from a table, background and
+// back, the device's back key, the mega bonus at a table): the boot scene's switch-game overlay
+// (PopupLayer.switchGameObj) starts hidden, the code shows it only while a switch loads; the switch
+// button, popup (three game rows, art per game id 1-3) and arrival bonus popup; the table's mega bonus
+// widget is itself the button that claims.
+using System;
+using UnityEngine;
+
+static partial class SceneData
+{
+    static partial void Across()
+    {
+        Action hide = null;
+        hide = () => { Engine.Tick -= hide; PopupLayer.Instance.switchGameObj.SetActive(false); };
+        Engine.Tick += hide;
+        Engine.SetListener(typeof(SwitchGameMinScript), "switchGameBtn", "onMinBtnClick", false);
+        Engine.SetListener(typeof(SwitchGameBtnScript), "buttonBgImg", "btnClicked");
+        foreach (string f in new[] { "switchGameObj", "bgImgSprite", "bgSpriteTxt" }) Engine.SetArraySize(typeof(SwitchPopupScript), f, 3);
+        Engine.SetListener(typeof(MegaBonusView), "tapArea", "onMegaBonusClick");
+        foreach (string f in new[] { "chipArray", "smallImage", "gameNameImage" }) Engine.SetArraySize(typeof(SwitchGameBonusPopup), f, 3);
+    }
+}

@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+// Part D, the paths across the games: background and back, the device-only paths (Android back key,
+// native callbacks, push code), switching game from a table, the mega bonus at a table. Script
+// across.json seats Asha (1001) at Teen Patti table 5001 with Ravi (2002) and Meena (3003).
+public class AcrossTests
+{
+    static string Click(string path) => "{\"action\":0,\"path\":\"" + path + "\"}";
+    const string RemovePopups = "{\"action\":6,\"path\":\"removeAllPopups\"}";
+    static string Notif(int type, long user, int pot) => "{\"classID\":4194307,\"receiverID\":5001,\"json\":{\"classID\":4194307,\"receiverID\":5001,\"playerID\":1001,\"notifType\":" + type +
+        ",\"playingUser\":" + user + ",\"opponentUser\":0,\"betAmount\":10,\"potSize\":" + pot + ",\"playTimeout\":20000,\"sideShowTimeout\":10000,\"recon\":false,\"jackpotValue\":0}}";
+
+    // From the main lobby: the Teen Patti lobby, PLAY NOW, the table with its players.
+    static string ToTable(HostSession s)
+    {
+        s.Type(Click("TEEN PATTI/buttonBG"));
+        s.Until("PLAY NOW\n");
+        s.Type(Click("PLAY NOW/buttonBG"));
+        return s.Until("playername : \"Meena\"");
+    }
+
+    // The lines of the named object and everything under it.
+    static string Block(string screen, string name)
+    {
+        var lines = screen.Split('\n');
+        int i = System.Array.FindIndex(lines, l => l.Trim() == name), indent = lines[i].Length - lines[i].TrimStart().Length;
+        return string.Join("\n", lines.Skip(i).TakeWhile((l, k) => k == 0 || l.Length - l.TrimStart().Length > indent));
+    }
+
+    [Fact] // job 41
+    public void FramesArrivingInTheBackgroundWaitAndPlayOnReturn()
+    {
+        using var s = new HostSession("across.json", 4);
+        s.GuestLogin();
+        ToTable(s);
+        s.Type("pause");
+        s.Screen();
+        s.ServerSend(Notif(4, 3003, 30));                                     // Meena packs
+        s.ServerSend(Notif(2, 2002, 40));                                     // Ravi plays blind
+        string paused = s.Screen(2);
+        Assert.DoesNotContain("pack", Block(paused, "PlayerView3"));
+        Assert.DoesNotContain("Blind", Block(paused, "PlayerView1"));
+        s.Type("resume");
+        string back = s.Until("staticbettext : \"Blind\"");
+        Assert.Contains("pack", Block(back, "PlayerView3"));
+        Assert.Contains("text : \"40\"", Block(back, "tablepot(Clone)"));   // the pot kept while paused
+    }
+
+    [Fact] // job 46
+    public void OnAndroidTheNativeSideAndTheBackKeyLeadTheWay()
+    {
+        using var s = new HostSession("across.json", 4, "--platform Android --notif gpredirect_1");
+        s.Until("Device info permission needed!");                           // no device id yet
+        s.Type("key escape");                                                 // closes it; the phone grants the id
+        s.GuestLogin();                                                       // launch URL and testing device came by callback
+        Assert.NotEmpty(s.Printed("OpenURL market://details?id=cardgames.host"));
+        s.Type(RemovePopups);
+        s.Type("key escape");
+        s.Until("Are you sure you want to exit");
+        s.Type("key escape");
+        s.Type(Click("TEEN PATTI/buttonBG"));
+        s.Until("ZaprPermissionPopup(Clone)");                               // the phone asked for the Zapr consent
+        s.Type(RemovePopups);
+        s.Type("key escape");
+        s.Until("== scene 3");
+        Assert.DoesNotContain("BackMenu(Clone)", ToTable(s));
+        s.Type(RemovePopups);
+        s.Type("key escape");
+        s.Until("BackMenu(Clone)");
+    }
+
+    [Fact] // job 40
+    public void ATableOffersAnotherGameAndTheSwitchLandsAtItsTableWithTheBonus()
+    {
+        using var s = new HostSession("across.json", 4);
+        s.GuestLogin();
+        ToTable(s);
+        s.ServerSend(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", "across.json")).Split("\"4194356\":[[")[1].Split("]]")[0]);      // the script's offer, pushed
+        string offer = s.Until("tableType : \"Poker\"");
+        s.Type(Click("switchGameBtn"));                                       // the minimised button asks again
+        s.Screen(1);
+        Assert.Contains("\"templateId\":7,", s.Received(4194356)[0]);
+        Assert.Contains("bonusTxt : \" 500\"", offer);
+        Assert.Contains("gameChips : \"1,000\"", offer);
+        s.Type(Click("switchGameObj[0]/buttonBgImg"));
+        s.Until("== scene 9");
+        Assert.Contains("\"bonusId\":31,\"newGid\":3,\"newTemplateId\":101,", s.Received(4194360)[0]);
+        Assert.Contains("bonusChipAmountTxt : \"500\"", s.Until("SwitchGameBonusPopup(Clone)"));
+        Assert.Contains("\"templateID\":101,", s.Received(3145729)[1]);
+        s.ServerSend("{\"classID\":8388645,\"json\":{\"classID\":8388645,\"receiverID\":0,\"playerID\":1001,\"gid\":3,\"text\":\"Switch bonus\",\"reward\":500}}");
+        Assert.Contains("_headerText : \"Poker Bonus\"", s.Until("chipAmount : \"500\""));
+    }
+}
