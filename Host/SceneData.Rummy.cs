@@ -29,6 +29,10 @@ static partial class SceneData
             GameLoader.Instance.GetLoadedGameObject("Prefabs/Rummy/RummyGroupHolder").GetComponent<RummyGroupHolderPrefab>();
             Transform drop = GameLoader.Instance.GetLoadedGameObject("Prefabs/Rummy/RummyGamePlayButtons").GetComponent<RummyGamePlayButtons>().transform.Find("dropButton");
             if (drop.childCount == 0) new GameObject("label").AddComponent<UnityEngine.UI.Text>().transform.SetParent(drop, false);
+            // the stake arrows' buttons carry the names ExtreamHighStakes.buttonClicked tells them apart by
+            var stakes = GameLoader.Instance.GetLoadedGameObject("Prefabs/Rummy/BetRummy").GetComponent<ExtreamHighStakes>();
+            stakes.btnUpArrow.gameObject.name = "btnRaise";
+            stakes.btnDownArrow.gameObject.name = "btnDecrease";
             new GameObject(nameof(RummyGameController)).AddComponent<RummyGameController>();
         });
     }

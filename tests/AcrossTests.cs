@@ -93,4 +93,35 @@ public class AcrossTests
         s.ServerSend("{\"classID\":8388645,\"json\":{\"classID\":8388645,\"receiverID\":0,\"playerID\":1001,\"gid\":3,\"text\":\"Switch bonus\",\"reward\":500}}");
         Assert.Contains("_headerText : \"Poker Bonus\"", s.Until("chipAmount : \"500\""));
     }
+
+    [Fact] // job 16, the table's part
+    public void TheTablesMegaBonusWidgetCountsDownAndClaims()
+    {
+        using var s = new HostSession("across.json", 4);
+        s.GuestLogin();
+        ToTable(s);
+        Assert.Contains("txtGameLeftCount : \"1\"", s.Until("txtTargetGameCount : \"left\""));  // 2 of 3 games played
+        s.ServerSend("{\"classID\":2097397,\"json\":{\"classID\":2097397,\"receiverID\":0,\"playerID\":1001,\"gid\":1,\"bootAmount\":10,\"targetedGCount\":3,\"currentGCount\":3," +
+            "\"timeLeft\":999999999999999,\"bonusAmount\":5000,\"gameType\":\"Classic\",\"lobbyId\":1,\"isNew\":false,\"animationTimer\":0}}");
+        s.Until("txtCollect : \"Collect\"");
+        s.Type(Click("MegaBonusView(Clone)/tapArea"));
+        Assert.Contains("chipAmount : \"5,000\"", s.Until("MegaBonusGotBonusPopup(Clone)"));
+        Assert.Single(s.Received(2097398));
+        Assert.DoesNotContain("MegaBonusView(Clone)", s.Screen());           // claimed: the widget is gone
+    }
+
+    // While the table is in the background: a declare (GameStatus NEAR_COMPLETION) keeps only the
+    // table's seats and info before it, a move to the lobby empties what was held.
+    [Fact]
+    public void TheHeldTeenPattiQueueIsTrimmedByWhatArrives()
+    {
+        var held = new System.Collections.Generic.List<CommonLibrary.Frame>();
+        void Arrive(int id, string json = "{}") =>
+            TeenpattiMessageHandler.handleGamePause(new CommonLibrary.Frame(id, 5001, System.Text.Encoding.UTF8.GetBytes(json)), held);
+        foreach (int id in new[] { 4194318, 4194319, 4194317, 4194319 }) Arrive(id);              // seats, state, info, state
+        Arrive(4194323, "{\"classID\":4194323,\"status\":4,\"time\":0}");
+        Assert.Equal(new[] { 4194318, 4194317, 4194323 }, held.Select(f => f.classID));
+        Arrive(4194329);
+        Assert.Equal(new[] { 4194329 }, held.Select(f => f.classID));
+    }
 }

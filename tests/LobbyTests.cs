@@ -1,14 +1,15 @@
-// HOW TO REACH EACH TABLE (script tests/scripts/lobby.json answers login, AccountDetail 2097153 with
-// ABFeatures + AccountDetailResponse 5000 chips + LobbyItemList [1,2,9], GetAllTemplate 3145731 with
-// templates 101/102, NLBootRequest 3145743 with boots; copy its answers into your own script):
+// HOW TO REACH EACH TABLE. Script tests/scripts/lobby.json: the login answers, then AccountDetail
+// 2097153 → ABFeatures (Rummy needs its defaultOption 5 = players, nlVariableBoot, isMergeStake) +
+// AccountDetailResponse (5000 chips) + LobbyItemList [1,2,9]; GetAllTemplate 3145731 → templates 101
+// (fixedLimit 1) / 102; NLBootRequest 3145743 → boots (Rummy's 211/212 fixedLimit 2). Copy what you need.
 //   using var s = new HostSession("lobby.json", 4); s.GuestLogin();
-// (wait for each button, e.g. s.Until("TEEN PATTI\n") or s.Until("PLAY NOW\n"), before clicking it)
-//   s.Type(Click("TEEN PATTI/buttonBG"));  s.Until("== scene 4"); s.Type(Click("PLAY NOW/buttonBG"));       → scene 5
-//   s.Type(Click("RUMMY/buttonBG"));       s.Until("== scene 6"); s.Type(Click("Rummy:PLAY NOW/buttonBG")); → scene 7
-//   s.Type(Click("POKER/buttonBG"));       s.Until("== scene 8"); s.Type(Click("Poker:PLAY NOW/buttonBG")); → scene 9
-//   s.Type(Click("TWENTY NINE/buttonBG")); s.Until("== scene 10"); s.Type(Click("PLAY NOW/buttonBG"));     → scene 11
-// with Click(p) = {"action":0,"path":"<p>"}. The client then sends FindMeAGame 3145729 (gameId 1, 2, 3, 5);
-// push the table frames with s.ServerSend (receiverID = your table id) or answer 3145729 in your script.
+// then wait for each button before clicking it (s.Until("TEEN PATTI\n"), s.Until("PLAY NOW\n")):
+//   Click("TEEN PATTI/buttonBG")  → scene 4, Click("PLAY NOW/buttonBG")       → scene 5, FindMeAGame gameId 1
+//   Click("RUMMY/buttonBG")       → scene 6, Click("Rummy:PLAY NOW/buttonBG") → scene 7, gameId 2, templateID 211
+//   Click("POKER/buttonBG")       → scene 8, Click("Poker:PLAY NOW/buttonBG") → scene 9, gameId 3
+//   Click("TWENTY NINE/buttonBG") → scene 10, Click("PLAY NOW/buttonBG")      → scene 11, gameId 5
+// with Click(p) = {"action":0,"path":"<p>"} typed into the host (s.Type). FindMeAGame 3145729 goes out on the
+// way to the table: answer it in your script or push the table frames with s.ServerSend (receiverID = table id).
 using Xunit;
 
 // Part B of the jobs: the main lobby, the game lobbies and their way to the tables and back.
@@ -100,6 +101,7 @@ public class LobbyTests
         s.Type(Click("LobbyPlayerProfile(Clone)/backToLobby"));
         Assert.Contains("TWENTY NINE", s.Until("== scene 3"));
         Assert.Equal(2, s.Received(2097380).Count); // UCMainLobbyRequest at login and on the way back
+        Assert.Single(s.Received(2097387));          // the account UX request goes once per player id
     }
 
     // Job 13: the switch-lobby offer opens the other game, which goes on to its table.
@@ -115,5 +117,43 @@ public class LobbyTests
         s.Type(Click("switchLobbyObj[0]/bgBtn"));
         s.Until("== scene 7");
         Assert.Contains("\"acqGame\":2,", s.Received(2097153)[1]);
+    }
+}
+
+// The stake rule the Rummy lobby's Play Now rests on (RummyGameUtils.getTemplate), on templates set
+// directly in the client's message store.
+[Collection("client in process")]
+public class LobbyRuleTests
+{
+    static CommonMessage.TemplateDetailResponse T(int id, int ante, int fixedLimit, int players) =>
+        new CommonMessage.TemplateDetailResponse { templateID = id, ante = ante, fixedLimit = fixedLimit, maxPlayer = players };
+
+    [Fact]
+    public void RummyTemplateMatchesTableTypePlayersAndTheLastPlayedStake()
+    {
+        var low = RummyGameData.RummyGameTableType.LOW_STAKES_TABLE;
+        var high = RummyGameData.RummyGameTableType.HIGH_STAKES_TABLE;
+        var data = GameData.Instance;
+        data.setSocketMessage(new CommonMessage.GetAllTemplateResponse { getAllTemplate = new() { T(1, 10, 2, 5), T(2, 10, 1, 2), T(3, 20, 1, 5) } });
+        data.setSocketMessage(new CommonMessage.NLBootResponse { getAllTemplate = new() { T(4, 10, 2, 5), T(5, 50, 2, 5) } });
+        try
+        {
+            CommonLibrary.LocalStorageUtility.storeLocally("numberOfPlayers", 5);
+            Assert.Equal(3, RummyGameUtils.Instance.getTemplate(low).templateID);  // fixedLimit 1 for 5 players
+            CommonLibrary.LocalStorageUtility.storeLocally("HIGH STAKESlastPlayedAnte", 50);
+            Assert.Equal(5, RummyGameUtils.Instance.getTemplate(high).templateID); // the boots, at the last ante
+            CommonLibrary.LocalStorageUtility.storeLocally("numberOfPlayers", 2);
+            Assert.Equal(2, RummyGameUtils.Instance.getTemplate(low).templateID);
+            Assert.Null(RummyGameUtils.Instance.getTemplate(high));                 // no 2-player boot
+            CommonLibrary.LocalStorageUtility.storeLocally("numberOfPlayers", 3);
+            Assert.Null(RummyGameUtils.Instance.getTemplate(low));                  // only 2 or 5 players
+        }
+        finally
+        {
+            data.removeSocketMessage<CommonMessage.GetAllTemplateResponse>();
+            data.removeSocketMessage<CommonMessage.NLBootResponse>();
+            CommonLibrary.LocalStorageUtility.clearData("numberOfPlayers");
+            CommonLibrary.LocalStorageUtility.clearData("HIGH STAKESlastPlayedAnte");
+        }
     }
 }

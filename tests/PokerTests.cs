@@ -38,6 +38,9 @@ public class PokerTests
     static string[] Buttons(string screen) =>
         Part(screen, "gamePlayButtons").Split('\n').Where(l => l.EndsWith("Button")).Select(l => l.Trim()).ToArray();
 
+    static int Cards(string screen) => Part(screen, "CommunityCards(Clone)").Split('\n').Count(l => l.Contains("pokerCards["));
+
+    // The n-th GamePlayMessage the client sent, waiting for it up to 20 engine seconds.
     static string Move(HostSession s, int n)
     {
         for (int i = 0; i < 40 && s.Received(8388610).Count < n; i++) s.Screen(0.5f);
@@ -63,7 +66,7 @@ public class PokerTests
         Assert.Contains("\"actionType\":8,\"betAmount\":0", Move(s, 1));
         string flop = s.Until("betButton");
         Assert.Contains("text : \"20\"", Part(flop, "PotHolder(Clone)"));
-        Assert.Equal(3, Part(flop, "CommunityCards(Clone)").Split('\n').Count(l => l.Contains("pokerCards[")));
+        Assert.Equal(3, Cards(flop));
 
         s.Type(Button("betButton"));
         string slider = s.Screen(0.5f);
@@ -83,13 +86,13 @@ public class PokerTests
         Assert.Contains("\"actionType\":5,\"betAmount\":10", Move(s, 4));
 
         string turnCard = s.Until("allInValue : \"930\"");
-        Assert.Equal(4, Part(turnCard, "CommunityCards(Clone)").Split('\n').Count(l => l.Contains("pokerCards[")));
+        Assert.Equal(4, Cards(turnCard));
         Assert.Equal(new[] { "foldButton", "checkButton", "allInButton" }, Buttons(turnCard));
         s.Type(Button("allInButton"));
         Assert.Contains("\"actionType\":7,\"betAmount\":930", Move(s, 5));
 
         string win = s.Until("Types[2]");                                   // banner of hand type 3
-        Assert.Equal(5, Part(win, "CommunityCards(Clone)").Split('\n').Count(l => l.Contains("pokerCards[")));
+        Assert.Equal(5, Cards(win));
         Assert.Contains("text : \"2,000\"", Part(win, "PotHolder(Clone)"));
         Assert.Contains("text : \"3,000\"", Part(s.Until("\"3,000\""), "PokerPlayerView2")); // the pot moved to Asha
         s.ServerSend("{\"classID\":8388624,\"receiverID\":5001,\"json\":{\"classID\":8388624,\"receiverID\":5001,\"playerID\":1001," +

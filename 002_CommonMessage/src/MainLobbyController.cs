@@ -82,9 +82,7 @@ public class MainLobbyController : LobbyParentController
             CommonMessage.CommonAccountUxRequest commonAccountUxRequest = new CommonMessage.CommonAccountUxRequest();
             commonAccountUxRequest.type = 0;
             MessageHandler.Instance.sendMessage(commonAccountUxRequest);
-            // The id is stored as a float, so ids above 2^24 may not read back exactly and can
-            // make the check above match falsely.
-            CommonLibrary.LocalStorageUtility.storeLocally("conversionUserId", (float)CommonLibrary.UserData.Instance.playerID);
+            CommonLibrary.LocalStorageUtility.storeLocally("conversionUserId", (int)CommonLibrary.UserData.Instance.playerID);
             CommonLibrary.LocalStorageUtility.storeLocally("IsConversionNUJShown", true);
         }
 
