@@ -1016,7 +1016,7 @@ public class RummyGameController : GameParentController {
               }
               break;
             } else if (i == stakeUpdate.stakeList.Count - 1) {
-              updatedStake = stakeUpdate.stakeList[i == 0 ? 0 : i - 1];
+              updatedStake = stakeUpdate.stakeList[i];
               break;
             }
           }
