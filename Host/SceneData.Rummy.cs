@@ -12,6 +12,12 @@ static partial class SceneData
         foreach (var (button, method) in new[] { ("finishButton", "onFinishClick"), ("declareButton", "onDeclareClick"),
             ("groupButton", "onGroupClick"), ("discardButton", "onDiscardClick"), ("dropButton", "onDropClick"), ("dropCheckBoxView", "onDropClick") })
             Engine.SetListener(typeof(RummyGamePlayButtons), button, method);
+        Engine.SetListener(typeof(GameHeader), "resultButton", "onResultBtnClick"); // the deals scoreboard
+        Engine.SetListener(typeof(TournamentRow), "joinButton", "onJoinClicked");
+        Engine.SetListener(typeof(BetsRummyInfoScript), "playButton", "onPlayButtonClick");
+        Engine.SetListener(typeof(RummyObjectiveController), "ExpandBtn", "ArrowBtnExpand");
+        Engine.SetListener(typeof(RummyObjectiveController), "ShrinkBtn", "ArrowBtnShrink");
+        Engine.SetListener(typeof(RummyPlayerView), "staticBet", "clickedOnStake"); // a player's bets rummy stake
         Engine.SetEmpty(typeof(ContextualDealScript), "popup"); // the controller's initContextualDeal sets it
         Engine.SetArraySize(typeof(RummyDeckView), "decks", 4); // one per DECK_PERCENT step
         Engine.SetArraySize(typeof(SwitchTableText), "_BtnImages", 4); // enabled/disabled, with and without switch game

@@ -1,0 +1,140 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+// Part C/D, Rummy beside the hand (jobs 33, 34, 39, 42, 43): bets and deals rummy, help and table aids.
+public class RummyMoreTests
+{
+    const string Table = "RummyGameController/", Buttons = Table + "layer2/RummyGamePlayButtons(Clone)/", Deck = Table + "bgLayer/RummyDeckView(Clone)/",
+        Bets = Table + "layer1/BetRummy(Clone)/";
+    static string Click(string path) => "{\"action\":0,\"path\":\"" + path + "\"}";
+    static string Tap(string card) => "{\"action\":3,\"path\":\"" + card + "\"}";
+
+    // Logs in and opens the Rummy lobby.
+    static HostSession InLobby(string script)
+    {
+        var s = new HostSession(script, 4);
+        s.GuestLogin();
+        s.Until("RUMMY\n");
+        s.Type(Click("RUMMY/buttonBG"));
+        s.Until("Rummy:PLAY NOW\n");
+        return s;
+    }
+
+    // Runs the loop a second at a time until the server has sent that many frames of the class.
+    static void UntilSent(HostSession s, int classID, int count)
+    {
+        for (int t = 0; t < 30 && s.Sent(classID).Count < count; t++) s.Screen(1);
+        s.Screen(1);
+    }
+
+    // From the lobby's BET RUMMY through the bets info popup's Play to the player's first turn.
+    static HostSession AtBetsTable()
+    {
+        var s = InLobby("rummy-bets.json");
+        s.Type(Click("BET RUMMY/buttonBG"));
+        s.Until("betsRummyInfoPopup(Clone)");
+        s.Type(Click("betsRummyInfoPopup(Clone)/PopupPrefab(Clone)/popupView/playButton"));
+        s.Until("hsNewScorePointsLabel : \"39\"");            // the dealt hand, sorted
+        return s;
+    }
+
+    static string Stake(string screen) => Regex.Match(screen, "hsChipsLabel\\s+text : \"(\\d+)\"").Groups[1].Value;
+
+    // Job 34: the stake arrows walk the ladder (10 20 40: three raises allowed) and the Discard carries
+    // the stake chosen; the next turn at 40, the ladder's top, shows 40.
+    [Fact]
+    public void BetsStakeArrowsSetTheStakeOfTheNextDiscard()
+    {
+        using var s = AtBetsTable();
+        s.Type(Click(Deck + "closedDeck"));
+        Assert.Equal("10", Stake(s.Screen(2)));
+        for (int i = 0; i < 3; i++) s.Type(Click(Bets + "btnRaise"));
+        string raised = s.Screen(1);
+        Assert.Equal("40", Stake(raised));
+        Assert.Contains("hsNewDropChipsLabel : \"1.6K\"", raised);   // a drop would cost 40 points at 40
+        s.Type(Click(Bets + "btnDecrease"));
+        Assert.Equal("20", Stake(s.Screen(1)));
+        s.Type(Tap("12s"));
+        s.Type(Click(Buttons + "discardButton"));
+        UntilSent(s, 6291485, 5);
+        Assert.Contains("\"stakeUpdateReq\":{\"stakeVal\":20,", Assert.Single(s.Received(6291460)));
+        Assert.Equal("40", Stake(s.Screen(1)));
+    }
+
+    // Job 33: the tournament list, joining its row, "Deal 2/3", the scoreboard, and after a drop ends the
+    // tournament the score window, then the lost popup with Asha's rank.
+    [Fact]
+    public void DealsRummyIsJoinedScoredAndLost()
+    {
+        using var s = InLobby("rummy-deals.json");
+        s.Type(Click("DEALS RUMMY/buttonBG"));
+        string list = s.Until("joiningAmount");
+        Assert.Matches("firstPrizeCount : \"1,500\"\\s+secondPrizeCount : \"500\"\\s+playersCount : \"2\"\\s+dealsCount : \"3 Deals\"\\s+joiningAmount : \"800\"", list);
+        s.Type(Click("tournamentRow/joinButton"));
+        Assert.Contains("txtDealNum : \"Deal 2/3\"", s.Until("txtStakeValue : \"10/pt\""));
+        Assert.Contains("\"templateID\":21,", Assert.Single(s.Received(3145729)));
+        s.Type(Click("GameHeader(Clone)/resultButton"));
+        Assert.Matches("playerName : \"Asha\"\\s+resultType : \"Lost\"\\s+score : \"20\"", s.Until("Next deal starts shortly"));
+        s.Type("{\"action\":6,\"path\":\"removeAllPopups\"}");
+        s.Type(Click(Buttons + "dropButton"));
+        s.Until("score : \"40\"");
+        s.Type(Click("RummyScoreWindow(Clone)/PopupPrefab(Clone)/closeButton"));
+        Assert.Contains("rankTxt : \"2\"", s.Until("DealsRummyTournamentLostPopup"));
+    }
+
+    // Job 42: Ravi's raise is announced, the up arrow off turn says why, the hint bubble, a tap on Ravi's stake.
+    [Fact]
+    public void BetsPanelAnnouncesRaisesAndShowsAPlayersStake()
+    {
+        using var s = AtBetsTable();
+        s.Type(Click(Deck + "closedDeck"));
+        s.Screen(2);
+        s.Type(Tap("12s"));
+        s.Type(Click(Buttons + "discardButton"));
+        UntilSent(s, 6291501, 2);
+        s.Type(Click(Bets + "btnRaise"));
+        string raise = s.Screen(1);
+        Assert.Matches("gameAnnouncementPopup\\s+txtPlayerName : \"Ravi\"\\s+txtRaiseAmt\\s+text : \"20\"", raise);
+        Assert.Contains("announceMsg : \"You can raise only on your turn.\"", raise);
+        Assert.Contains("nujTextTwo", raise);
+        s.Type(Click("RummyPlayerView1/staticBet"));
+        Assert.Matches("playerExtreamStakeInfo\\s+txtPlayerName : \"Ravi\"\\s+currentBet\\s+text : \"20\"\\s+latestBet\\s+text : \"20\"", s.Screen(1));
+    }
+
+    // Job 39: the lobby's HOW TO PLAY and the table's info button load the help, whose bundle is out of reach here.
+    [Fact]
+    public void RummyHelpFromLobbyAndTableReportsAFailedDownload()
+    {
+        using var s = InLobby("rummy-bets.json");
+        s.Type(Click("Rummy:HOW TO PLAY/buttonBG"));
+        string lobby = s.Until("Download Failed.");
+        Assert.Contains("txtInfo : \"Help download failed this time.", lobby);
+        Assert.Equal(6, HostSession.SceneOf(lobby));
+        s.Type("{\"action\":6,\"path\":\"removeAllPopups\"}");
+        s.Type(Click("BET RUMMY/buttonBG"));
+        s.Until("betsRummyInfoPopup(Clone)");
+        s.Type(Click("betsRummyInfoPopup(Clone)/PopupPrefab(Clone)/popupView/playButton"));
+        Assert.DoesNotContain("Download Failed.", s.Until("== scene 7"));
+        s.Type(Click("GameHeader(Clone)/infoButton"));
+        Assert.Equal(7, HostSession.SceneOf(s.Until("Download Failed.")));
+    }
+
+    // Job 43: the objective panel ticks both sequences of the dealt hand, the pick-a-card hint; the discard-pile viewer lists
+    // the cards thrown so far by suit.
+    [Fact]
+    public void ObjectivePanelAndDiscardPileViewer()
+    {
+        using var s = InLobby("rummy-hand.json");
+        s.Type(Click("Rummy:PLAY NOW/buttonBG"));
+        s.Until("It's your turn, pick a card");
+        string dealt = s.Screen(3);                               // the dealt cards are sorted and scored
+        Assert.Matches("firstSequenceTick\\s+secondSequenceTick\\s+PickACardNuj\\(Clone\\)\\s+txtpickACard : \"It's your turn, pick a card\"", dealt); // no zero-score tick
+        s.Type(Click(Deck + "closedDeck"));
+        s.Screen(2);
+        s.Type(Tap("12s"));
+        s.Type(Click(Buttons + "discardButton"));
+        UntilSent(s, 6291485, 7);
+        s.Type(Click(Deck + "discardCardsButton"));
+        Assert.Matches("spade1 : \"9  Q  \"[\\s\\S]*clubs1 : \"6  \"", s.Until("RummyDiscardedCardsPopup"));
+    }
+}
