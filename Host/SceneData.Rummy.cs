@@ -14,6 +14,11 @@ static partial class SceneData
             Engine.SetListener(typeof(RummyGamePlayButtons), button, method);
         Engine.SetListener(typeof(GameHeader), "resultButton", "onResultBtnClick"); // the deals scoreboard
         Engine.SetListener(typeof(TournamentRow), "joinButton", "onJoinClicked");
+        foreach (var (button, method) in new[] { ("yesButton", "onYesBtnClick"), ("noButton", "onNoClick") }) // the deals rummy exit alert's answers
+        {
+            Engine.SetChild(typeof(DealsRummyExitAlertPopup), button, typeof(UnityEngine.UI.Button));
+            Engine.SetListener(typeof(DealsRummyExitAlertPopup), button, method);
+        }
         Engine.SetListener(typeof(BetsRummyInfoScript), "playButton", "onPlayButtonClick");
         Engine.SetListener(typeof(RummyObjectiveController), "ExpandBtn", "ArrowBtnExpand");
         Engine.SetListener(typeof(RummyObjectiveController), "ShrinkBtn", "ArrowBtnShrink");
@@ -25,6 +30,8 @@ static partial class SceneData
         foreach (string suit in new[] { "clubs", "diamonds", "hearts", "spades" }) Engine.SetArraySize(typeof(RummySprites), suit, 13);
         foreach (string holder in new[] { "greenGroupHolder", "redGroupHolder", "yellowGroupHolder" }) Engine.SetArraySize(typeof(RummySprites), holder, 3); // sharp, curved, middle
         Engine.SetArraySize(typeof(RummySprites), "addHereButtons", 3);
+        Engine.SetArraySize(typeof(RummySprites), "_tossNeedle", 25); // SeatShuffleIndicator: needle frames 0-24, fan frames 0-3
+        Engine.SetArraySize(typeof(RummySprites), "_tossFan", 4);
         Engine.SetListener(typeof(RummyGroupHolderPrefab), "addHereSprite", "addHereClick");
         Engine.SetArraySize(typeof(RummySingleChipStack), "chips", 5);
         Engine.SetArraySize(typeof(RummyPlayerView), "raiseAnimSprites", 4);

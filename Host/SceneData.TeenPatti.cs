@@ -48,5 +48,18 @@ static partial class SceneData
         Engine.SetListener(typeof(GameHeader), "backMenuButton", "onBackMenuBtnClick");
         Engine.SetListener(typeof(BackMenu), "exitToLobbyButton", "onExitToLobby");
         Engine.SetListener(typeof(BackMenu), "switchTableButton", "switchTable");
+        // the table's chat button (the scene holds it) and the chat window's list of predefined lines
+        Engine.SetChild(typeof(TeenpattiGameController), "ChatButton", typeof(ChatButton));
+        Engine.SetListener(typeof(ChatButton), "chatButton", "chatButtonClicked");
+        Engine.SetTag(typeof(ChatWindowScript), "chatViewport/chatViewportContent", "chatViewportContent");
+        Engine.SetListener(typeof(ChatWindowScript), "sendBut", "onSendButClick");
+        // the jackpot hint's panel starts closed (JackpotScript opens it); the winner popup's "Know more"
+        Engine.SetHidden(typeof(JackpotHint), "hintparent");
+        Engine.SetListener(typeof(JackpotWinningPopup), "knowMoreButton", "knowmoreClicked");
+        // the force side show button and the confirmation asked before the first uses
+        Engine.SetListener(typeof(ForceTokensDisplay), "forceSideShowBut", "codeForForceSideShow");
+        Engine.SetListener(typeof(ForceCardUseConfirmPopup), "yesButton", "yesClicked");
+        Engine.SetListener(typeof(ForceCardUseConfirmPopup), "noButton", "noCLicked");
+        Engine.SetListener(typeof(NoLimitBonusBtn), "button", "onButtonClick");
     }
 }

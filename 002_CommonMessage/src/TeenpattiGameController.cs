@@ -180,7 +180,7 @@ public class TeenpattiGameController : GameParentController {
 
 		showTextGrp = PrefabInstantiator.Instance.getLoadedPrefab<ShowTextBg>(layer2.transform, false);
 
-		JackpotHint jackpotHint = PrefabInstantiator.Instance.getLoadedPrefab<JackpotHint>(layer2.transform, false);
+		JackpotHint jackpotHint = PrefabInstantiator.Instance.getLoadedPrefab<JackpotHint>(layer2.transform, true);
 		jackpotHint.jackpotScript = jackpotScript;
 		jackpotScript.jackpotHint = jackpotHint;
 
