@@ -2,13 +2,13 @@ using System;
 using System.IO;
 using System.Linq;
 using Xunit;
+using static HostSession;
 
 // Part D, the paths across the games: background and back, the device-only paths (Android back key,
 // native callbacks, push code), switching game from a table, the mega bonus at a table. Script
 // across.json seats Asha (1001) at Teen Patti table 5001 with Ravi (2002) and Meena (3003).
 public class AcrossTests
 {
-    static string Click(string path) => "{\"action\":0,\"path\":\"" + path + "\"}";
     const string RemovePopups = "{\"action\":6,\"path\":\"removeAllPopups\"}";
     static string Notif(int type, long user, int pot) => "{\"classID\":4194307,\"receiverID\":5001,\"json\":{\"classID\":4194307,\"receiverID\":5001,\"playerID\":1001,\"notifType\":" + type +
         ",\"playingUser\":" + user + ",\"opponentUser\":0,\"betAmount\":10,\"potSize\":" + pot + ",\"playTimeout\":20000,\"sideShowTimeout\":10000,\"recon\":false,\"jackpotValue\":0}}";
@@ -20,14 +20,6 @@ public class AcrossTests
         s.Until("PLAY NOW\n");
         s.Type(Click("PLAY NOW/buttonBG"));
         return s.Until("playername : \"Meena\"");
-    }
-
-    // The lines of the named object and everything under it.
-    static string Block(string screen, string name)
-    {
-        var lines = screen.Split('\n');
-        int i = System.Array.FindIndex(lines, l => l.Trim() == name), indent = lines[i].Length - lines[i].TrimStart().Length;
-        return string.Join("\n", lines.Skip(i).TakeWhile((l, k) => k == 0 || l.Length - l.TrimStart().Length > indent));
     }
 
     [Fact] // job 41

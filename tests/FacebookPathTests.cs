@@ -11,7 +11,7 @@ public class FacebookPathTests
     [Fact]
     public void CancelledFacebookLoginShowsTheLoginFailurePopup()
     {
-        client.Until("guestLoginBtn");
+        client.Until(HostSession.SignIn);
         FacebookConnection.Instance.login(LoginHandler.Instance, "public_profile,email");
         // The popup opens as the cancelled answer arrives; the sign-in screen then loads again.
         string screen = client.Until("CustomMessagePopup", 3);
@@ -21,7 +21,7 @@ public class FacebookPathTests
     [Fact]
     public void FacebookUserLogsOutFromSettingsToTheSignInScreen()
     {
-        client.Until("guestLoginBtn");
+        client.Until(HostSession.SignIn);
         // What the sign-in service answers for a Facebook user; its stand-in never logs anyone in.
         LoginHandler.Instance.fbLoginComplete(new System.Collections.Generic.Dictionary<string, object> {
             { "id", 5551234L }, { "first_name", "Ravi" }, { "email", "ravi@mail.example" } });
@@ -31,7 +31,7 @@ public class FacebookPathTests
         AutomationInput.perfromJsonActions("{\"action\":0,\"path\":\"fbButton\"}");
         client.Until("btnYes");
         AutomationInput.perfromJsonActions("{\"action\":0,\"path\":\"btnYes\"}");
-        client.Until("guestLoginBtn");
+        client.Until(HostSession.SignIn);
         Assert.False(UserData.Instance.isLoggedIn);
     }
 }

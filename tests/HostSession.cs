@@ -70,16 +70,32 @@ public sealed class HostSession : IDisposable
         throw new TimeoutException("the screen never showed " + text + ":\n" + Screen());
     }
 
+    /// <summary>The sign-in screen once its scene has loaded (its objects show a few frames earlier).</summary>
+    public const string SignIn = "== scene 2\nBaseController";
+
     /// <summary>Logs in as a guest from the sign-in screen and waits for the main lobby.</summary>
     public string GuestLogin()
     {
-        Until("guestLoginBtn");
+        Until(SignIn);
         Type("{\"action\":0,\"path\":\"SigninController/guestLoginBtn\"}");
         return Until("== scene 3");
     }
 
     /// <summary>Host lines printed outside the screens read so far (engine reports such as "[engine] OpenURL …") that contain the text.</summary>
     public List<string> Printed(string text) { lock (hostLog) return hostLog.Where(l => l.Contains(text)).ToList(); }
+
+    /// <summary>A click on the Button at the path, as the automation's JSON line.</summary>
+    public static string Click(string path) => "{\"action\":0,\"path\":\"" + path + "\"}";
+
+    /// <summary>The screen's first line for the named object and the lines of its children ("" when it isn't shown).</summary>
+    public static string Block(string screen, string name)
+    {
+        var lines = screen.Split('\n');
+        int i = Array.FindIndex(lines, l => l.TrimStart() == name || l.TrimStart().StartsWith(name + " :"));
+        if (i < 0) return "";
+        int depth = lines[i].Length - lines[i].TrimStart().Length;
+        return string.Join("\n", new[] { lines[i] }.Concat(lines.Skip(i + 1).TakeWhile(l => l.Length - l.TrimStart().Length > depth))) + "\n";
+    }
 
     /// <summary>The scene index the screen shows.</summary>
     public static int SceneOf(string screen) => int.Parse(screen.Split('\n')[0].Substring(9).Trim());

@@ -11,11 +11,11 @@
 // with Click(p) = {"action":0,"path":"<p>"} typed into the host (s.Type). FindMeAGame 3145729 goes out on the
 // way to the table: answer it in your script or push the table frames with s.ServerSend (receiverID = table id).
 using Xunit;
+using static HostSession;
 
 // Part B of the jobs: the main lobby, the game lobbies and their way to the tables and back.
 public class LobbyTests
 {
-    static string Click(string path) => "{\"action\":0,\"path\":\"" + path + "\"}";
 
     // Logs in, picks the game and waits for the game lobby to show the button.
     static HostSession InLobby(string game, int scene, string button)

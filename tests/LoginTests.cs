@@ -12,7 +12,7 @@ public class LoginTests
         string splash = s.Screen(0.5f);
         Assert.Equal(1, HostSession.SceneOf(splash));
         Assert.Contains("SplashController", splash);
-        Assert.Equal(2, HostSession.SceneOf(s.Until("guestLoginBtn")));
+        Assert.Equal(2, HostSession.SceneOf(s.Until(HostSession.SignIn)));
         Assert.Empty(s.Received(2097178)); // nothing is sent before a login is asked for
     }
 
@@ -32,7 +32,7 @@ public class LoginTests
     public void ChangeLobbyMessageAtLoginOpensThatGamesLobby()
     {
         using var s = new HostSession("login-changelobby.json");
-        s.Until("guestLoginBtn");
+        s.Until(HostSession.SignIn);
         s.Type(Guest);
         s.Until("== scene 8");
         Assert.Contains("\"acqGame\":3", s.Received(2097153)[0]); // AccountDetail for Poker
@@ -42,7 +42,7 @@ public class LoginTests
     public void FacebookButtonOnADesktopTakesTheGuestPath()
     {
         using var s = new HostSession("login.json");
-        s.Until("guestLoginBtn");
+        s.Until(HostSession.SignIn);
         s.Type("{\"action\":0,\"path\":\"SigninController/facebookLoginBtn\"}");
         s.Until("== scene 3");
         Assert.Contains("\"loginChannel\":1", s.Received(2097178)[0]);
@@ -72,7 +72,7 @@ public class LoginTests
     public void MaintenancePageAtLoginShowsItsPopup()
     {
         using var s = new HostSession("notice-downtime.json");
-        s.Until("guestLoginBtn");
+        s.Until(HostSession.SignIn);
         s.Type(Guest);
         Assert.Equal(2, HostSession.SceneOf(s.Until("MaintenancePopup")));
     }
@@ -81,7 +81,7 @@ public class LoginTests
     public void MandatoryUpdateAtLoginShowsItsPopup()
     {
         using var s = new HostSession("notice-update.json");
-        s.Until("guestLoginBtn");
+        s.Until(HostSession.SignIn);
         s.Type(Guest);
         s.Until("MandatoryupdatePopup");
     }
@@ -92,13 +92,13 @@ public class LoginTests
         using var s = new HostSession("login.json");
         s.GuestLogin();
         s.ServerSend("{\"classID\":1048582,\"json\":{\"classID\":1048582,\"receiverID\":0,\"playerID\":1001}}");
-        Assert.Equal(2, HostSession.SceneOf(s.Until("guestLoginBtn", 10)));
+        Assert.Equal(2, HostSession.SceneOf(s.Until(HostSession.SignIn, 10)));
         s.Type(Guest);
         s.Until("== scene 3");
         s.ServerSend("{\"classID\":2097379,\"json\":{\"classID\":2097379,\"receiverID\":0,\"playerID\":1001,\"errorCode\":2,\"errorInfo\":\"other\"}}");
         Assert.Equal(3, HostSession.SceneOf(s.Screen(2))); // only code 1 logs out
         s.ServerSend("{\"classID\":2097379,\"json\":{\"classID\":2097379,\"receiverID\":0,\"playerID\":1001,\"errorCode\":1,\"errorInfo\":\"limited\"}}");
-        s.Until("guestLoginBtn", 10);
+        s.Until(HostSession.SignIn, 10);
     }
 
     [Fact]

@@ -4,12 +4,12 @@ using System.Reflection;
 using PokerGame;
 using UnityEngine;
 using Xunit;
+using static HostSession;
 
 // Part C, Poker (scene 9): a hand, pre-selected moves, auto-refill and the rules help, from the host
 // against the stand-in server (table 5001, Asha 1001 against Ravi 1002).
 public class PokerTests
 {
-    static string Click(string path) => "{\"action\":0,\"path\":\"" + path + "\"}";
     static string Button(string name) => Click("gamePlayButtons/" + name);
 
     // Logs in, opens the Poker lobby and PLAY NOW, and waits for the table to show Asha's seat.
@@ -24,21 +24,10 @@ public class PokerTests
         return s;
     }
 
-    // The lines of the screen's first object with that name and of its children.
-    static string Part(string screen, string name)
-    {
-        var lines = screen.Split('\n');
-        int i = System.Array.FindIndex(lines, l => l.TrimStart() == name || l.TrimStart().StartsWith(name + " :"));
-        if (i < 0) return "";
-        int depth = lines[i].Length - lines[i].TrimStart().Length;
-        var part = lines.Skip(i + 1).TakeWhile(l => l.Length - l.TrimStart().Length > depth);
-        return string.Join("\n", new[] { lines[i] }.Concat(part)) + "\n";
-    }
-
     static string[] Buttons(string screen) =>
-        Part(screen, "gamePlayButtons").Split('\n').Where(l => l.EndsWith("Button")).Select(l => l.Trim()).ToArray();
+        Block(screen, "gamePlayButtons").Split('\n').Where(l => l.EndsWith("Button")).Select(l => l.Trim()).ToArray();
 
-    static int Cards(string screen) => Part(screen, "CommunityCards(Clone)").Split('\n').Count(l => l.Contains("pokerCards["));
+    static int Cards(string screen) => Block(screen, "CommunityCards(Clone)").Split('\n').Count(l => l.Contains("pokerCards["));
 
     // The n-th GamePlayMessage the client sent, waiting for it up to 20 engine seconds.
     static string Move(HostSession s, int n)
@@ -56,23 +45,23 @@ public class PokerTests
         Assert.Equal(9, HostSession.SceneOf(turn));
         Assert.Contains("smallBlindValue : \"5\"", turn);
         Assert.Contains("bigBlindValue : \"10\"", turn);
-        Assert.Contains("pokerHand", Part(turn, "PokerPlayerView2"));       // Asha's hole cards
-        Assert.Contains("dealerIcon", Part(turn, "PokerPlayerView1"));
-        Assert.Contains("betType : \"Call\"", Part(turn, "betViews[1]"));     // Ravi called the big blind
-        Assert.Contains("text : \"10\"", Part(turn, "betViews[2]"));
+        Assert.Contains("pokerHand", Block(turn, "PokerPlayerView2"));       // Asha's hole cards
+        Assert.Contains("dealerIcon", Block(turn, "PokerPlayerView1"));
+        Assert.Contains("betType : \"Call\"", Block(turn, "betViews[1]"));     // Ravi called the big blind
+        Assert.Contains("text : \"10\"", Block(turn, "betViews[2]"));
         Assert.Equal(new[] { "foldButton", "checkButton", "raiseButton" }, Buttons(turn));
 
         s.Type(Button("checkButton"));
         Assert.Contains("\"actionType\":8,\"betAmount\":0", Move(s, 1));
         string flop = s.Until("betButton");
-        Assert.Contains("text : \"20\"", Part(flop, "PotHolder(Clone)"));
+        Assert.Contains("text : \"20\"", Block(flop, "PotHolder(Clone)"));
         Assert.Equal(3, Cards(flop));
 
         s.Type(Button("betButton"));
         string slider = s.Screen(0.5f);
         Assert.Contains("minBetText : \"20\"", slider);
         Assert.Contains("maxBetText : \"200\"", slider);
-        Assert.Contains("betActiveButton", Part(slider, "gamePlayButtons"));
+        Assert.Contains("betActiveButton", Block(slider, "gamePlayButtons"));
         s.Type(Button("betActiveButton"));
         Assert.Contains("\"actionType\":13,\"betAmount\":20", Move(s, 2));
 
@@ -93,11 +82,11 @@ public class PokerTests
 
         string win = s.Until("Types[2]");                                   // banner of hand type 3
         Assert.Equal(5, Cards(win));
-        Assert.Contains("text : \"2,000\"", Part(win, "PotHolder(Clone)"));
-        Assert.Contains("text : \"3,000\"", Part(s.Until("\"3,000\""), "PokerPlayerView2")); // the pot moved to Asha
+        Assert.Contains("text : \"2,000\"", Block(win, "PotHolder(Clone)"));
+        Assert.Contains("text : \"3,000\"", Block(s.Until("\"3,000\""), "PokerPlayerView2")); // the pot moved to Asha
         s.ServerSend("{\"classID\":8388624,\"receiverID\":5001,\"json\":{\"classID\":8388624,\"receiverID\":5001,\"playerID\":1001," +
             "\"gplayerID\":1001,\"updateBal\":2950,\"seatId\":3,\"refill\":false}}");
-        Assert.Contains("text : \"2,950\"", Part(s.Until("\"2,950\""), "PokerPlayerView2"));
+        Assert.Contains("text : \"2,950\"", Block(s.Until("\"2,950\""), "PokerPlayerView2"));
     }
 
     static string Notif(int type, long bet) => "{\"classID\":8388611,\"receiverID\":5001,\"json\":{\"classID\":8388611,\"receiverID\":5001," +
@@ -110,9 +99,9 @@ public class PokerTests
         using var s = AtTable("poker-preselect.json");
         string others = s.Until("callAnyButton");                            // Ravi's turn: pre-selection boxes
         Assert.Equal(new[] { "checkChkButton", "checkOrFoldButton", "callAnyButton" }, Buttons(others));
-        Assert.Contains("text : \"40\"", Part(others, "betViews[1]"));       // PlayerBetList (Ravi's label goes on his turn)
-        Assert.Contains("text : \"20\"", Part(others, "betViews[2]"));
-        Assert.Contains("betType : \"Call\"", Part(others, "betViews[2]"));
+        Assert.Contains("text : \"40\"", Block(others, "betViews[1]"));       // PlayerBetList (Ravi's label goes on his turn)
+        Assert.Contains("text : \"20\"", Block(others, "betViews[2]"));
+        Assert.Contains("betType : \"Call\"", Block(others, "betViews[2]"));
         s.Type(Button("checkChkButton"));
         s.ServerSend(Notif(1, 20));                                          // her turn, 20 owed: not sent
         s.Screen(2);
@@ -135,9 +124,9 @@ public class PokerTests
         Assert.Contains("\"autoRefill\":false,\"isRebuy\":false,\"classID\":2097294,\"receiverID\":5001", s.Received(2097294)[1]);
         Assert.DoesNotContain("AutoRefillButton(Clone)", off);              // the button slides away
         s.Type(Click("GameHeader(Clone)/settingsButton"));
-        Assert.Contains("autoRefillOffImg", Part(s.Until("SettingsPopup(Clone)"), "popupView")); // stored off
+        Assert.Contains("autoRefillOffImg", Block(s.Until("SettingsPopup(Clone)"), "popupView")); // stored off
         s.Type(Click("AutoRefillOffButton"));
-        Assert.Contains("autoRefillOnImg", Part(s.Screen(1), "popupView"));
+        Assert.Contains("autoRefillOnImg", Block(s.Screen(1), "popupView"));
         Assert.Contains("\"autoRefill\":true", s.Received(2097294)[2]);
     }
 

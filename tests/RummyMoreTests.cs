@@ -1,12 +1,12 @@
 using System.Text.RegularExpressions;
 using Xunit;
+using static HostSession;
 
 // Part C/D, Rummy beside the hand (jobs 33, 34, 39, 42, 43): bets and deals rummy, help and table aids.
 public class RummyMoreTests
 {
     const string Table = "RummyGameController/", Buttons = Table + "layer2/RummyGamePlayButtons(Clone)/", Deck = Table + "bgLayer/RummyDeckView(Clone)/",
         Bets = Table + "layer1/BetRummy(Clone)/";
-    static string Click(string path) => "{\"action\":0,\"path\":\"" + path + "\"}";
     static string Tap(string card) => "{\"action\":3,\"path\":\"" + card + "\"}";
 
     // Logs in and opens the Rummy lobby.
@@ -136,5 +136,68 @@ public class RummyMoreTests
         UntilSent(s, 6291485, 7);
         s.Type(Click(Deck + "discardCardsButton"));
         Assert.Matches("spade1 : \"9  Q  \"[\\s\\S]*clubs1 : \"6  \"", s.Until("RummyDiscardedCardsPopup"));
+    }
+
+    // Job 43: after the toss the seat-shuffle needle shows, spins and goes; ResetCards redeals the hand, which the
+    // client groups and sends back; Ravi's declare starts the declare countdown, which hides when its 8 s run out.
+    [Fact]
+    public void SeatShuffleRedealAndDeclareCountdown()
+    {
+        using var s = InLobby("rummy-aids.json");
+        s.Type(Click("Rummy:PLAY NOW/buttonBG"));
+        s.Until("SeatShuffle(Clone)\n      needleImg");
+        Assert.DoesNotContain("needleImg", s.Until("It's your turn, pick a card"));
+        s.Type(Click(Deck + "closedDeck"));
+        UntilSent(s, 6291508, 1);
+        Assert.Contains("[\"2s\",\"3s\",\"4s\",\"5s\",\"6s\",\"7s\",\"8s\",\"9s\",\"10s\",\"11s\",\"12s\",\"13s\",\"1s\"]", s.Received(6291465)[^1]);
+        s.Type(Tap("12s"));
+        s.Type(Click(Buttons + "discardButton"));
+        Assert.Contains("RummyDeclareTimer(Clone)\n      declareTimerGreen", s.Until("Waiting for other players to declare"));
+        Assert.DoesNotContain("RummyDeclareTimer", s.Screen(9));
+    }
+
+    // Job 43: auto-drop ticked on Ravi's turn; Asha's turn arrives while the app is paused and the Drop goes out at once,
+    // the drop itself shows on resume.
+    [Fact]
+    public void AutoDropIsSentWhilePaused()
+    {
+        using var s = InLobby("rummy-aids.json");
+        s.Type(Click("Rummy:PLAY NOW/buttonBG"));
+        s.Until("dropCheckBoxView\n      txtDropPoint : \"20 Points\"");    // Ravi's turn
+        s.Type(Click(Buttons + "dropCheckBoxView"));
+        Assert.Contains("imgDropCheckBoxEnabled", s.Screen(0.5f));
+        s.Type("pause");
+        for (int t = 0; t < 30 && s.Received(6291459).Count == 0; t++) s.Screen(1);
+        Assert.DoesNotContain("DROP 20", s.Screen(1));
+        s.Type("resume");
+        s.Until("playerBannerText : \"DROP 20\"");
+        Assert.Single(s.Received(6291459));
+    }
+
+    // Job 43: in a started deals tournament the back menu's switch and exit ask first: No keeps the table, Yes on the exit
+    // alert leaves it (LeaveTable) for the Rummy lobby.
+    [Fact]
+    public void DealsRummyExitAlertAsksBeforeLeaving()
+    {
+        using var s = InLobby("rummy-deals.json");
+        s.Type(Click("DEALS RUMMY/buttonBG"));
+        s.Until("joiningAmount");
+        s.Type(Click("tournamentRow/joinButton"));
+        s.Until("txtStakeValue : \"10/pt\"");
+        s.Type(Click("GameHeader(Clone)/backMenuButton"));
+        s.Until("txtSwitchTable");
+        s.Type(Click("switchTableButton"));
+        s.Until("DealsRummyExitAlertPopup(Clone)");
+        s.Type(Click("noButton"));
+        Assert.DoesNotContain("DealsRummyExitAlertPopup", s.Screen(2));
+        s.Type(Click("GameHeader(Clone)/backMenuButton"));
+        s.Until("txtSwitchTable");
+        s.Type(Click("exitToLobbyButton"));
+        s.Until("DealsRummyExitAlertPopup(Clone)");
+        Assert.Empty(s.Received(6291466));
+        s.Type(Click("yesButton"));
+        s.Until("== scene 6");
+        Assert.Single(s.Received(6291466));
+        Assert.Empty(s.Received(3145735));   // no switch was asked
     }
 }

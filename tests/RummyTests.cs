@@ -2,12 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static HostSession;
 
 // Part C, Rummy (jobs 31-34): from the Rummy lobby's Play Now to table 5001, played against a script.
 public class RummyTests
 {
     const string Table = "RummyGameController/", Buttons = Table + "layer2/RummyGamePlayButtons(Clone)/", Deck = Table + "bgLayer/RummyDeckView(Clone)/";
-    static string Click(string path) => "{\"action\":0,\"path\":\"" + path + "\"}";
     static string Tap(string card) => "{\"action\":3,\"path\":\"" + card + "\"}";
 
     // Logs in, opens the Rummy lobby and Play Now, and waits for the player's first turn.

@@ -2,16 +2,16 @@ using System;
 using System.IO;
 using UnityEngine.Purchasing;
 using Xunit;
+using static HostSession;
 
 // Part B, store and free chips (jobs 20-23, 44): from the main lobby after guest login.
 public class StoreTests
 {
-    internal static string Click(string path) => "{\"action\":0,\"path\":\"" + path + "\"}";
 
     static HostSession Lobby(string script)
     {
         var s = new HostSession(script, 4);
-        s.Until("guestLoginBtn");
+        s.Until(HostSession.SignIn);
         s.Type(Click("SigninController/guestLoginBtn"));
         for (int i = 0; i < 30; i++)
             if (s.Screen(1) is string lobby && HostSession.SceneOf(lobby) == 3 && lobby.Contains("BuyNowGrp(Clone)")) return s;
@@ -160,18 +160,18 @@ public class StorePaidPurchaseTests
     [Fact]
     public void APurchaseTheTestPaysSendsItsReceiptAndTheSuccessPopupShowsTheChips()
     {
-        client.Until("guestLoginBtn");
-        AutomationInput.perfromJsonActions(StoreTests.Click("SigninController/guestLoginBtn"));
+        client.Until(HostSession.SignIn);
+        AutomationInput.perfromJsonActions(Click("SigninController/guestLoginBtn"));
         client.Until("BuyNowGrp(Clone)");
         var log = new StringWriter(); var old = Console.Out;
         string screen;
         try
         {
-            AutomationInput.perfromJsonActions(StoreTests.Click("MainLobbyController/layer1/BuyNowGrp(Clone)"));
+            AutomationInput.perfromJsonActions(Click("MainLobbyController/layer1/BuyNowGrp(Clone)"));
             client.Until("txtBuyBtnPrice");
             Console.SetOut(log);
             UnityPurchasing.NextPurchasePaid = true;                        // this purchase, and no other, is paid
-            AutomationInput.perfromJsonActions(StoreTests.Click("popupView/storeItems[0]"));
+            AutomationInput.perfromJsonActions(Click("popupView/storeItems[0]"));
             screen = client.Until("chipValueTxt");
             for (int i = 0; i < 50 && !log.ToString().Contains("Sending PaymentCompleteRequest"); i++) client.Run(0.1f); // logged by the sending thread
         }
@@ -179,7 +179,7 @@ public class StorePaidPurchaseTests
         {
             Console.SetOut(old);
             LoginHandler.Instance.logoutUser();                             // the collection's other tests start at sign-in
-            client.Until("guestLoginBtn");
+            client.Until(HostSession.SignIn);
         }
         Assert.Contains("chipValueTxt : \"5,000\"", screen);
         Assert.Contains("offerChipsTxt : \"1,000\"", screen);

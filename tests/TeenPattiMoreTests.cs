@@ -1,11 +1,11 @@
 using System.Linq;
 using Xunit;
+using static HostSession;
 
 // Part C/D, Teen Patti table features beside the hand (scene 5, table 5001; Asha 1001 is the player, Ravi 2002
 // sits in chair 1): chat, variations, jackpot, force side show, the no-limit bonus button.
 public class TeenPattiMoreTests
 {
-    static string Click(string path) => "{\"action\":0,\"path\":\"" + path + "\"}";
 
     static HostSession AtTable(string script)
     {
@@ -23,13 +23,6 @@ public class TeenPattiMoreTests
     static string Frame(int id, string body, int player = 1001) =>
         $"{{\"classID\":{id},\"receiverID\":5001,\"json\":{{\"classID\":{id},\"receiverID\":5001,\"playerID\":{player},{body}}}}}";
     static string List(int e, string items = "") => "{\"entityType\":3,\"elementType\":" + e + ",\"messageType\":0,\"jsonObj\":[" + items + "]}";
-
-    static string Block(string screen, string name)
-    {
-        var lines = screen.Split('\n');
-        int i = System.Array.FindIndex(lines, l => l.Trim() == name), indent = lines[i].Length - lines[i].TrimStart().Length;
-        return string.Join("\n", lines.Skip(i).TakeWhile((l, k) => k == 0 || l.Length - l.TrimStart().Length > indent));
-    }
 
     [Fact]
     public void ChatOffersThePredefinedLinesSendsOneAndShowsBubbles()

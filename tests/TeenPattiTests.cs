@@ -1,11 +1,11 @@
 using System.Linq;
 using Xunit;
+using static HostSession;
 
 // Part C, Teen Patti (scene 5): the table reached from the Teen Patti lobby's PLAY NOW, played against
 // a stand-in server script that holds the other players' moves (table 5001; Asha 1001 is the player).
 public class TeenPattiTests
 {
-    static string Click(string path) => "{\"action\":0,\"path\":\"" + path + "\"}";
 
     // Logs in, opens the Teen Patti lobby and presses PLAY NOW; the script seats the player.
     static HostSession AtTable(string script)
@@ -18,14 +18,6 @@ public class TeenPattiTests
         s.Type(Click("PLAY NOW/buttonBG"));
         s.Until("== scene 5");
         return s;
-    }
-
-    // The lines of the named object and everything under it.
-    static string Block(string screen, string name)
-    {
-        var lines = screen.Split('\n');
-        int i = System.Array.FindIndex(lines, l => l.Trim() == name), indent = lines[i].Length - lines[i].TrimStart().Length;
-        return string.Join("\n", lines.Skip(i).TakeWhile((l, k) => k == 0 || l.Length - l.TrimStart().Length > indent));
     }
 
     [Fact]

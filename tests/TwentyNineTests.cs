@@ -4,6 +4,7 @@ using System.Reflection;
 using CommonLibrary;
 using UnityEngine;
 using Xunit;
+using static HostSession;
 
 // Part C, job 35: a Twenty-Nine hand (scene 11) from the host against the stand-in server, reached
 // from the main lobby through the Twenty-Nine lobby's PLAY NOW (twentynine-hand.json).
@@ -29,16 +30,6 @@ public class TwentyNineTests
         return s.Until("playername : \"Dev\"");
     }
 
-    /// <summary>The screen lines of the first object named so, with what hangs below it.</summary>
-    static string Block(string screen, string name)
-    {
-        var lines = screen.Split('\n');
-        int i = System.Array.FindIndex(lines, l => l.Trim() == name || l.TrimStart().StartsWith(name + " :"));
-        if (i < 0) return "";
-        int depth = lines[i].Length - lines[i].TrimStart().Length;
-        var block = lines.Skip(i).TakeWhile((l, k) => k == 0 || l.Length - l.TrimStart().Length > depth);
-        return string.Join("\n", block);
-    }
     static string Seat(string screen, int i) => Block(screen, "playerViewList[" + i + "]");
 
     static void BidAndChooseTrump(HostSession s)
