@@ -26,6 +26,9 @@ static partial class SceneData
             Engine.SetChild(typeof(PokerGame.PokerBottomBar), "gamePlayButtons/" + b, typeof(UnityEngine.UI.Button));
             Engine.SetChild(typeof(PokerGame.PokerBottomBar), "gamePlayButtons/" + b, typeof(PokerGamePlayButtonScript));
         }
+        // The pre-selection boxes' objects carry the names their actions are read from.
+        foreach (string b in new[] { "checkFold", "checkCall", "checkOrFold", "callAny" })
+            Engine.SetName(typeof(PokerGame.PokerBottomBar), b + "Button", b);
         Engine.SetChild(typeof(PokerGame.PokerBottomBar), "raiseSlider", typeof(PokerGame.RaiseSliderScript));
         Engine.SetArraySize(typeof(CommunityCards), "pokerCards", 5); // flop, turn, river
         Engine.SetArraySize(typeof(CommunityCards), "shadow", 5);

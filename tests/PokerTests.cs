@@ -24,8 +24,13 @@ public class PokerTests
         return s;
     }
 
-    static string[] Buttons(string screen) =>
-        Block(screen, "gamePlayButtons").Split('\n').Where(l => l.EndsWith("Button")).Select(l => l.Trim()).ToArray();
+    // The buttons shown: the objects right under gamePlayButtons.
+    static string[] Buttons(string screen)
+    {
+        var lines = Block(screen, "gamePlayButtons").Split('\n');
+        int depth = lines[0].Length - lines[0].TrimStart().Length + 2;
+        return lines.Where(l => l.Length - l.TrimStart().Length == depth).Select(l => l.Trim()).ToArray();
+    }
 
     static int Cards(string screen) => Block(screen, "CommunityCards(Clone)").Split('\n').Count(l => l.Contains("pokerCards["));
 
@@ -97,8 +102,8 @@ public class PokerTests
     public void BetsAreRestoredAndAPreSelectedCheckIsSentOnlyWhenNothingIsOwed()
     {
         using var s = AtTable("poker-preselect.json");
-        string others = s.Until("callAnyButton");                            // Ravi's turn: pre-selection boxes
-        Assert.Equal(new[] { "checkChkButton", "checkOrFoldButton", "callAnyButton" }, Buttons(others));
+        string others = s.Until("callAny");                                  // Ravi's turn: pre-selection boxes
+        Assert.Equal(new[] { "checkChkButton", "checkOrFold", "callAny" }, Buttons(others));
         Assert.Contains("text : \"40\"", Block(others, "betViews[1]"));       // PlayerBetList (Ravi's label goes on his turn)
         Assert.Contains("text : \"20\"", Block(others, "betViews[2]"));
         Assert.Contains("betType : \"Call\"", Block(others, "betViews[2]"));
@@ -111,6 +116,16 @@ public class PokerTests
         Assert.Equal(new[] { "foldButton", "callButton", "raiseButton" }, Buttons(s.Until("callValue : \"20\"")));
         s.Type(Button("foldButton"));
         Assert.Contains("\"actionType\":4,\"betAmount\":0", Move(s, 2));
+    }
+
+    [Fact]
+    public void APreSelectedCallAnyCallsWhatIsOwed()
+    {
+        using var s = AtTable("poker-preselect.json");
+        s.Until("callAny");
+        s.Type(Button("callAny"));
+        s.ServerSend(Notif(1, 20));                                          // her turn, 20 owed: the call goes at once
+        Assert.Contains("\"actionType\":5,\"betAmount\":20", Move(s, 1));
     }
 
     [Fact]
