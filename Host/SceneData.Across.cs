@@ -1,7 +1,8 @@
 // Scene and prefab data of the paths across the games (switching game from a table, background and
 // back, the device's back key, the mega bonus at a table): the boot scene's switch-game overlay
 // (PopupLayer.switchGameObj) starts hidden, the code shows it only while a switch loads; the switch
-// button, popup (three game rows, art per game id 1-3) and arrival bonus popup, the back menu's two
+// button, popup (three game rows, art per game id 1-3) and arrival bonus popup, the Rummy drop bar's switch
+// button (another table), the back menu's two
 // game buttons (named store and settings); the table's mega bonus
 // widget (made by the code, not held by the table scene) is itself the button that claims.
 using System;
@@ -16,6 +17,7 @@ static partial class SceneData
         Engine.Tick += hide;
         Engine.SetListener(typeof(SwitchGameMinScript), "switchGameBtn", "onMinBtnClick", false);
         Engine.SetListener(typeof(SwitchGameBtnScript), "buttonBgImg", "btnClicked");
+        Engine.SetListener(typeof(RummyDropOnHandCards), "switchButton", "onSwitchClick");
         Engine.SetListener(typeof(BackMenu), "backMenuBtn[0]", "onStoreClick");
         Engine.SetListener(typeof(BackMenu), "backMenuBtn[1]", "onSettingsClick");
         foreach (string f in new[] { "switchGameObj", "bgImgSprite", "bgSpriteTxt" }) Engine.SetArraySize(typeof(SwitchPopupScript), f, 3);

@@ -60,6 +60,9 @@ static partial class SceneData
         Engine.SetListener(typeof(ForceTokensDisplay), "forceSideShowBut", "codeForForceSideShow");
         Engine.SetListener(typeof(ForceCardUseConfirmPopup), "yesButton", "yesClicked");
         Engine.SetListener(typeof(ForceCardUseConfirmPopup), "noButton", "noCLicked");
+        // the token count and the hammer open the force side show help
+        Engine.SetListener(typeof(ForceTokensDisplay), "totalFCountDisplay", "onTotalFCountDisplayClick");
+        Engine.SetListener(typeof(Hammer), "hammerImage", "onHammerClick");
         Engine.SetListener(typeof(NoLimitBonusBtn), "button", "onButtonClick");
     }
 }

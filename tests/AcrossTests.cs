@@ -86,6 +86,33 @@ public class AcrossTests
         Assert.Contains("_headerText : \"Poker Bonus\"", s.Until("chipAmount : \"500\""));
     }
 
+    [Fact] // job 40 at Rummy: after an offer a drop asks for it again; the drop bar's switch takes another table, the offer's row Poker
+    public void ARummyDropAsksForTheOfferAndItsBarSwitchesTable()
+    {
+        using var s = new HostSession("rummy-switch.json", 4);
+        s.GuestLogin();
+        s.Until("RUMMY\n");
+        s.Type(Click("RUMMY/buttonBG"));
+        s.Until("Rummy:PLAY NOW\n");
+        s.Type(Click("Rummy:PLAY NOW/buttonBG"));
+        s.Until("It's your turn, pick a card");
+        string offer = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", "rummy-switch.json")).Split("\"6291514\": [[")[1].Split("]]")[0];
+        s.ServerSend(offer);
+        s.Until("tableType : \"Poker\"");
+        s.Type(Click("dropButton"));
+        Assert.Contains("switchButton", Block(s.Until("DROP 20"), "handCardsDrop"));
+        Assert.Contains("\"templateId\":11,", Assert.Single(s.Received(6291514)));
+        s.Type(Click("handCardsDrop/switchButton"));
+        Assert.DoesNotContain("SwitchGameGrp(Clone)", s.Screen(3));
+        Assert.Contains("\"templateId\":11,\"nlType\":0,\"classID\":3145735,\"receiverID\":5001,", Assert.Single(s.Received(3145735)));
+        s.ServerSend(offer);
+        s.Until("tableType : \"Poker\"");
+        s.Type(Click("switchGameObj[0]/buttonBgImg"));
+        s.Until("== scene 9");
+        Assert.Contains("bonusChipAmountTxt : \"500\"", s.Until("SwitchGameBonusPopup(Clone)"));
+        Assert.Contains("\"bonusId\":31,\"newGid\":3,\"newTemplateId\":101,", Assert.Single(s.Received(6291518)));
+    }
+
     [Fact] // job 16, the table's part
     public void TheTablesMegaBonusWidgetCountsDownAndClaims()
     {

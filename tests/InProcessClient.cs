@@ -12,6 +12,10 @@ using Xunit;
 public sealed class InProcessClient : IDisposable
 {
     readonly Process server;
+    readonly System.Collections.Generic.List<string> received = new System.Collections.Generic.List<string>();
+
+    /// <summary>How many frames of that classID the server has received from the client.</summary>
+    public int Received(int classID) { lock (received) return received.FindAll(l => l.StartsWith("RECV " + classID + " ")).Count; }
 
     public InProcessClient()
     {
@@ -20,7 +24,7 @@ public sealed class InProcessClient : IDisposable
             RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
         server = Process.Start(info);
         string port = server.StandardOutput.ReadLine().Substring(10);
-        new Thread(() => { while (server.StandardOutput.ReadLine() != null) { } }) { IsBackground = true }.Start();
+        new Thread(() => { string l; while ((l = server.StandardOutput.ReadLine()) != null) lock (received) received.Add(l); }) { IsBackground = true }.Start();
         Program.Boot("127.0.0.1", port);
     }
 

@@ -111,6 +111,54 @@ public class TeenPattiMoreTests
         Assert.Contains("Next bonus available after 4 games", Block(s.Until("NolimitbonusCountpopup(Clone)"), "NolimitbonusCountpopup(Clone)"));
     }
 
+    [Fact]
+    public void AtTheDailyCapTheForceSideShowOnlyToastsAndTheTokenCountExplainsIt()
+    {
+        using var s = AtTable("teenpatti-table.json");                        // 3 uses a day
+        s.Until("HUKUM");
+        s.ServerSend(Frame(2097309, "\"chips\":0,\"token\":5,\"maxTimesTokenUsed\":3,\"forceTokenUsed\":3,\"totaltoken\":5,\"totalplayer\":0,\"wantforcetokentype\":0,\"forceCardpopupcount\":1,\"forceTokensRunningLow\":0"));
+        s.ServerSend(Frame(2097156, "\"chipsStck\":5000,\"level\":1,\"premiumChips\":0,\"timeduration\":60000,\"bonusCount\":0,\"isFirstGame\":false,\"title\":\"\",\"levelEndSlab\":0,\"levelStartSlab\":0,\"noOfGamePlayed\":3,\"nextTitle\":\"\",\"rewardPoints\":0,\"premiumEnabled\":false,\"timeCards\":0,\"rewardMultiplier\":1,\"rewardMeterExpiry\":0,\"dayReturnCount\":0,\"isGamesPlayed\":true,\"premiumNoLimitEnabled\":false,\"tutorialEnabled\":false,\"goldBal\":0,\"forceToken\":5,\"noLimitGameCount\":0")); // all 3 used today
+        s.ServerSend(Frame(4194307, "\"notifType\":10,\"playingUser\":1001,\"opponentUser\":0,\"betAmount\":0,\"potSize\":0,\"playTimeout\":20000,\"sideShowTimeout\":10000,\"recon\":false,\"jackpotValue\":5000"));
+        s.ServerSend(Frame(4194305, "\"blind\":false,\"show\":false,\"sideShow\":true,\"betAmounts\":" + List(7, "20,40") + ",\"time\":20000,\"playerHandCard\":" + List(11) +
+            ",\"betAmountMultiplier\":2,\"forceCardSee\":false,\"lowBal\":false,\"forceSideShow\":true,\"jokerCard\":" + List(11) + ",\"jokerInHandCard\":" + List(11) + ",\"forceShowBtn\":false,\"forceShowHammers\":0"));
+        s.Until("forceSideShowBut");
+        s.Type(Click("forceSideShowBut"));
+        s.Until("yesButton");
+        s.Type(Click("yesButton"));                                             // the toast is a no-op on desktop
+        Assert.DoesNotContain("forceSideShowBut", Block(s.Screen(2), "forceSideShowDisplay(Clone)"));
+        Assert.Empty(s.Received(4194306));                                      // no GamePlayMessage actionType 6
+        s.Type(Click("totalFCountDisplay"));
+        s.Until("forceShowPopup(Clone)");
+        s.Type("{\"action\":6,\"path\":\"removeAllPopups\"}");
+        s.ServerSend(Frame(4194307, "\"notifType\":18,\"playingUser\":2002,\"opponentUser\":1001,\"betAmount\":20,\"potSize\":50,\"playTimeout\":20000,\"sideShowTimeout\":10000,\"recon\":false,\"jackpotValue\":5000", 2002));
+        s.Until("hammerImage");
+        Assert.DoesNotContain("forceShowPopup(Clone)", s.Screen());
+        s.Type(Click("hammer/hammerImage"));
+        s.Until("forceShowPopup(Clone)");
+    }
+
+    [Fact]
+    public void TheJackpotHintOpensOnlyOnTheFirstFourWins()
+    {
+        using var s = AtTable("teenpatti-table.json");
+        s.Until("HUKUM");
+        string win = Frame(4194328, "\"winnerCardList\":" + List(12, "{\"classID\":4194325,\"playerID\":1001,\"playerHandCard\":" + List(11, "\"14S\",\"14H\",\"14D\"") +
+            ",\"jokersInModifiedCards\":" + List(11) + "}") + ",\"opponentCardList\":" + List(12) + ",\"potType\":0,\"potAmount\":60,\"totalPotAmount\":60," +
+            "\"sideShow\":false,\"isForceSideShow\":false,\"winnerCardType\":1,\"chipsToJackpot\":10,\"chipsToSystem\":0");
+        for (int i = 0; i < 4; i++)
+        {
+            s.ServerSend(win);
+            s.Until("      hintparent");                                       // opens, closes itself after 15 s
+            string open = "hintparent";
+            for (int t = 0; t < 20 && open.Contains("hintparent"); t++) open = Block(s.Screen(1), "jackpothint(Clone)");
+            Assert.DoesNotContain("hintparent", open);
+        }
+        s.ServerSend(win);                                                         // the fifth win: no hint
+        string fifth = "";
+        for (int t = 0; t < 5; t++) fifth += Block(s.Screen(1), "jackpothint(Clone)");
+        Assert.DoesNotContain("hintparent", fifth);
+    }
+
     // Joker variations: Variation.getJokerCardsArray keeps an open card that is a joker in its own slot and fills the
     // others from the jokers left, in order, taking them out of the caller's list.
     [Theory]

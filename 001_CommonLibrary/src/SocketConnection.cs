@@ -278,6 +278,9 @@ namespace CommonLibrary
 		
 		private void startReceiver()
 		{
+			// A reconnect replaces the socket while this thread still waits on the old one; its
+			// failure then must not close the new socket.
+			Socket receiving = socket;
 			while(true)
 			{
 				try
@@ -318,13 +321,13 @@ namespace CommonLibrary
 				catch(SocketException se)
 				{
 					CommonUtility.warningLog = GetType().Name + " : startReceiver() : " + se.Message;
-					closeSocket();
+					if (receiving == socket) closeSocket();
 					return;
 				}
 				catch (OutOfMemoryException oe)
 				{
 					CommonUtility.warningLog = GetType().Name + " : startReceiver() : " + oe.Message;
-					closeSocket();
+					if (receiving == socket) closeSocket();
 					return;
 				}
 				catch (Exception e)
