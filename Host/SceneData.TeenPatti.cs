@@ -55,6 +55,7 @@ static partial class SceneData
         Engine.SetListener(typeof(ChatWindowScript), "sendBut", "onSendButClick");
         // the jackpot hint's panel starts closed (JackpotScript opens it); the winner popup's "Know more"
         Engine.SetHidden(typeof(JackpotHint), "hintparent");
+        Engine.SetHidden(typeof(JackpotHint), "tick");                    // "don't show again" starts unticked
         Engine.SetListener(typeof(JackpotWinningPopup), "knowMoreButton", "knowmoreClicked");
         // the force side show button and the confirmation asked before the first uses
         Engine.SetListener(typeof(ForceTokensDisplay), "forceSideShowBut", "codeForForceSideShow");

@@ -23,6 +23,16 @@ public class TeenPattiMoreTests
     static string Frame(int id, string body, int player = 1001) =>
         $"{{\"classID\":{id},\"receiverID\":5001,\"json\":{{\"classID\":{id},\"receiverID\":5001,\"playerID\":{player},{body}}}}}";
     static string List(int e, string items = "") => "{\"entityType\":3,\"elementType\":" + e + ",\"messageType\":0,\"jsonObj\":[" + items + "]}";
+    // Asha's turn, offering the force side show; Asha's trio wins the 60 pot, 10 of it to the jackpot.
+    static void MyTurn(HostSession s)
+    {
+        s.ServerSend(Frame(4194307, "\"notifType\":10,\"playingUser\":1001,\"opponentUser\":0,\"betAmount\":0,\"potSize\":0,\"playTimeout\":20000,\"sideShowTimeout\":10000,\"recon\":false,\"jackpotValue\":5000"));
+        s.ServerSend(Frame(4194305, "\"blind\":false,\"show\":false,\"sideShow\":true,\"betAmounts\":" + List(7, "20,40") + ",\"time\":20000,\"playerHandCard\":" + List(11) +
+            ",\"betAmountMultiplier\":2,\"forceCardSee\":false,\"lowBal\":false,\"forceSideShow\":true,\"jokerCard\":" + List(11) + ",\"jokerInHandCard\":" + List(11) + ",\"forceShowBtn\":false,\"forceShowHammers\":0"));
+    }
+    static readonly string AshaWins = Frame(4194328, "\"winnerCardList\":" + List(12, "{\"classID\":4194325,\"playerID\":1001,\"playerHandCard\":" +
+        List(11, "\"14S\",\"14H\",\"14D\"") + ",\"jokersInModifiedCards\":" + List(11) + "}") + ",\"opponentCardList\":" + List(12) +
+        ",\"potType\":0,\"potAmount\":60,\"totalPotAmount\":60,\"sideShow\":false,\"isForceSideShow\":false,\"winnerCardType\":1,\"chipsToJackpot\":10,\"chipsToSystem\":0");
 
     [Fact]
     public void ChatOffersThePredefinedLinesSendsOneAndShowsBubbles()
@@ -67,9 +77,7 @@ public class TeenPattiMoreTests
         Assert.Contains("valueText : \"1,500\"", Block(s.Until("JP_Winnerpopup(Clone)"), "JP_Winnerpopup(Clone)"));
         s.Type(Click("knowMoreButton"));
         Assert.Contains("Trio or better hand", Block(s.Until("JP_InsurancePopup(Clone)"), "JP_InsurancePopup(Clone)"));
-        s.ServerSend(Frame(4194328, "\"winnerCardList\":" + List(12, "{\"classID\":4194325,\"playerID\":1001,\"playerHandCard\":" +
-            List(11, "\"14S\",\"14H\",\"14D\"") + ",\"jokersInModifiedCards\":" + List(11) + "}") + ",\"opponentCardList\":" + List(12) +
-            ",\"potType\":0,\"potAmount\":60,\"totalPotAmount\":60,\"sideShow\":false,\"isForceSideShow\":false,\"winnerCardType\":1,\"chipsToJackpot\":10,\"chipsToSystem\":0"));
+        s.ServerSend(AshaWins);
         Assert.Contains("winningtext : \"10\"", Block(s.Until("winningtext : \"60\""), "NJackpot(Clone)")); // Asha's share flies off
         Assert.Contains("text : \"5,010\"", Block(s.Until("text : \"5,010\""), "totalJackpot"));   // into the counter
         Assert.Contains("hintparent", Block(s.Until("hintparent"), "jackpothint(Clone)"));            // then the hint opens
@@ -80,9 +88,7 @@ public class TeenPattiMoreTests
     {
         using var s = AtTable("teenpatti-table.json");                        // 5 tokens held, 2 a use here
         s.Until("HUKUM");
-        s.ServerSend(Frame(4194307, "\"notifType\":10,\"playingUser\":1001,\"opponentUser\":0,\"betAmount\":0,\"potSize\":0,\"playTimeout\":20000,\"sideShowTimeout\":10000,\"recon\":false,\"jackpotValue\":5000"));
-        s.ServerSend(Frame(4194305, "\"blind\":false,\"show\":false,\"sideShow\":true,\"betAmounts\":" + List(7, "20,40") + ",\"time\":20000,\"playerHandCard\":" + List(11) +
-            ",\"betAmountMultiplier\":2,\"forceCardSee\":false,\"lowBal\":false,\"forceSideShow\":true,\"jokerCard\":" + List(11) + ",\"jokerInHandCard\":" + List(11) + ",\"forceShowBtn\":false,\"forceShowHammers\":0"));
+        MyTurn(s);
         string turn = s.Until("forceSideShowBut");                             // the turn offers the force side show
         Assert.Contains("totalFCountLabel : \"5\"\n      requiredForceTokensVal : \"2\"", Block(turn, "forceSideShowDisplay(Clone)"));
         s.Type(Click("forceSideShowBut"));
@@ -116,11 +122,9 @@ public class TeenPattiMoreTests
     {
         using var s = AtTable("teenpatti-table.json");                        // 3 uses a day
         s.Until("HUKUM");
-        s.ServerSend(Frame(2097309, "\"chips\":0,\"token\":5,\"maxTimesTokenUsed\":3,\"forceTokenUsed\":3,\"totaltoken\":5,\"totalplayer\":0,\"wantforcetokentype\":0,\"forceCardpopupcount\":1,\"forceTokensRunningLow\":0"));
-        s.ServerSend(Frame(2097156, "\"chipsStck\":5000,\"level\":1,\"premiumChips\":0,\"timeduration\":60000,\"bonusCount\":0,\"isFirstGame\":false,\"title\":\"\",\"levelEndSlab\":0,\"levelStartSlab\":0,\"noOfGamePlayed\":3,\"nextTitle\":\"\",\"rewardPoints\":0,\"premiumEnabled\":false,\"timeCards\":0,\"rewardMultiplier\":1,\"rewardMeterExpiry\":0,\"dayReturnCount\":0,\"isGamesPlayed\":true,\"premiumNoLimitEnabled\":false,\"tutorialEnabled\":false,\"goldBal\":0,\"forceToken\":5,\"noLimitGameCount\":0")); // all 3 used today
-        s.ServerSend(Frame(4194307, "\"notifType\":10,\"playingUser\":1001,\"opponentUser\":0,\"betAmount\":0,\"potSize\":0,\"playTimeout\":20000,\"sideShowTimeout\":10000,\"recon\":false,\"jackpotValue\":5000"));
-        s.ServerSend(Frame(4194305, "\"blind\":false,\"show\":false,\"sideShow\":true,\"betAmounts\":" + List(7, "20,40") + ",\"time\":20000,\"playerHandCard\":" + List(11) +
-            ",\"betAmountMultiplier\":2,\"forceCardSee\":false,\"lowBal\":false,\"forceSideShow\":true,\"jokerCard\":" + List(11) + ",\"jokerInHandCard\":" + List(11) + ",\"forceShowBtn\":false,\"forceShowHammers\":0"));
+        s.ServerSend(Frame(2097309, "\"maxTimesTokenUsed\":3,\"forceTokenUsed\":3,\"forceCardpopupcount\":1")); // all 3 used today
+        s.ServerSend(Frame(2097156, "\"chipsStck\":5000,\"forceToken\":5,\"title\":\"\",\"nextTitle\":\"\""));   // AccountDetailResponse reads it
+        MyTurn(s);
         s.Until("forceSideShowBut");
         s.Type(Click("forceSideShowBut"));
         s.Until("yesButton");
@@ -142,21 +146,14 @@ public class TeenPattiMoreTests
     {
         using var s = AtTable("teenpatti-table.json");
         s.Until("HUKUM");
-        string win = Frame(4194328, "\"winnerCardList\":" + List(12, "{\"classID\":4194325,\"playerID\":1001,\"playerHandCard\":" + List(11, "\"14S\",\"14H\",\"14D\"") +
-            ",\"jokersInModifiedCards\":" + List(11) + "}") + ",\"opponentCardList\":" + List(12) + ",\"potType\":0,\"potAmount\":60,\"totalPotAmount\":60," +
-            "\"sideShow\":false,\"isForceSideShow\":false,\"winnerCardType\":1,\"chipsToJackpot\":10,\"chipsToSystem\":0");
         for (int i = 0; i < 4; i++)
         {
-            s.ServerSend(win);
-            s.Until("      hintparent");                                       // opens, closes itself after 15 s
-            string open = "hintparent";
-            for (int t = 0; t < 20 && open.Contains("hintparent"); t++) open = Block(s.Screen(1), "jackpothint(Clone)");
-            Assert.DoesNotContain("hintparent", open);
+            s.ServerSend(AshaWins);
+            s.Until("hintparent");
+            Assert.DoesNotContain("hintparent", s.Screen(16));                    // it closes itself after 15 s
         }
-        s.ServerSend(win);                                                         // the fifth win: no hint
-        string fifth = "";
-        for (int t = 0; t < 5; t++) fifth += Block(s.Screen(1), "jackpothint(Clone)");
-        Assert.DoesNotContain("hintparent", fifth);
+        s.ServerSend(AshaWins);                                                  // the fifth win: no hint
+        Assert.DoesNotContain("hintparent", s.Screen(4));
     }
 
     // Joker variations: Variation.getJokerCardsArray keeps an open card that is a joker in its own slot and fills the
