@@ -25,9 +25,7 @@ public class AcrossTests
     [Fact] // job 41
     public void FramesArrivingInTheBackgroundWaitAndPlayOnReturn()
     {
-        using var s = new HostSession("across.json", 4);
-        s.GuestLogin();
-        ToTable(s);
+        using var s = AtTable("across.json", "TEEN PATTI", "PLAY NOW", "playername : \"Meena\"");
         s.Type("pause");
         s.Screen();
         s.ServerSend(Notif(4, 3003, 30));                                     // Meena packs
@@ -67,9 +65,7 @@ public class AcrossTests
     [Fact] // job 40
     public void ATableOffersAnotherGameAndTheSwitchLandsAtItsTableWithTheBonus()
     {
-        using var s = new HostSession("across.json", 4);
-        s.GuestLogin();
-        ToTable(s);
+        using var s = AtTable("across.json", "TEEN PATTI", "PLAY NOW", "playername : \"Meena\"");
         s.ServerSend(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", "across.json")).Split("\"4194356\":[[")[1].Split("]]")[0]);      // the script's offer, pushed
         string offer = s.Until("tableType : \"Poker\"");
         s.Type(Click("switchGameBtn"));                                       // the minimised button asks again
@@ -89,13 +85,7 @@ public class AcrossTests
     [Fact] // job 40 at Rummy: after an offer a drop asks for it again; the drop bar's switch takes another table, the offer's row Poker
     public void ARummyDropAsksForTheOfferAndItsBarSwitchesTable()
     {
-        using var s = new HostSession("rummy-switch.json", 4);
-        s.GuestLogin();
-        s.Until("RUMMY\n");
-        s.Type(Click("RUMMY/buttonBG"));
-        s.Until("Rummy:PLAY NOW\n");
-        s.Type(Click("Rummy:PLAY NOW/buttonBG"));
-        s.Until("It's your turn, pick a card");
+        using var s = AtTable("rummy-switch.json", "RUMMY", "Rummy:PLAY NOW", "It's your turn, pick a card");
         string offer = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", "rummy-switch.json")).Split("\"6291514\": [[")[1].Split("]]")[0];
         s.ServerSend(offer);
         s.Until("tableType : \"Poker\"");
@@ -116,9 +106,7 @@ public class AcrossTests
     [Fact] // job 16, the table's part
     public void TheTablesMegaBonusWidgetCountsDownAndClaims()
     {
-        using var s = new HostSession("across.json", 4);
-        s.GuestLogin();
-        ToTable(s);
+        using var s = AtTable("across.json", "TEEN PATTI", "PLAY NOW", "playername : \"Meena\"");
         Assert.Contains("txtGameLeftCount : \"1\"", s.Until("txtTargetGameCount : \"left\""));  // 2 of 3 games played
         s.ServerSend("{\"classID\":2097397,\"json\":{\"classID\":2097397,\"receiverID\":0,\"playerID\":1001,\"gid\":1,\"bootAmount\":10,\"targetedGCount\":3,\"currentGCount\":3," +
             "\"timeLeft\":999999999999999,\"bonusAmount\":5000,\"gameType\":\"Classic\",\"lobbyId\":1,\"isNew\":false,\"animationTimer\":0}}");

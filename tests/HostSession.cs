@@ -97,6 +97,26 @@ public sealed class HostSession : IDisposable
         return string.Join("\n", new[] { lines[i] }.Concat(lines.Skip(i + 1).TakeWhile(l => l.Length - l.TrimStart().Length > depth))) + "\n";
     }
 
+    /// <summary>Logs in as a guest, opens a game's lobby from its main-lobby button and waits for the lobby's button.</summary>
+    public static HostSession InLobby(string script, string game, string button)
+    {
+        var s = new HostSession(script, 4);
+        s.GuestLogin();
+        s.Until(game + "\n");
+        s.Type(Click(game + "/buttonBG"));
+        s.Until(button + "\n");
+        return s;
+    }
+
+    /// <summary>Opens the game's lobby, presses its play button and waits for the table to show the text.</summary>
+    public static HostSession AtTable(string script, string game, string play, string until)
+    {
+        var s = InLobby(script, game, play);
+        s.Type(Click(play + "/buttonBG"));
+        s.Until(until);
+        return s;
+    }
+
     /// <summary>The scene index the screen shows.</summary>
     public static int SceneOf(string screen) => int.Parse(screen.Split('\n')[0].Substring(9).Trim());
 

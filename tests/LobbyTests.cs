@@ -17,15 +17,11 @@ using static HostSession;
 public class LobbyTests
 {
 
-    // Logs in, picks the game and waits for the game lobby to show the button.
+    // Picks the game and waits for its lobby's scene and button.
     static HostSession InLobby(string game, int scene, string button)
     {
-        var s = new HostSession("lobby.json", 4);
-        s.GuestLogin();
-        s.Until(game + "\n");
-        s.Type(Click(game + "/buttonBG"));
+        var s = HostSession.InLobby("lobby.json", game, button);
         s.Until("== scene " + scene);
-        s.Until(button + "\n");
         return s;
     }
 

@@ -115,12 +115,8 @@ public class LoginTests
     [Fact]
     public void SignalStrengthAtATableFollowsTheConnectionChecker()
     {
-        using var s = new HostSession("lobby.json", 4);
-        s.GuestLogin();
-        s.Type("{\"action\":0,\"path\":\"TEEN PATTI/buttonBG\"}");
-        s.Until("PLAY NOW");
-        s.Type("{\"action\":0,\"path\":\"PLAY NOW/buttonBG\"}");
-        Assert.DoesNotContain("signalStrengthTooltip", s.Until("SignalStrengthIndicator"));
+        using var s = HostSession.AtTable("lobby.json", "TEEN PATTI", "PLAY NOW", "SignalStrengthIndicator");
+        Assert.DoesNotContain("signalStrengthTooltip", s.Screen());
         s.Server("drop"); // heartbeats go unanswered: moderate, then poor, which shows the tooltip
         Assert.Equal(5, HostSession.SceneOf(s.Until("signalStrengthTooltip", 40)));
     }

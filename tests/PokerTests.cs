@@ -12,17 +12,8 @@ public class PokerTests
 {
     static string Button(string name) => Click("gamePlayButtons/" + name);
 
-    // Logs in, opens the Poker lobby and PLAY NOW, and waits for the table to show Asha's seat.
-    static HostSession AtTable(string script)
-    {
-        var s = new HostSession(script, 4);
-        s.GuestLogin();
-        s.Type(Click("POKER/buttonBG"));
-        s.Until("Poker:PLAY NOW\n");
-        s.Type(Click("Poker:PLAY NOW/buttonBG"));
-        s.Until("playername : \"Asha\"");
-        return s;
-    }
+    // Waits for the table to show Asha's seat.
+    static HostSession AtTable(string script) => HostSession.AtTable(script, "POKER", "Poker:PLAY NOW", "playername : \"Asha\"");
 
     // The buttons shown: the objects right under gamePlayButtons.
     static string[] Buttons(string screen)

@@ -9,16 +9,7 @@ public class RummyMoreTests
         Bets = Table + "layer1/BetRummy(Clone)/";
     static string Tap(string card) => "{\"action\":3,\"path\":\"" + card + "\"}";
 
-    // Logs in and opens the Rummy lobby.
-    static HostSession InLobby(string script)
-    {
-        var s = new HostSession(script, 4);
-        s.GuestLogin();
-        s.Until("RUMMY\n");
-        s.Type(Click("RUMMY/buttonBG"));
-        s.Until("Rummy:PLAY NOW\n");
-        return s;
-    }
+    static HostSession InLobby(string script) => HostSession.InLobby(script, "RUMMY", "Rummy:PLAY NOW");
 
     // Runs the loop a second at a time until the server has sent that many frames of the class.
     static void UntilSent(HostSession s, int classID, int count)

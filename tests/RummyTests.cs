@@ -10,17 +10,11 @@ public class RummyTests
     const string Table = "RummyGameController/", Buttons = Table + "layer2/RummyGamePlayButtons(Clone)/", Deck = Table + "bgLayer/RummyDeckView(Clone)/";
     static string Tap(string card) => "{\"action\":3,\"path\":\"" + card + "\"}";
 
-    // Logs in, opens the Rummy lobby and Play Now, and waits for the player's first turn.
+    // Waits for the player's first turn and the sorting of the dealt cards.
     static HostSession AtTable(string script)
     {
-        var s = new HostSession(script, 4);
-        s.GuestLogin();
-        s.Until("RUMMY\n");
-        s.Type(Click("RUMMY/buttonBG"));
-        s.Until("Rummy:PLAY NOW\n");
-        s.Type(Click("Rummy:PLAY NOW/buttonBG"));
-        s.Until("It's your turn, pick a card");
-        s.Screen(3);                                              // the dealt cards are sorted
+        var s = HostSession.AtTable(script, "RUMMY", "Rummy:PLAY NOW", "It's your turn, pick a card");
+        s.Screen(3);
         return s;
     }
 

@@ -7,17 +7,7 @@ using static HostSession;
 public class TeenPattiMoreTests
 {
 
-    static HostSession AtTable(string script)
-    {
-        var s = new HostSession(script, 4);
-        s.GuestLogin();
-        s.Until("TEEN PATTI\n");
-        s.Type(Click("TEEN PATTI/buttonBG"));
-        s.Until("PLAY NOW\n");
-        s.Type(Click("PLAY NOW/buttonBG"));
-        s.Until("TableID = 5001");
-        return s;
-    }
+    static HostSession AtTable(string script) => HostSession.AtTable(script, "TEEN PATTI", "PLAY NOW", "TableID = 5001");
 
     // A frame of table 5001 for HostSession.ServerSend, and a list envelope of element type e.
     static string Frame(int id, string body, int player = 1001) =>

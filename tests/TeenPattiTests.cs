@@ -7,18 +7,7 @@ using static HostSession;
 public class TeenPattiTests
 {
 
-    // Logs in, opens the Teen Patti lobby and presses PLAY NOW; the script seats the player.
-    static HostSession AtTable(string script)
-    {
-        var s = new HostSession(script, 4);
-        s.GuestLogin();
-        s.Until("TEEN PATTI\n");
-        s.Type(Click("TEEN PATTI/buttonBG"));
-        s.Until("PLAY NOW\n");
-        s.Type(Click("PLAY NOW/buttonBG"));
-        s.Until("== scene 5");
-        return s;
-    }
+    static HostSession AtTable(string script) => HostSession.AtTable(script, "TEEN PATTI", "PLAY NOW", "== scene 5");
 
     [Fact]
     public void AHandIsDealtSeenChaaledShownAndWon()
