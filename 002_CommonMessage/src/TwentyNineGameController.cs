@@ -373,7 +373,7 @@ public class TwentyNineGameController : GameParentController
                 }
                 else
                 {
-                    DeckView.instance.updateDeckView(discardWinner.seatID, Vector2.zero, gamePlayNotif.tableCards[gamePlayNotif.tableCards.Count - 1]);
+                    DeckView.instance.updateDeckView(discardWinner.chairNumber, Vector2.zero, gamePlayNotif.tableCards[gamePlayNotif.tableCards.Count - 1]);
                 }
                 break;
 
