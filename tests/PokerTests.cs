@@ -76,10 +76,15 @@ public class PokerTests
         s.Type(Button("allInButton"));
         Assert.Contains("\"actionType\":7,\"betAmount\":930", Move(s, 5));
 
-        string win = s.Until("Types[2]");                                   // banner of hand type 3
+        string pots = s.Until("\"800\"");                                   // the main pot and the side pot
+        Assert.Contains("text : \"1,500\"", Block(pots, "PokerPlayerView1"));
+        Assert.Contains("text : \"1,000\"", Block(pots, "PokerPlayerView2"));
+        string win = s.Until("Types[2]");                                   // Asha's banner, hand type 3, after Ravi's side pot
         Assert.Equal(5, Cards(win));
-        Assert.Contains("text : \"2,000\"", Block(win, "PotHolder(Clone)"));
-        Assert.Contains("text : \"3,000\"", Block(s.Until("\"3,000\""), "PokerPlayerView2")); // the pot moved to Asha
+        string paid = s.Until("\"2,200\"");
+        Assert.Contains("text : \"2,300\"", Block(paid, "PokerPlayerView1")); // Ravi's side pot
+        Assert.Contains("text : \"2,200\"", Block(paid, "PokerPlayerView2")); // Asha's main pot
+        Assert.DoesNotContain("potItems", Block(s.Screen(2), "PotHolder(Clone)"));
         s.ServerSend("{\"classID\":8388624,\"receiverID\":5001,\"json\":{\"classID\":8388624,\"receiverID\":5001,\"playerID\":1001," +
             "\"gplayerID\":1001,\"updateBal\":2950,\"seatId\":3,\"refill\":false}}");
         Assert.Contains("text : \"2,950\"", Block(s.Until("\"2,950\""), "PokerPlayerView2"));

@@ -175,7 +175,7 @@ namespace DG.Tweening
                 {
                     if (fwd ? prev < it.at && it.at <= t : t < it.at && it.at <= prev) Fire(it.cb);
                 }
-                else if (t >= it.at || it.tween.pos > 0) it.tween.Goto(t - it.at);
+                else if (t >= it.at || it.tween.pos > 0) it.tween.Goto(p >= 1 ? it.tween.Full : t - it.at);
             }
         }
 

@@ -1,9 +1,7 @@
 // Stands in for the native iOS alert plugin (IOSDialog, global namespace): a dialog is created and
-// never shown, so OnComplete is never raised. The plugin's IOSDialogResult enum is here too, because
-// OnComplete's handlers take it (values as in the client's vendored copy).
+// never shown, so OnComplete is never raised. Its IOSDialogResult is the client's own file, which
+// Stubs.csproj builds.
 using System;
-
-public enum IOSDialogResult { YES = 0, NO = 1, RATED = 2, REMIND = 3, DECLINED = 4 }
 
 public class IOSDialog
 {
