@@ -46,5 +46,7 @@ static partial class SceneData
         Engine.SetChild(typeof(BetView), "betType", typeof(UnityEngine.UI.Text));
         Engine.SetArraySize(typeof(PokerHand), "cardFront", 2);       // the two hole cards
         Engine.SetChild(typeof(PokerPlayerView), "pack", typeof(UnityEngine.UI.Text)); // the fold marker's label
+        Engine.SetArraySize(typeof(PokerInfoHelp), "helpImg", 1);      // the rules help: its picture and four values
+        Engine.SetArraySize(typeof(PokerInfoHelp), "displayText", 4);   // (buy-ins, jackpot and twice the jackpot)
     }
 }

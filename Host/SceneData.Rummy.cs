@@ -36,6 +36,7 @@ static partial class SceneData
         Engine.SetArraySize(typeof(RummySingleChipStack), "chips", 5);
         Engine.SetArraySize(typeof(RummyPlayerView), "raiseAnimSprites", 4);
         Engine.SetArraySize(typeof(ExtreamHighStakes), "raiseAnimSprites", 4);
+        foreach (string f in new[] { "buttons", "buttonsImg" }) Engine.SetArraySize(typeof(RummyHelpScript), f, 8); // the help's section tabs, one per section
         Engine.RegisterScene(GameConstants.UR_GAME_SCENE, () =>
         {
             // the group bar prefab carries its component; the drop button's label is its first child

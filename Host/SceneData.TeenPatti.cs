@@ -65,5 +65,9 @@ static partial class SceneData
         Engine.SetListener(typeof(ForceTokensDisplay), "totalFCountDisplay", "onTotalFCountDisplayClick");
         Engine.SetListener(typeof(Hammer), "hammerImage", "onHammerClick");
         Engine.SetListener(typeof(NoLimitBonusBtn), "button", "onButtonClick");
+        // the rules help: standard and variant pictures, the two limit chips, four values (chaal and pot limits, a fixed 4, ante)
+        Engine.SetArraySize(typeof(InfoHelp), "helpImg", 2);
+        Engine.SetArraySize(typeof(InfoHelp), "chipImg", 2);
+        Engine.SetArraySize(typeof(InfoHelp), "displayText", 4);
     }
 }

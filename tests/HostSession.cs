@@ -26,8 +26,10 @@ public sealed class HostSession : IDisposable
         server = Start("GameServer.dll", "0 " + Path.Combine(dir, "scripts", script));
         string first = server.StandardOutput.ReadLine();
         Assert.StartsWith("LISTENING ", first);
+        string assets = server.StandardOutput.ReadLine().Substring(7); // "ASSETS <port>": the asset-server stand-in
         new Thread(() => { string l; while ((l = server.StandardOutput.ReadLine()) != null) lock (serverLines) serverLines.Add(l); }) { IsBackground = true }.Start();
-        host = Start("Host.dll", "--port " + first.Substring(10) + " --speed " + speed.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + hostArgs);
+        host = Start("Host.dll", hostArgs + " --port " + first.Substring(10) + " --speed " + speed.ToString(System.Globalization.CultureInfo.InvariantCulture) +
+            " --assets http://127.0.0.1:" + assets + "/AssetBundles"); // the host reads an option's first mention: a test's own --assets wins
         new Thread(() => { string l; while ((l = host.StandardOutput.ReadLine()) != null) { hostLines.Add(l); if (l.StartsWith("bankData ")) lock (Replies) Replies.Add(l.Substring(9)); } }) { IsBackground = true }.Start();
     }
 
@@ -98,9 +100,9 @@ public sealed class HostSession : IDisposable
     }
 
     /// <summary>Logs in as a guest, opens a game's lobby from its main-lobby button and waits for the lobby's button.</summary>
-    public static HostSession InLobby(string script, string game, string button)
+    public static HostSession InLobby(string script, string game, string button, string hostArgs = "")
     {
-        var s = new HostSession(script, 4);
+        var s = new HostSession(script, 4, hostArgs);
         s.GuestLogin();
         s.Until(game + "\n");
         s.Type(Click(game + "/buttonBG"));

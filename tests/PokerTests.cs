@@ -137,12 +137,12 @@ public class PokerTests
     }
 
     [Fact]
-    public void InfoButtonLoadsThePokerHelpAndReportsAFailedDownload()
+    public void InfoButtonOpensThePokerHelp()
     {
         using var s = AtTable("poker-preselect.json");
-        s.Type(Click("GameHeader(Clone)/infoButton"));
-        string help = s.Until("Download Failed.");                          // the help bundle's address is out of reach here
-        Assert.Contains("txtInfo : \"Help download failed this time.", help);
+        s.Type(Click("GameHeader(Clone)/infoButton"));                      // its bundle comes from the asset-server stand-in
+        string help = s.Until("PokerInfoPopup(Clone)");                      // buy-ins 2K / 200, jackpot 5 and twice it
+        Assert.Matches("displayText\\[0\\] : \"2K\"\\s+displayText\\[1\\] : \"200\"\\s+displayText\\[2\\] : \"5\"\\s+displayText\\[3\\] : \"10\"", help);
         Assert.Equal(9, HostSession.SceneOf(help));
     }
 }

@@ -92,22 +92,29 @@ public class RummyMoreTests
         Assert.Matches("playerExtreamStakeInfo\\s+txtPlayerName : \"Ravi\"\\s+currentBet\\s+text : \"20\"\\s+latestBet\\s+text : \"20\"", s.Screen(1));
     }
 
-    // Job 39: the lobby's HOW TO PLAY and the table's info button load the help, whose bundle is out of reach here.
+    // Job 39: the lobby's HOW TO PLAY and the table's info button open the help, its bundle from the asset-server stand-in.
     [Fact]
-    public void RummyHelpFromLobbyAndTableReportsAFailedDownload()
+    public void RummyHelpOpensFromLobbyAndTable()
     {
         using var s = InLobby("rummy-bets.json");
         s.Type(Click("Rummy:HOW TO PLAY/buttonBG"));
-        string lobby = s.Until("Download Failed.");
-        Assert.Contains("txtInfo : \"Help download failed this time.", lobby);
-        Assert.Equal(6, HostSession.SceneOf(lobby));
+        Assert.Equal(6, HostSession.SceneOf(s.Until("RummyHelpPopup(Clone)")));
         s.Type("{\"action\":6,\"path\":\"removeAllPopups\"}");
         s.Type(Click("BET RUMMY/buttonBG"));
         s.Until("betsRummyInfoPopup(Clone)");
         s.Type(Click("betsRummyInfoPopup(Clone)/PopupPrefab(Clone)/popupView/playButton"));
-        Assert.DoesNotContain("Download Failed.", s.Until("== scene 7"));
+        Assert.DoesNotContain("RummyHelpPopup(Clone)", s.Until("== scene 7"));
         s.Type(Click("GameHeader(Clone)/infoButton"));
-        Assert.Equal(7, HostSession.SceneOf(s.Until("Download Failed.")));
+        Assert.Equal(7, HostSession.SceneOf(s.Until("RummyHelpPopup(Clone)")));
+    }
+
+    // With nothing at the asset address the help's download fails and the client says so.
+    [Fact]
+    public void RummyHelpReportsAFailedDownload()
+    {
+        using var s = HostSession.InLobby("rummy-bets.json", "RUMMY", "Rummy:PLAY NOW", "--assets http://127.0.0.1:1");
+        s.Type(Click("Rummy:HOW TO PLAY/buttonBG"));
+        Assert.Contains("txtInfo : \"Help download failed this time.", s.Until("Download Failed."));
     }
 
     // Job 43: the objective panel ticks both sequences of the dealt hand, the pick-a-card hint; the discard-pile viewer lists

@@ -85,12 +85,12 @@ public class TeenPattiTests
     }
 
     [Fact]
-    public void TheInfoButtonAsksForTheRulesHelpWhoseDownloadFailsHere()
+    public void TheInfoButtonOpensTheRulesHelp()
     {
-        using var s = AtTable("teenpatti-hand.json");
+        using var s = AtTable("teenpatti-table.json");
         s.Until("TableID = 5001");
-        s.Type(Click("GameHeader(Clone)/infoButton"));                       // help assets come from the web
-        Assert.Contains("Help download failed", Block(s.Until("Download Failed."), "InformationPopup(Clone)"));
+        s.Type(Click("GameHeader(Clone)/infoButton"));                       // its bundle comes from the asset-server stand-in
+        Assert.Matches("displayText\\[0\\] : \"No Limit\"\\s+displayText\\[1\\] : \"No Limit\"\\s+displayText\\[2\\] : \"4\"", Block(s.Until("InfoPopup(Clone)"), "InfoPopup(Clone)"));
     }
 
     // GameSeats.updateSeatsUI turns the server's five seats by Count / 2 - mySeat so the player sits in

@@ -67,5 +67,6 @@ public class GameConstants
 	public const string AUTOMATION = "automation";
 	public const string AUTOMATIONFILENAME = "JSONFileName";
 	public const string AUTOMATIONREPEATCOUNT = "atmtnrepeatCnt";
-	public static readonly string[] AVAILABLE_CONFIGURATIONS = new string[] { SOCKET_SERVER, SOCKET_PORT, INVITE_URL,WEB_COLLECTOR, AUTOMATION, AUTOMATIONFILENAME, AUTOMATIONREPEATCOUNT };
+	public const string ASSET_BUNDLE_URL = "assetBundleURL";
+	public static readonly string[] AVAILABLE_CONFIGURATIONS = new string[] { SOCKET_SERVER, SOCKET_PORT, INVITE_URL,WEB_COLLECTOR, AUTOMATION, AUTOMATIONFILENAME, AUTOMATIONREPEATCOUNT, ASSET_BUNDLE_URL };
 }

@@ -329,10 +329,12 @@ public sealed class GameData
             config["inviteURL"] = GameConstants.INVITE_URL_VALUE;
             config["webCollectorURL"] = GameConstants.WEBCOLLECTOR_URL;
         }
-        // Production always turns automation off, with no JSON file and a repeat count of 0.
+        // Production always turns automation off, with no JSON file and a repeat count of 0, and
+        // keeps the loader's own asset bundle address (none given).
         config["automation"] = "0";
         config["JSONFileName"] = string.Empty;
         config["atmtnrepeatCnt"] = "0";
+        config["assetBundleURL"] = string.Empty;
         return config;
     }
 

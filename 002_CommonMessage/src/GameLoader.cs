@@ -119,7 +119,9 @@ public class GameLoader : Loader
         }
         else
         {
-            AssetBundles.AssetBundleManager.SetSourceAssetBundleURL(_loaderConst.kAssetBundleURL);
+            // The launch configuration's asset address when it gives one, else the loader's own.
+            string url = GameData.Instance.getCurrentConfig(GameConstants.ASSET_BUNDLE_URL);
+            AssetBundles.AssetBundleManager.SetSourceAssetBundleURL(url.Length > 0 ? url : _loaderConst.kAssetBundleURL);
         }
     }
 

@@ -6,8 +6,11 @@
 //             "compress": bool, "large": bool, "delay": seconds to wait before sending }
 // The n-th arrival of classID C gets answers[C][n] (the last list repeats; counters survive
 // reconnects). compress/large default to the client's own rule (payload > 100 / > 32767 bytes).
-// Usage: GameServer <port|0> <script.json>. Stdout: "LISTENING <port>" first, then one line per
-// event: CONNECTED, CLOSED, "RECV|SEND <classID> <receiverID> <json>". Stdin lines:
+// It also stands in for the asset server: on the next port (any free one for port 0) it answers
+// every HTTP GET of a bundle's path with a blank bundle (no bytes: the art is a blank placeholder).
+// Usage: GameServer <port|0> <script.json>. Stdout: "LISTENING <port>" and "ASSETS <port>" first,
+// then one line per event: CONNECTED, CLOSED, "RECV|SEND <classID> <receiverID> <json>",
+// "ASSET <request line>". Stdin lines:
 // "send {frame}" sends a frame now, "drop" closes the current connection, "quit" exits.
 using System.Buffers.Binary;
 using System.Collections.Concurrent;
@@ -44,6 +47,10 @@ static class Program
         var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
         listener.Start();
         Print("LISTENING " + ((IPEndPoint)listener.LocalEndpoint).Port);
+        var assets = new TcpListener(IPAddress.Loopback, args[0] == "0" ? 0 : int.Parse(args[0]) + 1);
+        assets.Start();
+        Print("ASSETS " + ((IPEndPoint)assets.LocalEndpoint).Port);
+        new Thread(() => ServeAssets(assets)) { IsBackground = true }.Start();
         new Thread(SendLoop) { IsBackground = true }.Start();
         new Thread(ReadStdin) { IsBackground = true }.Start();
         while (true)
@@ -56,6 +63,23 @@ static class Program
             foreach (var f in onConnect) Queue.Add((s, f));
             new Thread(() => ReadLoop(s)) { IsBackground = true }.Start();
         }
+    }
+
+    // One request per connection: its request line is printed and it gets an empty 200.
+    static void ServeAssets(TcpListener listener)
+    {
+        while (true)
+            using (var c = listener.AcceptTcpClient())
+                try
+                {
+                    var stream = c.GetStream();
+                    var reader = new StreamReader(stream, Encoding.ASCII);
+                    string request = reader.ReadLine() ?? "";
+                    while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+                    Print("ASSET " + request);
+                    stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
+                }
+                catch (IOException) { }
     }
 
     static List<Out> ParseList(JsonNode list) => list == null ? new() : list.AsArray().Select(ParseFrame).ToList();
