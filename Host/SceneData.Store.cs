@@ -19,6 +19,10 @@ static partial class SceneData
         Engine.SetChild(typeof(PaymentSuccessPopupScript), "okBut", typeof(UnityEngine.UI.Button));
         Engine.SetChild(typeof(TargetDealScript), "dealBtn", typeof(UnityEngine.UI.Button)); // the deal button is the first child
         Engine.SetListener(typeof(VideoAdLobbyButton), "go", "CheckForAd");
+        // the lobby's video-ad button and popup, the deals' popup and buttons start hidden (the code shows them)
+        foreach (string f in new[] { "videoAdlobbyBtn", "freeChipsVideoAdsPopup" }) Engine.SetHidden(typeof(LobbyParentController), f);
+        Engine.SetHidden(typeof(TargetDealScript), "popupScript");
+        Engine.SetHidden(typeof(ContextualDealScript), "dealBtn");
         // Deals
         Engine.SetListener(typeof(TargetDealScript), "dealBtn", "dealButtonClick");
         Engine.SetListener(typeof(TargetDealPopupScript), "buyBtn", "buybtnClick");

@@ -17,6 +17,7 @@ static partial class SceneData
         Engine.SetChild(typeof(SideShowScript), "sideshowbg", typeof(UnityEngine.UI.Image));
         Engine.SetChild(typeof(SideShowScript), "sideshowbg/sideshowtext", typeof(UnityEngine.UI.Text));
         foreach (string b in new[] { "acceptbtn", "rejectbtn" }) Engine.SetChild(typeof(SideShowScript), "sideshowbg/" + b, typeof(UnityEngine.UI.Button));
+        Engine.SetHidden(typeof(SideShowScript), "sideshowbg");          // until a request is asked of the player
         Engine.SetListener(typeof(SideShowScript), "acceptbtn", "sideshowYesClicked");
         Engine.SetListener(typeof(SideShowScript), "rejectbtn", "sideshowNoClicked");
         Engine.SetArraySize(typeof(SignalStrengthIndicator), "signalSprites", 4);
@@ -64,6 +65,12 @@ static partial class SceneData
         // the token count and the hammer open the force side show help
         Engine.SetListener(typeof(ForceTokensDisplay), "totalFCountDisplay", "onTotalFCountDisplayClick");
         Engine.SetListener(typeof(Hammer), "hammerImage", "onHammerClick");
+        foreach (string f in new[] { "hammerYellowGlow", "hammerBlueGlow", "hammerImage" }) Engine.SetHidden(typeof(Hammer), f); // shown by its flight
+        Engine.SetHidden(typeof(Variation), "showVariationPopup");     // the dealer's variation chooser
+        // the no-limit bonus button holds its glow and count, hidden until the server enables it at a no-limit table
+        Engine.SetChild(typeof(NoLimitBonusBtn), "button/glow", typeof(UnityEngine.UI.Image));
+        Engine.SetChild(typeof(NoLimitBonusBtn), "button/text", typeof(UnityEngine.UI.Text));
+        Engine.SetHidden(typeof(NoLimitBonusBtn), "button");
         Engine.SetListener(typeof(NoLimitBonusBtn), "button", "onButtonClick");
     }
 }

@@ -24,6 +24,7 @@ static partial class SceneData
         // Sign-in (scene 2)
         Engine.SetListener(typeof(SigninController), "guestLoginBtn", "clickOnGuestButton");
         Engine.SetListener(typeof(SigninController), "facebookLoginBtn", "clickOnFaceBookButton");
+        Engine.SetHidden(typeof(SigninController), "multiplelogin"); // shown after a multiple-login kick
         // Facebook sign-in or logout: the settings button, the lobby's sign-in group, the confirmation
         Engine.SetListener(typeof(SettingsScript), "fbButton", "onFbBtnClick");
         Engine.SetListener(typeof(FBSigninGrp), "fbButton", "fbLoginClick");

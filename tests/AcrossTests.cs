@@ -9,7 +9,6 @@ using static HostSession;
 // across.json seats Asha (1001) at Teen Patti table 5001 with Ravi (2002) and Meena (3003).
 public class AcrossTests
 {
-    const string RemovePopups = "{\"action\":6,\"path\":\"removeAllPopups\"}";
     static string Notif(int type, long user, int pot) => "{\"classID\":4194307,\"receiverID\":5001,\"json\":{\"classID\":4194307,\"receiverID\":5001,\"playerID\":1001,\"notifType\":" + type +
         ",\"playingUser\":" + user + ",\"opponentUser\":0,\"betAmount\":10,\"potSize\":" + pot + ",\"playTimeout\":20000,\"sideShowTimeout\":10000,\"recon\":false,\"jackpotValue\":0}}";
 
@@ -47,17 +46,18 @@ public class AcrossTests
         s.Type("key escape");                                                 // closes it; the phone grants the id
         s.GuestLogin();                                                       // launch URL and testing device came by callback
         Assert.NotEmpty(s.Printed("OpenURL market://details?id=cardgames.host"));
-        s.Type(RemovePopups);
         s.Type("key escape");
         s.Until("Are you sure you want to exit");
         s.Type("key escape");
         s.Type(Click("TEEN PATTI/buttonBG"));
         s.Until("ZaprPermissionPopup(Clone)");                               // the phone asked for the Zapr consent
-        s.Type(RemovePopups);
+        s.Type("key escape");                                                 // the top popup closes first
+        string lobby = s.Screen(1);
+        Assert.Equal(4, SceneOf(lobby));
+        Assert.DoesNotContain("ZaprPermissionPopup(Clone)", lobby);
         s.Type("key escape");
         s.Until("== scene 3");
         Assert.DoesNotContain("BackMenu(Clone)", ToTable(s));
-        s.Type(RemovePopups);
         s.Type("key escape");
         s.Until("BackMenu(Clone)");
     }
