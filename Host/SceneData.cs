@@ -27,6 +27,7 @@ static partial class SceneData
         // Facebook sign-in or logout: the settings button, the lobby's sign-in group, the confirmation
         Engine.SetListener(typeof(SettingsScript), "fbButton", "onFbBtnClick");
         Engine.SetListener(typeof(FBSigninGrp), "fbButton", "fbLoginClick");
+        Engine.SetChild(typeof(LobbyParentController), "fSignGrp", typeof(FBSigninGrp)); // each lobby's group (its fBSigninGrp)
         Engine.SetListener(typeof(ConfirmationPopup), "btnYes", "onYesButtonClick");
         Engine.SetListener(typeof(ConfirmationPopup), "btnNo", "onNoButtonClick");
         // Main lobby (scene 3): one sprite per play-button name, the video-ad chips

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 // The client booted by the host's own Boot inside the test process, for the few tests whose own
-// call must reach into it (a stand-in's test-only switch, a path no button reaches on a desktop).
+// call must reach into it (a stand-in's test-only switch, a popup shown for one frame).
 // The client's singletons live once per process, so there is one such client, shared by the
 // collection below, against the stand-in server playing scripts/inprocess.json.
 public sealed class InProcessClient : IDisposable

@@ -278,8 +278,8 @@ namespace CommonLibrary
 		
 		private void startReceiver()
 		{
-			// A reconnect replaces the socket while this thread still waits on the old one; its
-			// failure then must not close the new socket.
+			// A reconnect replaces the socket while this thread still waits on the old one; its end
+			// then stops this thread before it reads from the new socket, and must not close it.
 			Socket receiving = socket;
 			while(true)
 			{
@@ -288,7 +288,7 @@ namespace CommonLibrary
 					bool compression = false;
 					bool isLargeFrame = false;
 					byte[] compressionFlag = new byte[1];
-					socket.Receive(compressionFlag);
+					if (receiving.Receive(compressionFlag) == 0) throw new SocketException((int)SocketError.ConnectionReset);
 					isLargeFrame = (compressionFlag[0] & 0x80) != 0;
 					compression = (compressionFlag[0] & 0x40) != 0;
 					
