@@ -15,11 +15,14 @@ static partial class SceneData
         Action hide = null;
         hide = () => { Engine.Tick -= hide; PopupLayer.Instance.switchGameObj.SetActive(false); };
         Engine.Tick += hide;
+        Engine.SetChild(typeof(PopupLayer), "switchGameObj", typeof(SwitchGameBg)); // it closes itself after 7 s
         Engine.SetListener(typeof(SwitchGameMinScript), "switchGameBtn", "onMinBtnClick", false);
         Engine.SetListener(typeof(SwitchGameBtnScript), "buttonBgImg", "btnClicked");
         Engine.SetListener(typeof(RummyDropOnHandCards), "switchButton", "onSwitchClick");
         Engine.SetListener(typeof(BackMenu), "backMenuBtn[0]", "onStoreClick");
         Engine.SetListener(typeof(BackMenu), "backMenuBtn[1]", "onSettingsClick");
+        Engine.SetListener(typeof(ZaprInformationPopup), "yesButton", "yesClicked"); // the device's Zapr consent
+        Engine.SetListener(typeof(ZaprInformationPopup), "noButton", "noClicked");
         foreach (string f in new[] { "switchGameObj", "bgImgSprite", "bgSpriteTxt" }) Engine.SetArraySize(typeof(SwitchPopupScript), f, 3);
         Engine.SetEmpty(typeof(GameParentController), "megaBonusView");
         Engine.SetListener(typeof(MegaBonusView), "tapArea", "onMegaBonusClick");

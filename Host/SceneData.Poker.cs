@@ -9,6 +9,8 @@ static partial class SceneData
         Engine.SetListener(typeof(GameHeader), "infoButton", "onInfoBtnClick");
         Engine.SetListener(typeof(GameHeader), "settingsButton", "onSettingsBtnClick");
         Engine.SetListener(typeof(AutoRefillButton), "go", "checkBoxClick");
+        Engine.SetChild(typeof(AutoRefillButton), "autoRefillToolTip/closeButton", typeof(UnityEngine.UI.Button)); // the tooltip's close
+        Engine.SetListener(typeof(AutoRefillButton), "closeButton", "closeClick");
         // Fields PokerGameController.instantiatePrefabs fills from the loaded prefabs.
         foreach (string f in new[] { "TableCtrl", "pokerPlayerProfiles", "autoRefillButton", "mainChipContainer", "chipsFlying", "basicCardBack", "handCardsThrow" })
             Engine.SetEmpty(typeof(PokerGameController), f);

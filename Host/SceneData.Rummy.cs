@@ -14,6 +14,10 @@ static partial class SceneData
             Engine.SetListener(typeof(RummyGamePlayButtons), button, method);
         Engine.SetListener(typeof(GameHeader), "resultButton", "onResultBtnClick"); // the deals scoreboard
         Engine.SetListener(typeof(TournamentRow), "joinButton", "onJoinClicked");
+        Engine.SetListener(typeof(DealsRummyPopup), "infoButton", "onInfoBtnClick");
+        foreach (var (button, method) in new[] { ("okayBtn", "onOkayBtnClick"), ("continueBtn", "onContinueClick"), ("lobbyBtn", "onLobbyBtnClick") }) // the deals result
+            Engine.SetListener(typeof(DealsRummyTournamentResultPopup), button, method);
+        Engine.SetListener(typeof(DealsRummyTournamentLostPopup), "okayButton", "onOkayBtnClick");
         foreach (var (button, method) in new[] { ("yesButton", "onYesBtnClick"), ("noButton", "onNoClick") }) // the deals rummy exit alert's answers
         {
             Engine.SetChild(typeof(DealsRummyExitAlertPopup), button, typeof(UnityEngine.UI.Button));
@@ -22,7 +26,12 @@ static partial class SceneData
         Engine.SetListener(typeof(BetsRummyInfoScript), "playButton", "onPlayButtonClick");
         Engine.SetListener(typeof(RummyObjectiveController), "ExpandBtn", "ArrowBtnExpand");
         Engine.SetListener(typeof(RummyObjectiveController), "ShrinkBtn", "ArrowBtnShrink");
+        Engine.SetChild(typeof(RummyObjectiveController), "helpButton", typeof(UnityEngine.UI.Button)); // the panel's help, before its parts
+        Engine.SetListener(typeof(RummyObjectiveController), "helpButton", "HelpClicked");
         Engine.SetListener(typeof(RummyPlayerView), "staticBet", "clickedOnStake"); // a player's bets rummy stake
+        Engine.SetListener(typeof(PlayerExtreamStakeInfo), "go", "sendTracking");    // a tap closes its info
+        Engine.SetListener(typeof(ExtreamHighStakes), "hsNewDropGroup", "hsNewDropClicked"); // the drop and score previews' hint
+        Engine.SetListener(typeof(ExtreamHighStakes), "hsNewScoreGroup", "hsNewScoreClicked");
         Engine.SetEmpty(typeof(ContextualDealScript), "popup"); // the controller's initContextualDeal sets it
         Engine.SetArraySize(typeof(RummyDeckView), "decks", 4); // one per DECK_PERCENT step
         Engine.SetArraySize(typeof(SwitchTableText), "_BtnImages", 4); // enabled/disabled, with and without switch game

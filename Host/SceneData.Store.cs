@@ -14,11 +14,15 @@ static partial class SceneData
         Engine.SetListener(typeof(StoreDropdown), "txtHeader", "headerClicked", 1);          // 1: closed by the header
         for (int i = 0; i < 4; i++) Engine.SetListener(typeof(StoreDropdown), "gameButtons[" + i + "]", "btnClicked", i);
         Engine.SetListener(typeof(StoreScript), "storePromTag", "showSalePromo");
+        Engine.SetListener(typeof(StoreScript), "closeBtn", "closeBtnStore");
         Engine.SetListener(typeof(NotEnoughChipsPopup), "buyBtn", "showStore");
         Engine.SetChild(typeof(PaymentFailurePopupScript), "tryAgainBut", typeof(UnityEngine.UI.Button)); // Start adds its listener
         Engine.SetChild(typeof(PaymentSuccessPopupScript), "okBut", typeof(UnityEngine.UI.Button));
         Engine.SetChild(typeof(TargetDealScript), "dealBtn", typeof(UnityEngine.UI.Button)); // the deal button is the first child
         Engine.SetListener(typeof(VideoAdLobbyButton), "go", "CheckForAd");
+        // The reward popup's Okay, and its button for another ad: a video-ad button like the lobby's
+        Engine.SetListener(typeof(AwesomeVideoAdsPopup), "okayButton", "OkayBtn");
+        Engine.SetChild(typeof(AwesomeVideoAdsPopup), "videoAdButton", typeof(VideoAdLobbyButton));
         // Deals
         Engine.SetListener(typeof(TargetDealScript), "dealBtn", "dealButtonClick");
         Engine.SetListener(typeof(TargetDealPopupScript), "buyBtn", "buybtnClick");

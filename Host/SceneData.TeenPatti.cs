@@ -20,6 +20,8 @@ static partial class SceneData
         Engine.SetListener(typeof(SideShowScript), "acceptbtn", "sideshowYesClicked");
         Engine.SetListener(typeof(SideShowScript), "rejectbtn", "sideshowNoClicked");
         Engine.SetArraySize(typeof(SignalStrengthIndicator), "signalSprites", 4);
+        Engine.SetChild(typeof(SignalStrengthIndicator), "signalStrengthTooltip/closeButton", typeof(UnityEngine.UI.Button)); // the tooltip's close
+        Engine.SetListener(typeof(SignalStrengthIndicator), "closeButton", "OnCloseClicked");
         Engine.SetListener(typeof(PlayerView), "see", "seeClicked");
         Engine.SetArraySize(typeof(HandCards), "cardFront", 3);           // three cards a hand
         Engine.SetArraySize(typeof(CardView), "suites", 4);
@@ -57,6 +59,8 @@ static partial class SceneData
         Engine.SetHidden(typeof(JackpotHint), "hintparent");
         Engine.SetHidden(typeof(JackpotHint), "tick");                    // "don't show again" starts unticked
         Engine.SetListener(typeof(JackpotWinningPopup), "knowMoreButton", "knowmoreClicked");
+        Engine.SetListener(typeof(JackpotWinningPopup), "cancelButton", "cancelClicked");
+        Engine.SetListener(typeof(JackPotInsurancePopup), "okButton", "OkbtnClicked");
         // the force side show button and the confirmation asked before the first uses
         Engine.SetListener(typeof(ForceTokensDisplay), "forceSideShowBut", "codeForForceSideShow");
         Engine.SetListener(typeof(ForceCardUseConfirmPopup), "yesButton", "yesClicked");
@@ -64,6 +68,8 @@ static partial class SceneData
         // the token count and the hammer open the force side show help
         Engine.SetListener(typeof(ForceTokensDisplay), "totalFCountDisplay", "onTotalFCountDisplayClick");
         Engine.SetListener(typeof(Hammer), "hammerImage", "onHammerClick");
+        Engine.SetListener(typeof(ForceShowPopup), "okButton", "onOkClicked");
         Engine.SetListener(typeof(NoLimitBonusBtn), "button", "onButtonClick");
+        Engine.SetListener(typeof(NolimitCountPopup), "okButton", "onOKClick");
     }
 }

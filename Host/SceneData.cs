@@ -29,6 +29,18 @@ static partial class SceneData
         Engine.SetListener(typeof(FBSigninGrp), "fbButton", "fbLoginClick");
         Engine.SetListener(typeof(ConfirmationPopup), "btnYes", "onYesButtonClick");
         Engine.SetListener(typeof(ConfirmationPopup), "btnNo", "onNoButtonClick");
+        // Notices: the information popup's Okay (download failed, booted out, permissions), the custom message and
+        // login failure popup's buttons, the update (its label is its button), maintenance, the limited-Facebook popup
+        Engine.SetListener(typeof(InformationPopup), "btnOkay", "onOkayButtonClick");
+        foreach (var (button, method) in new[] { ("okBtn", "onOkBtnClick"), ("supprtBtn", "onSupportBtnClick"), ("playstoreBtn", "onPlaystoreBtnClick"), ("continueBtn", "onContinueBtnClick") })
+            Engine.SetListener(typeof(CustomMessagePopupScript), button, method);
+        Engine.SetListener(typeof(MandatoryUpdate), "btnText", "OnUpdate");
+        Engine.SetListener(typeof(MandatoryUpdate), "closeBtn", "OnClose");
+        Engine.SetListener(typeof(MaintanancePopup), "okayButton", "OkayBtnClicked");
+        Engine.SetListener(typeof(NfbloginScript), "okButton", "okbuttonclicked");
+        // Connection lost: the reconnect popup's buttons
+        foreach (var (button, method) in new[] { ("settingsButton", "settingsClicked"), ("retryButton", "tryAgainClicked"), ("cancelButton", "cancelClicked") })
+            Engine.SetListener(typeof(DisconnectionPopup), button, method);
         // Main lobby (scene 3): one sprite per play-button name, the video-ad chips
         Engine.SetArraySize(typeof(LobbySprites), "playNowButtons", 12);
         Engine.SetArraySize(typeof(VideoAdLobbyButton), "chipArray", 2);

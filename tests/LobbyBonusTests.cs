@@ -148,6 +148,8 @@ public class LobbyBonusTests
         Tap(s, "AdhocZoom(Clone)/PopupPrefab(Clone)/popupView/btn1");
         Assert.DoesNotContain("AdhocZoom(Clone)", s.Screen(1));
         Assert.Single(s.Printed("[engine] OpenURL https://apps.example/festival"));
+        Tap(s, "AdhocIcon(Clone)");                                    // the icon opens the notice again
+        Assert.Contains("btn1 : \"Install\"", s.Screen(1));
     }
 
     [Fact]

@@ -75,6 +75,9 @@ public class LoginTests
         s.Until(HostSession.SignIn);
         s.Type(Guest);
         Assert.Equal(2, HostSession.SceneOf(s.Until("MaintenancePopup")));
+        s.Type(HostSession.Click("okayButton"));                         // Okay quits the app
+        s.Screen(0.5f);
+        Assert.Single(s.Printed("[engine] Application.Quit"));
     }
 
     [Fact]
@@ -84,6 +87,11 @@ public class LoginTests
         s.Until(HostSession.SignIn);
         s.Type(Guest);
         s.Until("MandatoryupdatePopup");
+        s.Type(HostSession.Click("btnText"));                            // "UPDATE" opens the store's address
+        s.Screen(0.5f);
+        Assert.Single(s.Printed("[engine] OpenURL http://127.0.0.1:1/store"));
+        s.Type(HostSession.Click("closeBtn"));
+        Assert.DoesNotContain("MandatoryupdatePopup", s.Screen(0.5f));
     }
 
     [Fact]

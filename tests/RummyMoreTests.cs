@@ -101,7 +101,8 @@ public class RummyMoreTests
         string lobby = s.Until("Download Failed.");
         Assert.Contains("txtInfo : \"Help download failed this time.", lobby);
         Assert.Equal(6, HostSession.SceneOf(lobby));
-        s.Type("{\"action\":6,\"path\":\"removeAllPopups\"}");
+        s.Type(Click("btnOkay"));
+        Assert.DoesNotContain("Download Failed.", s.Screen(1));
         s.Type(Click("BET RUMMY/buttonBG"));
         s.Until("betsRummyInfoPopup(Clone)");
         s.Type(Click("betsRummyInfoPopup(Clone)/PopupPrefab(Clone)/popupView/playButton"));

@@ -73,6 +73,10 @@ public class StoreTests
         string popup = s.Until("AwesomeVideoAdsPopup(Clone)");
         Assert.Single(s.Received(2097307));                                 // AdvVideoCompleteRequest after the reward
         Assert.Contains("chipAmount : \"2,500\"", popup);
+        s.Screen(2);
+        s.Type(Click("AwesomeVideoAdsPopup(Clone)/PopupPrefab(Clone)/popupView/videoAdButton")); // another ad
+        s.Screen(1);
+        Assert.Equal(2, s.Received(2097307).Count);
     }
 
     [Fact]

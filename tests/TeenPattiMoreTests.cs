@@ -102,7 +102,8 @@ public class TeenPattiMoreTests
         Assert.Contains("text3 : \"Next bonus is available after 5 games\"", Block(s.Until("BonusPopup(Clone)"), "BonusPopup(Clone)"));
         Assert.Contains("\"gid\":1,\"chipstype\":1", s.Received(2097279).Single());
         Assert.Contains("text : \"5\"", Block(s.Screen(), "nolimitbonusBtn(Clone)"));
-        s.Type("{\"action\":6,\"path\":\"removeAllPopups\"}");
+        s.Type(Click("BonusPopup(Clone)/PopupPrefab(Clone)/popupView/okButton"));
+        Assert.DoesNotContain("BonusPopup(Clone)", s.Screen(1));
         s.Type(Click("nolimitbonusBtn(Clone)/button"));                         // nothing to claim yet
         Assert.Contains("Next bonus available after 4 games", Block(s.Until("NolimitbonusCountpopup(Clone)"), "NolimitbonusCountpopup(Clone)"));
     }
@@ -123,7 +124,7 @@ public class TeenPattiMoreTests
         Assert.Empty(s.Received(4194306));                                      // no GamePlayMessage actionType 6
         s.Type(Click("totalFCountDisplay"));
         s.Until("forceShowPopup(Clone)");
-        s.Type("{\"action\":6,\"path\":\"removeAllPopups\"}");
+        s.Type(Click("forceShowPopup(Clone)/PopupPrefab(Clone)/popupView/okButton"));
         s.ServerSend(Frame(4194307, "\"notifType\":18,\"playingUser\":2002,\"opponentUser\":1001,\"betAmount\":20,\"potSize\":50,\"playTimeout\":20000,\"sideShowTimeout\":10000,\"recon\":false,\"jackpotValue\":5000", 2002));
         s.Until("hammerImage");
         Assert.DoesNotContain("forceShowPopup(Clone)", s.Screen());
