@@ -14,6 +14,7 @@ static partial class SceneData
         Engine.SetListener(typeof(StoreDropdown), "txtHeader", "headerClicked", 1);          // 1: closed by the header
         for (int i = 0; i < 4; i++) Engine.SetListener(typeof(StoreDropdown), "gameButtons[" + i + "]", "btnClicked", i);
         Engine.SetListener(typeof(StoreScript), "storePromTag", "showSalePromo");
+        Engine.SetListener(typeof(StoreScript), "closeBtn", "closeBtnStore");
         Engine.SetListener(typeof(NotEnoughChipsPopup), "buyBtn", "showStore");
         Engine.SetChild(typeof(PaymentFailurePopupScript), "tryAgainBut", typeof(UnityEngine.UI.Button)); // Start adds its listener
         Engine.SetChild(typeof(PaymentSuccessPopupScript), "okBut", typeof(UnityEngine.UI.Button));
@@ -23,6 +24,9 @@ static partial class SceneData
         foreach (string f in new[] { "videoAdlobbyBtn", "freeChipsVideoAdsPopup" }) Engine.SetHidden(typeof(LobbyParentController), f);
         Engine.SetHidden(typeof(TargetDealScript), "popupScript");
         Engine.SetHidden(typeof(ContextualDealScript), "dealBtn");
+        // The reward popup's Okay, and its button for another ad: a video-ad button like the lobby's
+        Engine.SetListener(typeof(AwesomeVideoAdsPopup), "okayButton", "OkayBtn");
+        Engine.SetChild(typeof(AwesomeVideoAdsPopup), "videoAdButton", typeof(VideoAdLobbyButton));
         // Deals
         Engine.SetListener(typeof(TargetDealScript), "dealBtn", "dealButtonClick");
         Engine.SetListener(typeof(TargetDealPopupScript), "buyBtn", "buybtnClick");

@@ -21,6 +21,8 @@ static partial class SceneData
         Engine.SetListener(typeof(SideShowScript), "acceptbtn", "sideshowYesClicked");
         Engine.SetListener(typeof(SideShowScript), "rejectbtn", "sideshowNoClicked");
         Engine.SetArraySize(typeof(SignalStrengthIndicator), "signalSprites", 4);
+        Engine.SetChild(typeof(SignalStrengthIndicator), "signalStrengthTooltip/closeButton", typeof(UnityEngine.UI.Button)); // the tooltip's close
+        Engine.SetListener(typeof(SignalStrengthIndicator), "closeButton", "OnCloseClicked");
         Engine.SetListener(typeof(PlayerView), "see", "seeClicked");
         Engine.SetArraySize(typeof(HandCards), "cardFront", 3);           // three cards a hand
         Engine.SetArraySize(typeof(CardView), "suites", 4);
@@ -58,6 +60,8 @@ static partial class SceneData
         Engine.SetHidden(typeof(JackpotHint), "hintparent");
         Engine.SetHidden(typeof(JackpotHint), "tick");                    // "don't show again" starts unticked
         Engine.SetListener(typeof(JackpotWinningPopup), "knowMoreButton", "knowmoreClicked");
+        Engine.SetListener(typeof(JackpotWinningPopup), "cancelButton", "cancelClicked");
+        Engine.SetListener(typeof(JackPotInsurancePopup), "okButton", "OkbtnClicked");
         // the force side show button and the confirmation asked before the first uses
         Engine.SetListener(typeof(ForceTokensDisplay), "forceSideShowBut", "codeForForceSideShow");
         Engine.SetListener(typeof(ForceCardUseConfirmPopup), "yesButton", "yesClicked");
@@ -76,5 +80,7 @@ static partial class SceneData
         Engine.SetArraySize(typeof(InfoHelp), "helpImg", 2);
         Engine.SetArraySize(typeof(InfoHelp), "chipImg", 2);
         Engine.SetArraySize(typeof(InfoHelp), "displayText", 4);
+        Engine.SetListener(typeof(ForceShowPopup), "okButton", "onOkClicked");
+        Engine.SetListener(typeof(NolimitCountPopup), "okButton", "onOKClick");
     }
 }

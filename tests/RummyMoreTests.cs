@@ -99,7 +99,7 @@ public class RummyMoreTests
         using var s = InLobby("rummy-bets.json");
         s.Type(Click("Rummy:HOW TO PLAY/buttonBG"));
         Assert.Equal(6, HostSession.SceneOf(s.Until("RummyHelpPopup(Clone)")));
-        s.Type("{\"action\":6,\"path\":\"removeAllPopups\"}");
+        s.Type(Click("RummyHelpPopup(Clone)/PopupPrefab(Clone)/closeButton"));
         s.Type(Click("BET RUMMY/buttonBG"));
         s.Until("betsRummyInfoPopup(Clone)");
         s.Type(Click("betsRummyInfoPopup(Clone)/PopupPrefab(Clone)/popupView/playButton"));
@@ -115,6 +115,8 @@ public class RummyMoreTests
         using var s = HostSession.InLobby("rummy-bets.json", "RUMMY", "Rummy:PLAY NOW", "--assets http://127.0.0.1:1");
         s.Type(Click("Rummy:HOW TO PLAY/buttonBG"));
         Assert.Contains("txtInfo : \"Help download failed this time.", s.Until("Download Failed."));
+        s.Type(Click("btnOkay"));
+        Assert.DoesNotContain("Download Failed.", s.Screen(1));
     }
 
     // Job 43: the objective panel ticks both sequences of the dealt hand, the pick-a-card hint; the discard-pile viewer lists
