@@ -66,7 +66,7 @@ public class RummyMoreTests
         Assert.Contains("\"templateID\":21,", Assert.Single(s.Received(3145729)));
         s.Type(Click("GameHeader(Clone)/resultButton"));
         Assert.Matches("playerName : \"Asha\"\\s+resultType : \"Lost\"\\s+score : \"20\"", s.Until("Next deal starts shortly"));
-        s.Type("{\"action\":6,\"path\":\"removeAllPopups\"}");
+        s.Type(Click("RummyScoreWindow(Clone)/PopupPrefab(Clone)/closeButton"));
         s.Type(Click(Buttons + "dropButton"));
         s.Until("score : \"40\"");
         s.Type(Click("RummyScoreWindow(Clone)/PopupPrefab(Clone)/closeButton"));
