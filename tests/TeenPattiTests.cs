@@ -57,7 +57,8 @@ public class TeenPattiTests
         s.Type(Click("backMenuButton"));
         s.Until("txtSwitchTable : \"Switch Table\"");
         s.Type(Click("switchTableButton"));
-        string next = s.Until("TableID = 5002");                              // SwitchTable 3145735 → table 5002
+        s.Until("TableID = 5002");                                           // SwitchTable 3145735 → table 5002
+        string next = s.Until("playername : \"Kiran\"");                     // its seats
         Assert.Contains("\"receiverID\":5001", s.Received(3145735).Single()); // asked of the old table
         Assert.Contains("playername : \"Kiran\"", Block(next, "PlayerView1"));
         Assert.Contains("playername : \"Asha\"", Block(next, "PlayerView2"));

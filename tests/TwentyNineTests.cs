@@ -116,7 +116,7 @@ public class TwentyNineTests
             "\"redTeamTargetScore\":11,\"blueTeamScore\":3,\"redTeamScore\":0}}");
         s.ServerSend("{\"classID\":10485787,\"receiverID\":77,\"json\":{\"classID\":10485787,\"receiverID\":77,\"winners\":{\"entityType\":3," +
             "\"elementType\":7,\"messageType\":0,\"jsonObj\":[1001,1003]}}}");
-        string table = When(s, t => t.Contains("individualBidPoints : \"3\""));
+        string table = When(s, t => t.Contains("individualBidPoints : \"3\"") && Seat(t, 0).Contains("rayeffect"));
         Assert.Equal(new[] { "19", "3", "11", "0" }, Enumerable.Range(0, 4).Select(i => Block(table, "bidPoints[" + i + "]").Split('"')[1]));
         Assert.Contains("individualBidPoints : \"3\"", Seat(table, 2));
         Assert.Contains("rayeffect", Seat(table, 0));
