@@ -12,7 +12,7 @@ static partial class SceneData
         Engine.SetListener(typeof(LobbyPlayerProfile), "backToLobby", "backToLobbyClicked");
         Engine.SetListener(typeof(AssetLoadingContent), "_cancelBtnGO", "cancelDowload"); // the asset download's cancel
         Engine.SetArraySize(typeof(ChipsFlying), "chipArray", 5); // the game lobbies' first-visit chip flight
-        Engine.SetEmpty(typeof(RummyLobbyController), "WelcomeNewUR"); // set from code when shown
+        foreach (string f in new[] { "WelcomeNewUR", "URtoUCNuj" }) Engine.SetEmpty(typeof(RummyLobbyController), f); // set from code when shown
         // Stake choosers: a pool of five stakes; a stake's either face is its button.
         Engine.SetArraySize(typeof(NoLimit_BootSel), "stakeButtons", 5);
         Engine.SetArraySize(typeof(PokerNoLimitBootSelScript), "stakeButtons", 5);

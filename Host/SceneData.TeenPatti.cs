@@ -16,14 +16,17 @@ static partial class SceneData
         // the side show prompt: its question and the accept / reject buttons on its panel
         Engine.SetChild(typeof(SideShowScript), "sideshowbg", typeof(UnityEngine.UI.Image));
         Engine.SetChild(typeof(SideShowScript), "sideshowbg/sideshowtext", typeof(UnityEngine.UI.Text));
+        Engine.SetChild(typeof(SideShowScript), "sideshowbg/sideshowline", typeof(UnityEngine.UI.Image)); // its countdown bar
         foreach (string b in new[] { "acceptbtn", "rejectbtn" }) Engine.SetChild(typeof(SideShowScript), "sideshowbg/" + b, typeof(UnityEngine.UI.Button));
         Engine.SetHidden(typeof(SideShowScript), "sideshowbg");          // until a request is asked of the player
+        foreach (string f in new[] { "sideshowTextGrp", "forcesideshowTextGrp" }) Engine.SetHidden(typeof(SideShowScript), f); // shown for a side show's flight
         Engine.SetListener(typeof(SideShowScript), "acceptbtn", "sideshowYesClicked");
         Engine.SetListener(typeof(SideShowScript), "rejectbtn", "sideshowNoClicked");
         Engine.SetArraySize(typeof(SignalStrengthIndicator), "signalSprites", 4);
         Engine.SetChild(typeof(SignalStrengthIndicator), "signalStrengthTooltip/closeButton", typeof(UnityEngine.UI.Button)); // the tooltip's close
         Engine.SetListener(typeof(SignalStrengthIndicator), "closeButton", "OnCloseClicked");
         Engine.SetListener(typeof(PlayerView), "see", "seeClicked");
+        Engine.SetChild(typeof(PlayerView), "selectingVariationAnim/selectingVariationText", typeof(UnityEngine.UI.Text)); // shown and hidden with its anim
         Engine.SetArraySize(typeof(HandCards), "cardFront", 3);           // three cards a hand
         Engine.SetArraySize(typeof(CardView), "suites", 4);
         Engine.SetArraySize(typeof(CardView), "redNumbers", 13);

@@ -98,10 +98,12 @@ public class RummyMoreTests
     {
         using var s = InLobby("rummy-bets.json");
         s.Type(Click("Rummy:HOW TO PLAY/buttonBG"));
-        Assert.Equal(6, HostSession.SceneOf(s.Until("RummyHelpPopup(Clone)")));
+        string help = s.Until("RummyHelpPopup(Clone)");
+        Assert.Equal(6, HostSession.SceneOf(help));
+        Assert.DoesNotContain("URtoUCNuj", help);                            // an Ultimate Rummy popup only
         s.Type(Click("RummyHelpPopup(Clone)/PopupPrefab(Clone)/closeButton"));
         s.Type(Click("BET RUMMY/buttonBG"));
-        s.Until("betsRummyInfoPopup(Clone)");
+        Assert.DoesNotContain("Loading Help Assets", s.Until("betsRummyInfoPopup(Clone)")); // the loading cover went with the load
         s.Type(Click("betsRummyInfoPopup(Clone)/PopupPrefab(Clone)/popupView/playButton"));
         Assert.DoesNotContain("RummyHelpPopup(Clone)", s.Until("== scene 7"));
         s.Type(Click("GameHeader(Clone)/infoButton"));

@@ -51,6 +51,7 @@ public class TeenPattiMoreTests
         string chosen = s.Until("vartionTxt : \"AK47\"");                     // VariationSelectResponse
         Assert.Contains("\"variationType\":3", s.Received(4194345).Single());
         Assert.DoesNotContain("HUKUM", chosen);
+        Assert.DoesNotContain("selectingVariationText", chosen);            // it shows only inside its anim
     }
 
     [Fact]
@@ -84,7 +85,7 @@ public class TeenPattiMoreTests
         s.Type(Click("forceSideShowBut"));
         Assert.Contains("count : \"2\"", s.Until("yesButton"));                   // the first use is confirmed
         s.Type(Click("yesButton"));
-        s.Until("forcesideshowTextGrp");
+        Assert.DoesNotContain("yesButton", s.Screen(1));
         Assert.Contains("\"actionType\":6,\"betAmount\":20", s.Received(4194306).Single());
         s.ServerSend(Frame(4194307, "\"notifType\":18,\"playingUser\":1001,\"opponentUser\":2002,\"betAmount\":20,\"potSize\":50,\"playTimeout\":20000,\"sideShowTimeout\":10000,\"recon\":false,\"jackpotValue\":5000"));
         string hammer = "hammerYellowGlow";

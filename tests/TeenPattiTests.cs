@@ -74,7 +74,7 @@ public class TeenPattiTests
     public void ASideShowIsAskedAndWonThenOneAskedOfThePlayerIsRejected()
     {
         using var s = AtTable("teenpatti-sideshow.json");
-        s.Until("sideShowButton");                                           // turn with side show offered
+        Assert.DoesNotContain("sideshowTextGrp", s.Until("sideShowButton"));   // turn with side show offered, none asked yet
         s.Type(Click("sideShowButton"));
         string asked = s.Until("sideshowtext : \"Accept sideshow request from Meena?\"");
         Assert.Contains("\"actionType\":5,\"betAmount\":20", s.Received(4194306).Single());
@@ -82,7 +82,9 @@ public class TeenPattiTests
         s.Type(Click("rejectbtn"));
         s.Until("SideShowLayer");
         Assert.Contains("\"fromUser\":3003,\"accepted\":0", s.Received(4194312).Single());
-        Assert.DoesNotContain("sideshowtext", s.Screen(1));
+        string after = s.Screen(1);
+        Assert.DoesNotContain("sideshowtext", after);
+        Assert.DoesNotContain("sideshowTextGrp", after);                    // its flight is over
     }
 
     [Fact]
