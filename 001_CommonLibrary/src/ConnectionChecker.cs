@@ -52,6 +52,7 @@ namespace CommonLibrary
 			}
 			
 			this.responseCount = responseCount;
+			pingList = new bool[responseCount];
 			resetHeartbeat();
 			checkTimer.Interval = intervalInMiliSeconds;
 			heartbeatRequest = heartBeatData;
