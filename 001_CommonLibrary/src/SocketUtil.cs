@@ -37,11 +37,6 @@ namespace CommonLibrary
 		
 		public static byte[] decompressBytes(byte[] data)
 		{ 
-			if (BitConverter.IsLittleEndian) 
-			{ 
-				Array.Reverse(data); 
-			} 
-
 			Inflater decompressor = new Inflater();
 			decompressor.SetInput(data);
 			
@@ -53,6 +48,10 @@ namespace CommonLibrary
 			while(!decompressor.IsFinished)
 			{
 				int numInflated = decompressor.Inflate(outputBuffer);
+				if (numInflated == 0 && !decompressor.IsFinished && (decompressor.IsNeedingInput || decompressor.IsNeedingDictionary))
+				{
+					throw new InvalidDataException("Compressed data is incomplete or invalid.");
+				}
 				
 				expandableBuffer.Write(outputBuffer, 0, numInflated);
 			}
