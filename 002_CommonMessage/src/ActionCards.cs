@@ -330,10 +330,10 @@ public sealed class ActionCards
 
         int currentForceSideShow = LocalStorageUtility.getIntValue(key);
         currentForceSideShow = currentForceSideShow + 1;
-        // No null check on this message, unlike updateData.
+        // A missing message counts as a limit of zero, as in isRunningLowOnForceTokens.
         CommonMessage.ForceTokenDetails forceTokenDetails = GameData.Instance.getSocketMessage<CommonMessage.ForceTokenDetails>();
 
-        long max_f = forceTokenDetails.forceCardpopupcount;
+        long max_f = forceTokenDetails != null ? forceTokenDetails.forceCardpopupcount : 0;
         if (currentForceSideShow <= max_f)
         {
             LocalStorageUtility.storeLocally(key, currentForceSideShow);
