@@ -14,6 +14,9 @@ public class AdhocBasePopup : BasePopup
     public Button btn2;
     public PlayerImageDataMono playerData;
     public GameObject targetAnim;
+    private Vector3 btn1StartPos;
+    private Vector3 btn2StartPos;
+    private bool btnStartPosSaved;
     void Start()
     {
         openClosePoint = targetAnim.gameObject;
@@ -60,6 +63,16 @@ public class AdhocBasePopup : BasePopup
         {
             this.ButtonClicked(adhocResponce.button2.ToLower());
         });
+        if (!btnStartPosSaved)
+        {
+            btn1StartPos = btn1.transform.localPosition;
+            btn2StartPos = btn2.transform.localPosition;
+            btnStartPosSaved = true;
+        }
+        btn1.gameObject.SetActive(true);
+        btn2.gameObject.SetActive(true);
+        btn1.transform.localPosition = btn1StartPos;
+        btn2.transform.localPosition = btn2StartPos;
         // With one button left, it is centred at x = 0; with both "na", both buttons are hidden.
         if (adhocResponce.button2.Equals("na"))
         {
