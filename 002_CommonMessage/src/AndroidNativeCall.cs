@@ -399,7 +399,7 @@ public class AndroidNativeCall : NativeCall
 		if (Application.platform==RuntimePlatform.Android)
 		{
 			AndroidJavaClass nativeUtility = new AndroidJavaClass ("com.evsanor.nativefeatures.utils.NativeUtility");
-			long launchTime = nativeUtility.CallStatic<long> ("getLaunchTime", null);
+			long launchTime = nativeUtility.CallStatic<long> ("getLaunchTime");
 			return launchTime;
 		}
 		else
