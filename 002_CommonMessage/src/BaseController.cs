@@ -60,15 +60,15 @@ public class BaseController : MonoBehaviour {
 
             // A repeat request for the current scene never reaches the state machine, because
             // nextSceneIndex would equal currSceneIndex and UpdateSceneRun would not reset. The
-            // scene is reloaded directly and onSceneLoad is called after a short delay instead of
-            // from the postload step.
+            // scene is reloaded directly and onSceneLoad is called a short delay after that reload
+            // completes instead of from the postload step.
             if (instance.currSceneIndex != nextSceneIndex) //if switc request scene is the same as current scene we dont need to move to the scene. 
                 instance.nextSceneIndex = nextSceneIndex;
             else {
                 // This load bypasses sceneLoadTask, so the state machine stays in RUN throughout.
-                SceneManager.LoadSceneAsync(nextSceneIndex);
-                //execute after 0.1 second
-                instance.StartCoroutine(ParentController.Instance.ExecuteAfterTime(0.1f, (parameters) => {
+                AsyncOperation reloadTask = SceneManager.LoadSceneAsync(nextSceneIndex);
+                //execute 0.1 second after the reload has completed
+                reloadTask.completed += (operation) => instance.StartCoroutine(ParentController.Instance.ExecuteAfterTime(0.1f, (parameters) => {
 					ParentController.Instance.onSceneLoad(instance.sceneLoadData);
                 }));
             }
@@ -433,7 +433,7 @@ public class BaseController : MonoBehaviour {
 
     private void UpdateScenePostload() {
         // The current index is updated before onSceneLoad, so handlers already see the new scene.
-        currSceneIndex = nextSceneIndex;
+        currSceneIndex = (short)SceneManager.GetActiveScene().buildIndex;
 
         sceneState = SceneState.READY;
 		

@@ -237,7 +237,9 @@ namespace UnityEngine.SceneManagement
     {
         /// <summary>Next frame: destroys what isn't kept across loads and runs the host's builder for the index.</summary>
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => Engine.QueueScene(sceneBuildIndex);
+        public static Scene GetActiveScene() => new Scene { buildIndex = Engine.ActiveScene };
     }
+    public struct Scene { public int buildIndex { get; internal set; } }
 }
 
 namespace UnityEngine.Networking

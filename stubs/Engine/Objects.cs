@@ -266,6 +266,8 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
+        public event Action<AsyncOperation> completed;
+        internal void Complete() => completed?.Invoke(this);
     }
     public class ResourceRequest : AsyncOperation { public Object asset { get; internal set; } }
 
