@@ -643,7 +643,7 @@ public class BottomBarGamePlayButtons : MonoBehaviour
 						gamePlayButtons.SetActive (!isVisible);
 				}
 				if (nextGameMsg != null) {
-						nextGameMsg.SetActive (true);
+						nextGameMsg.SetActive (nextGameMsgShow);
 				}
 				if (isVisible) {
 						resetValues ();
