@@ -146,7 +146,7 @@ public class CardView : MonoBehaviour
          }
         // Joker marking needs the A/B variation enabled, a variant table, and card data that has
         // been set.
-        if(Variation.instance.isVariationsAbEnabled()&& isAJokerRound && carddata!=null){
+        if(Variation.instance.isVariationsAbEnabled()&& isAJokerRound && !string.IsNullOrEmpty(carddata)){
             showLog("setMyDrawable : jokerCardData = "+jokerCardData+" : carddata = "+carddata+" : isAJokerCard = "+isAJokerCard);
             int cardvalue=0;int suite=0;
             if(carddata.Equals("j")){
@@ -461,6 +461,7 @@ public class CardView : MonoBehaviour
             // arguments.
             convertAndSetJokerCard(false);
             transform.localEulerAngles = new Vector3(0, 0f, 0);
+            transform.localScale = new Vector3(1f, 1f, 1f);
             isJokerCardAnimating=false;
             jokerRevealAnimSplashImg.gameObject.SetActive(false);
             resetCardAlpha();
