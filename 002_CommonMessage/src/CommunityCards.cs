@@ -143,6 +143,14 @@ public class CommunityCards : MonoBehaviour
 	{
 		if (pos.Count != 0) {
 			AudioPlayer.instance.playSound(AudioPlayer.instance.WINTYPE1, 0);
+		} else {
+			Sequence empty = DOTween.Sequence ();
+			empty.id = TWEENID;
+			empty.AppendInterval (3.5f);
+			empty.AppendCallback (() => {
+				setNormalColor ();
+				OnHighlightComplete ();
+			});
 		}
 
 		for (int i = 0; i < pos.Count; i++) {

@@ -27,6 +27,7 @@ namespace DG.Tweening
         public static Sequence AppendCallback(this Sequence s, TweenCallback callback) => s.Add(s.duration, null, callback ?? (() => { }));
         public static Sequence InsertCallback(this Sequence s, float atPosition, TweenCallback callback) => s.Add(atPosition, null, callback ?? (() => { }));
         public static Sequence PrependInterval(this Sequence s, float interval) { s.Prepend(interval); return s; }
+        public static Sequence AppendInterval(this Sequence s, float interval) { s.duration += interval; return s; }
     }
 
     public static class TweenExtensions
