@@ -42,13 +42,16 @@ public class DealsRummyPopup : BasePopup
 		this.totalItemsCount = response.dealsRummyDetList.Count;
 		initContent();
 		int totalCount = totalItemsCount;
-		// Rows beyond the new count are not hidden, so they stay active if an earlier response had
-		// more entries.
+		// Rows beyond the new count are hidden after the shown rows are filled.
 		for (int index = 0; index < totalCount; index++)
 		{
 			TournamentRow individualRow = getIndividualItem(index);
 			individualRow.setData (response.dealsRummyDetList [index], index);
 			individualRow.gameObject.SetActive (true);
+		}
+		for (int index = totalCount; index < itemList.Count; index++)
+		{
+			itemList [index].gameObject.SetActive (false);
 		}
 		scrollRect.verticalNormalizedPosition = 1f;
 		AccountDetailResponse accountRsp = GameData.Instance.getSocketMessage<AccountDetailResponse>();
