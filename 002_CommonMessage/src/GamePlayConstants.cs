@@ -161,7 +161,7 @@ public static  class GamePlayConstants
 		{
 			list[lcv + front.Count()] = back[lcv];
 		}
-		return null;
+		return list.ToList();
 	}
 
 }
