@@ -429,10 +429,10 @@ public sealed class GamePlayUtils {
 		if(result.Equals(string.Empty)){
 			returnValue=startPart +string.Empty;
 		}else{
-			// A zero whole part returns the fraction alone, without the point, e.g. "0.5" gives
-			// "5".
+			// A zero whole part keeps its leading zero and point, e.g. "0.5" gives
+			// "0.5".
 			if(startPart==0){
-				return result;
+				return "0."+result;
 			}else{
 				return startPart+"."+result;
 			}
