@@ -57,6 +57,7 @@ public class HandCardsThrow : MonoBehaviour
         killandClear();
         float delay = 0f;
         float interval = 0.65f;
+        Tween lastTween = null;
 
         // Two rounds across the seats: every player's first card is dealt before any second card.
         for (int j = 0; j < 2; j++)
@@ -93,11 +94,16 @@ public class HandCardsThrow : MonoBehaviour
                         // The card is hidden until its scale tween starts, so queued cards stay
                         // invisible at the dealer spot.
                         S_tween.OnStart(delegate {startThrow(cardObj); });
-                        // Completion is tied to the last seat in the list on the second round; if
-                        // that seat is null or not DEALME, the callback is never set.
-                        if ((j == 1) && (i == playerSequence.Count - 1))
+                        // Completion is tied to the last card dealt on the second round; an earlier
+                        // card's callback is cleared when a later card is dealt.
+                        if (j == 1)
                         {
+                            if (lastTween != null)
+                            {
+                                lastTween.OnComplete(null);
+                            }
                             S_tween.OnComplete(dealAnimationPart1Over);
+                            lastTween = S_tween;
                         }
                         delay += interval / 4;
 
