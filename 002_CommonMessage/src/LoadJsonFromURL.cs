@@ -83,9 +83,18 @@ public class LoadJsonFromURL : MonoBehaviour {
 			string jsonStr = www.text;
 			if ( jsonStr != null && jsonStr.Length > 0 ) 
 			{
-				// If the text does not parse into an object, the line after reads a null result
-				// before the null check below.
-				CustomMessageDetails customMsgDetails = JsonConvert.DeserializeObject<CustomMessageDetails> ( jsonStr );
+				// Text that does not parse into an object goes to tryAgain, as an empty download
+				// does.
+				CustomMessageDetails customMsgDetails = null;
+				try {
+					customMsgDetails = JsonConvert.DeserializeObject<CustomMessageDetails> ( jsonStr );
+				} catch (Exception e) {
+					Debug.Log (e.Message);
+				}
+				if (customMsgDetails == null) {
+					tryAgain ();
+					yield break;
+				}
 				Debug.Log ( "Json Downloaded " + customMsgDetails.Is_img_msg + " " + customMsgDetails.Message_str);
 
 				GamePlayUtils.Instance.CustomMessageDetails = customMsgDetails;
