@@ -31,7 +31,8 @@ public class Loader : MonoBehaviour {
 	public GameObject GetLoadedGameObject(string name, bool shouldRemove = false) {
 		// Stored keys are file names only, so a full path is trimmed before the lookup.
 		name = Path.GetFileName(name);
-		var asset = _loadedGameObjects[name];
+		UnityEngine.Object asset = null;
+		_loadedGameObjects.TryGetValue(name, out asset);
 		if (shouldRemove && null != asset) {
 			_loadedGameObjects.Remove(name);
 		}
@@ -56,6 +57,11 @@ public class Loader : MonoBehaviour {
 		if (_pendingGameObjectsMap.ContainsKey(bundleName)) {
 			throw new Exception("Loading in progress for this assetbundle. Try after the loading completes");
 		}
+		if (assetNames.Count == 0) {
+			if (onLoadingComplete != null)
+				onLoadingComplete(bundleName);
+			return;
+		}
 		// Kept as a float so the progress division is not integer division.
 		float totalCount = assetNames.Count;
 		_pendingGameObjectsMap[bundleName] = new List<AssetInfo<GameObject>>();
@@ -74,7 +80,11 @@ public class Loader : MonoBehaviour {
 			*/
 			StartCoroutine(_loadGameObjectAsync(x, (assetInfo, go) =>
 			{
-				_pendingGameObjectsMap[assetInfo.BundleName].Remove(assetInfo);
+				List<AssetInfo<GameObject>> pending = null;
+				if (!_pendingGameObjectsMap.TryGetValue(assetInfo.BundleName, out pending) || !pending.Contains(assetInfo)) {
+					return;
+				}
+				pending.Remove(assetInfo);
 				if (go != null) {
 					_loadedGameObjects[assetInfo.AssetName] = go;
 					if (assetLoadedAction != null) assetLoadedAction(assetInfo.AssetName, true);
@@ -118,13 +128,19 @@ public class Loader : MonoBehaviour {
 	private class AssetInfo<T> {
 		private string _assetBundleName;
 		private string _assetName;
+		private string _assetPath;
 		private Action<T> _onCompleteAction;
 
 		public AssetInfo(string assetBundleName, string assetName, Action<T> action = null) {
 			_assetBundleName = assetBundleName;
 			// Only the file name is kept, matching the keys used in the loaded-object map.
 			_assetName = Path.GetFileName(assetName);
+			_assetPath = assetName;
 			_onCompleteAction = action;
+		}
+
+		public string AssetPath {
+			get { return _assetPath; }
 		}
 
 		public string BundleName {
@@ -148,7 +164,7 @@ public class Loader : MonoBehaviour {
 		// Bundle names containing "resources" load from the Resources folder instead of an
 		// AssetBundle.
 		if (assetInfo.BundleName.Contains(kResourcesAssetsName)) {
-			var req = Resources.LoadAsync<GameObject>(assetInfo.AssetName);
+			var req = Resources.LoadAsync<GameObject>(assetInfo.AssetPath);
 			if (null == req) {
 				onGameObjectLoaded(assetInfo, null);
 				yield break;
