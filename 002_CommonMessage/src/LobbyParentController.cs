@@ -895,13 +895,13 @@ public class LobbyParentController : ParentController
             info.previousChips = claimDetailResponse.previousChips;
             info.previousforceToken = claimDetailResponse.previodforceToken;
 
-            // This only adds to the shared queue when GameData.bonusInfo is already non-null. A
-            // fresh list created here is never stored back, so in that case the new bonus is not
-            // shown.
+            // This adds to the shared queue in GameData.bonusInfo, creating and storing a fresh
+            // list there when none exists yet.
             List<CommonMessage.BonusInfo> bonusInfo = GameData.Instance.bonusInfo;
             if (bonusInfo == null)
             {
                 bonusInfo = new List<CommonMessage.BonusInfo>();
+                GameData.Instance.bonusInfo = bonusInfo;
             }
             bonusInfo.Add(info);
             addBonusWindow();
