@@ -21,13 +21,14 @@ public class MegaBonusNotification
 
 	private MegaBonusNotification()
 	{
-		// Details are read once at construction; later server updates are not seen by this
-		// instance.
+		// Details are read at construction and read again before each schedule call, so later
+		// server updates are seen by this instance.
 		megaBonusDetails = GameData.Instance.getSocketMessage<CommonMessage.MegaBonusDetails>();
 	}
 
 	public void ScheduleMegaBonusStartNotif(long scheduleAfterTime)
 	{
+		megaBonusDetails = GameData.Instance.getSocketMessage<CommonMessage.MegaBonusDetails>();
 		// Each schedule call returns quietly without details, and otherwise cancels its own id
 		// first so only one notification per type is pending.
 		if (megaBonusDetails == null) {
@@ -42,6 +43,7 @@ public class MegaBonusNotification
 
 	public void ScheduleMegaBonus1HourLeftNotif(long scheduleAfterTime)
 	{
+		megaBonusDetails = GameData.Instance.getSocketMessage<CommonMessage.MegaBonusDetails>();
 		if (megaBonusDetails == null) {
 			return;
 		}
@@ -57,6 +59,7 @@ public class MegaBonusNotification
 
 	public void ScheduleMegaBonusCollectNotif(long scheduleAfterTime)
 	{
+		megaBonusDetails = GameData.Instance.getSocketMessage<CommonMessage.MegaBonusDetails>();
         if (megaBonusDetails == null) {
 			return;
 		}
