@@ -97,7 +97,8 @@ public class MegaBonusTag : MonoBehaviour, TimeTicker.MyTimerCallback, TimeTicke
 
 	public void timerEnded()
 	{
-		gameObject.SetActive(false);
+		if (megaBonusDetails == null || megaBonusDetails.currentGCount < megaBonusDetails.targetedGCount)
+			gameObject.SetActive(false);
 	}
 
 	public void onMegaBonusClick()
