@@ -33,6 +33,8 @@ public class MegaBonusView : MonoBehaviour
 
     long gameLeft;
 
+    Sequence collectIdleSeq;
+
     CommonMessage.MegaBonusDetails megaBonusDetails;
 
     public void setData(CommonMessage.MegaBonusDetails megaBonusDetail)
@@ -205,8 +207,8 @@ public class MegaBonusView : MonoBehaviour
     }
 
     /// <summary>
-    /// Can be reached more than once, and each call starts another endless glow loop (-1 loops) on
-    /// bgGlow without killing the previous one.
+    /// Can be reached more than once; each call replaces the previous endless glow loop (-1 loops)
+    /// on bgGlow with a new one.
     /// </summary>
     void CollectIdle()
     {
@@ -218,7 +220,12 @@ public class MegaBonusView : MonoBehaviour
         txtCollect.gameObject.SetActive(true);
 
         giftBoxAnim.enabled = true;
+        if (collectIdleSeq.IsActive())
+        {
+            collectIdleSeq.Kill();
+        }
         Sequence t = DOTween.Sequence();
+        collectIdleSeq = t;
         t.Append(DOTween.To(() => bgGlow.color, x => bgGlow.color = x, new Color(1, 1, 1, 1), 0.5f));
         t.Append(DOTween.To(() => bgGlow.color, x => bgGlow.color = x, new Color(1, 1, 1, 0), 0.5f));
         t.SetLoops(-1, LoopType.Restart);

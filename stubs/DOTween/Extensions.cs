@@ -41,6 +41,7 @@ namespace DG.Tweening
         }
 
         public static bool IsPlaying(this Tween t) => t != null && !t.killed && !t.completed;
+        public static bool IsActive(this Tween t) => t != null && !t.killed;
 
         public static float Elapsed(this Tween t, bool includeLoops = true)
         {
