@@ -36,6 +36,7 @@ public class MessageHandler : MonoBehaviour
 	Timer autoReconnectTimer;
 	List<Frame> receivedMessageList = new List<Frame>();
 	List<Frame> pauseMessageList = new List<Frame>();
+	readonly object messageListLock = new object();
 	SocketData.SocketStatus socketStatus = SocketData.SocketStatus.NONE;
 	SignalStrengthLogic.SignalStrengthStates currentSignalState = SignalStrengthLogic.SignalStrengthStates.MODERATE;
 	SignalStrengthLogic.SignalStrengthStates prevSignalState = SignalStrengthLogic.SignalStrengthStates.MODERATE;
@@ -211,6 +212,7 @@ public class MessageHandler : MonoBehaviour
 		if (!GameData.Instance.isGamePaused)
 		{
 			if (!isSceneChangeQueue)
+			lock (messageListLock)
 			{
 				// Paused-time messages go first, so they are handled before newer live ones. In
 				// the poker game scene the paused queue is not drained here, and live messages are
@@ -249,6 +251,7 @@ public class MessageHandler : MonoBehaviour
 
 	private void processPauseMessage()
 	{
+		lock (messageListLock)
 		if (pauseMessageList.Count > 0)
 		{
 			Frame frame = pauseMessageList[0];
@@ -270,6 +273,7 @@ public class MessageHandler : MonoBehaviour
 
 	private void processResumeMessage()
 	{
+		lock (messageListLock)
 		if (receivedMessageList.Count > 0)
 		{
 			Frame frame = receivedMessageList[0];
@@ -319,11 +323,14 @@ public class MessageHandler : MonoBehaviour
 				stopQueuingMessages = false;
 				// The loop keeps the order of the live frames, so the paused queue still plays
 				// them back first to last.
-				foreach (Frame frame in receivedMessageList)
+				lock (messageListLock)
 				{
-					pauseMessageList.Add(frame);
+					foreach (Frame frame in receivedMessageList)
+					{
+						pauseMessageList.Add(frame);
+					}
+					receivedMessageList.Clear();
 				}
-				receivedMessageList.Clear();
 			}
 			else
 			{
@@ -373,7 +380,7 @@ public class MessageHandler : MonoBehaviour
 					break;
 				case 1048584:
 					if (isLoginFlow)
-						receivedMessageList.Add(frame);
+						lock (messageListLock) receivedMessageList.Add(frame);
 					break;
 				// This class ID is stored at once, even while paused, and never goes through
 				// either queue.
@@ -383,6 +390,7 @@ public class MessageHandler : MonoBehaviour
 				default:
 					// While paused, frames go through per-game pause filtering; otherwise they are
 					// appended to the live queue in arrival order.
+					lock (messageListLock)
 					if (GameData.Instance.isGamePaused)
 					{
 						frame.setReceivedTime();
@@ -463,6 +471,7 @@ public class MessageHandler : MonoBehaviour
 
 	public void clearData()
 	{
+		lock (messageListLock)
 		receivedMessageList.Clear();
 		isLoginFlow = false;
 	}
