@@ -33,7 +33,7 @@ public class NaniganScript
 		instance = AJO2;
 		// The app id is passed through a java.lang.String constructor call built from these
 		// arguments.
-		AJO2.Call("initialize", new object[2]{activityContext , new AndroidJavaObject("java.lang.String", 0,"java.lang.String","YOUR_APP_ID")});
+		AJO2.Call("initialize", new object[2]{activityContext , new AndroidJavaObject("java.lang.String", "YOUR_APP_ID")});
 	}
 
 	public void trackAppLuch(string url){
