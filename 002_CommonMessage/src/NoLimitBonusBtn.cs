@@ -58,10 +58,10 @@ public class NoLimitBonusBtn : MonoBehaviour {
                 claimNoLimitBonusResponse.showpopup = false;
             }
         }
-        // This tracking runs even when the response is null, and then gcount throws.
+        // This tracking runs even when the response is null, and then st2 is left empty.
         TrackingData trackingData = TrackingData.Instance;
         trackingData.setSt1("SourceChips");
-        trackingData.setSt2(claimNoLimitBonusResponse.gcount.ToString());
+        trackingData.setSt2(claimNoLimitBonusResponse != null ? claimNoLimitBonusResponse.gcount.ToString() : string.Empty);
         // countVal holds the count from the last button update, not necessarily this response's.
         string st3 = countVal.ToString();
         trackingData.setSt3(st3);
