@@ -144,7 +144,7 @@ public class ParentController : MonoBehaviour {
 	}
 
 	public void Update(){
-		if(Input.GetKeyDown(KeyCode.A)) {
+		if(!GameData.Instance.isProductionServer && Input.GetKeyDown(KeyCode.A)) {
 			showPaymentSuccessPopup(true, 15000, 2400, 100);
 		}
 		if(GameData.Instance.isMegaBonusEnabled) {
