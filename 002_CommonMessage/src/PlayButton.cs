@@ -128,15 +128,15 @@ public class PlayButton : MonoBehaviour
 			bottomTag.GetComponent<PlayButtonBottomTag>().tagType = BottomTagType.MegaBonus;
 		}
 		else
-		if (_abFeatures != null && _abFeatures.nlButtonLook && buttonData.buttonName == "NO LIMIT")
+		if (_abFeatures != null && _abFeatures.nlButtonLook && buttonData.buttonName == "NO LIMIT" && nlBonusResponse != null)
 		{
 			jackpotAnimGO.SetActive(true);
 			bottomTag.SetActive(true);
 			bottomTag.GetComponent<PlayButtonBottomTag>().tagType = BottomTagType.NoLimit;
 			superBonusTag.gameObject.SetActive(false);
 			TrackingData data1 = TrackingData.Instance;
-			// nlBonusResponse is read without a null check here, so this branch expects a
-			// ClaimNoLimitBonusResponse to be stored.
+			// nlBonusResponse is null-checked in the condition above, so this branch only runs
+			// once a ClaimNoLimitBonusResponse is stored.
 			int gameCountLeft = nlBonusResponse.gcount;
 			// Zero games left shows the guaranteed bonus instead of a countdown.
 			if (gameCountLeft == 0)
@@ -176,6 +176,9 @@ public class PlayButton : MonoBehaviour
 		else
 		{
 			megaBonusTag.gameObject.SetActive(false);
+			bottomTag.SetActive(false);
+			bottomTagScript.playXGamesGO.SetActive(false);
+			guaranteedBonusGO.SetActive(false);
 		}
 		switch(buttonData.buttonName)
 		{
