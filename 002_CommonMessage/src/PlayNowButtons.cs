@@ -21,6 +21,7 @@ public class PlayNowButtons : MonoBehaviour
 	private int countVal;
 	private List<PlayButton> buttonPool = new List<PlayButton>();
 	private float sheenTime = 0.5f;
+	private Sequence sheenSeq;
 
 
 	private void Awake()
@@ -147,7 +148,12 @@ public class PlayNowButtons : MonoBehaviour
 		{
 			return;
 		}
+		if (sheenSeq != null)
+		{
+			sheenSeq.Kill();
+		}
 		var seq = DOTween.Sequence();
+		sheenSeq = seq;
 		int buttonAnim = 0;
 		// The move tween serves as a half-second delay before each callback advances the shine to
 		// the next pooled button, wrapping to the first.
