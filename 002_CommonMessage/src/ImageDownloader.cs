@@ -126,17 +126,18 @@ public class ImageDownloader : MonoBehaviour
 			WWW www = new WWW(imageURL);
 			yield return www;
 			bool isImgDownloaded = true;
+			Texture2D texture = null;
 			if (www.error != null)
 			{
 				isImgDownloaded = false;
 			}
-			else if (www.texture.width == 8 && www.texture.height == 8)
+			else if ((texture = www.texture).width == 8 && texture.height == 8)
 			{
 				isImgDownloaded = false;
+				Destroy(texture);
 			}
 			if (callback != null && isImgDownloaded)
 			{
-				Texture2D texture = www.texture;
 				Sprite sprite = Sprite.Create(texture, new Rect(0f, 0f, (float) texture.width, (float) texture.height), new Vector2(0f, 0f), 100f);
 				callback(sprite, imageURL);
 				// The cache is written after the callback, so a write error does not stop the

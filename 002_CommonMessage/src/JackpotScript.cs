@@ -134,7 +134,8 @@ public class JackpotScript : MonoBehaviour
 			if (string.IsNullOrEmpty (www.error)) {
 				byte[] imageBytes = www.bytes;
 				// Pivot (0,0) is the texture's bottom-left corner.
-				Sprite tempsprite = Sprite.Create (www.texture, new Rect (0, 0, www.texture.width, www.texture.height), new Vector2 (0, 0));
+				Texture2D tex = www.texture;
+				Sprite tempsprite = Sprite.Create (tex, new Rect (0, 0, tex.width, tex.height), new Vector2 (0, 0));
 				view.sprite = tempsprite;
 
 			} else {

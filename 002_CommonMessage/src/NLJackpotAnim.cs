@@ -132,7 +132,8 @@ public class NLJackpotAnim : MonoBehaviour
             if (string.IsNullOrEmpty(www.error))
             {
                 byte[] picBytes = www.bytes;
-                Sprite picSprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+                Texture2D tex = www.texture;
+                Sprite picSprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0, 0));
 
                 view.sprite = picSprite;
             }

@@ -70,7 +70,8 @@ public class NfbloginScript : BasePopup
                 byte[] bytes = www.bytes;
 
                 //create a sprite - needs Rect, Pivot as parameters
-                Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+                Texture2D tex = www.texture;
+                Sprite sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0, 0));
 
                 Debug.Log(sprite + "++++++++++++++++++++++++++++++++++++++++++++++" + imageURL);
                 image.sprite = sprite;

@@ -40,6 +40,7 @@ public class PlayerImageDataMono:MonoBehaviour
     IEnumerator FinishDownload(string url)
     {
         bool isImgDownloaded = true;
+        Texture2D tex = null;
         WWW www = new WWW(url);
         while (!www.isDone)
         {
@@ -51,16 +52,17 @@ public class PlayerImageDataMono:MonoBehaviour
         {
             isImgDownloaded = false;
         }
-        else if (www.texture.width==8 && www.texture.height==8)
+        else if ((tex = www.texture).width==8 && tex.height==8)
         {
             isImgDownloaded =false;
+            Destroy(tex);
         }
         // Hides the radial progress bar whether or not the download succeeded.
         RadialProgressBar.transform.localScale = new Vector2(0, 0);
         if (isImgDownloaded)
         {
             cardImage.enabled = true;
-            cardImage.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+            cardImage.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0, 0));
             if (!Directory.Exists(FolderName))
             {
                 Directory.CreateDirectory(FolderName);

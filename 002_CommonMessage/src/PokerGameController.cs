@@ -1458,7 +1458,8 @@ public class PokerGameController : GameParentController
 			if ( string.IsNullOrEmpty(www.error) )
 			{
 				Byte[] jpg = www.bytes;
-				Sprite newSprite = Sprite.Create(www.texture, new Rect(0,0,www.texture.width,www.texture.height), new Vector2(0, 0));
+				Texture2D tex = www.texture;
+				Sprite newSprite = Sprite.Create(tex, new Rect(0,0,tex.width,tex.height), new Vector2(0, 0));
 				showLog(newSprite + "++++++++++++++++++++++++++++++++++++++++++++++" + imageURL);
 				playerImageDataSmall.setPixmap(newSprite);
 				pokergameSeats.imageLoadComplete(playerImageDataSmall);

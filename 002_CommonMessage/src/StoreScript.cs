@@ -230,7 +230,8 @@ public class StoreScript : BasePopup, TimeTicker.MyTimerCallback
 		if (string.IsNullOrEmpty(www.error))
 		{
 			byte[] imageBytes = www.bytes;
-			Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+			Texture2D tex = www.texture;
+			Sprite sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0, 0));
 			image.sprite = sprite;
 			image.enabled = true;
 

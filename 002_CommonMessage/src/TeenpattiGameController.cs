@@ -1994,7 +1994,8 @@ public class TeenpattiGameController : GameParentController {
 				{
 					byte[] imgBytes = www.bytes;
 
-					Sprite sps = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+					Texture2D tex = www.texture;
+					Sprite sps = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0, 0));
 
 					playerImageDataSmall.setPixmap(sps);
 

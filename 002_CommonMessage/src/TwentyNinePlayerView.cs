@@ -736,7 +736,8 @@ public class TwentyNinePlayerView : MonoBehaviour {
         yield return www;
         byte[] imgBytes = www.bytes;
 
-        profilePic.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+        Texture2D tex = www.texture;
+        profilePic.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0, 0));
 
     }
 
