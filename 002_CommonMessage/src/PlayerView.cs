@@ -645,7 +645,7 @@ public class PlayerView : MonoBehaviour
             showSee(false);
         }
 
-        if (newState != PlayerStates.WINNERWITHOPEN || newState != PlayerStates.WINNERWITHCLOSE)
+        if (newState != PlayerStates.WINNERWITHOPEN && newState != PlayerStates.WINNERWITHCLOSE)
         {
             setStoreWinAmountTemp(0);
             setPotAmount(0);
