@@ -129,6 +129,7 @@ public class PokerCardView : MonoBehaviour {
 		} 
         else {
 			showJokerCardDesign (false);
+			cardNumber.enabled = isOpen;
             if (carddata.EndsWith("D") || carddata.EndsWith("d"))
             {
                 isRed = true;
@@ -207,7 +208,7 @@ public class PokerCardView : MonoBehaviour {
                 {
                     isTheCardAJokerCard = false;
                 }
-                cardNumber.enabled = true;
+                cardNumber.enabled = isOpen;
             }
             showJokerSymbol(isTheCardAJokerCard);
 		}
