@@ -15,7 +15,7 @@ namespace PokerGame
         public Slider mainSlider;
 
         private long _currentBetAmount;
-        private int _incValue, _newIncrementValue;
+        private int _incValue;
         private int MAX_INCREMENTS = 20;
 
         private bool _hasLesserIncrements;
@@ -60,9 +60,8 @@ namespace PokerGame
 
                 if (_hasLesserIncrements)
                 {
-                    // Step per position in stretched mode, e.g. (1000 - 100) / 20 = 45; integer
-                    // division drops the remainder, which the max-value override later covers.
-                    _newIncrementValue = (int)((_maxBetValue - _minBetValue) / MAX_INCREMENTS);
+                    // getActualBetValue spreads the 20 positions over the range and snaps each
+                    // position down onto the increment grid.
                     sliderMaxValue = MAX_INCREMENTS;
                 }
                 mainSlider.maxValue = sliderMaxValue;
@@ -143,8 +142,8 @@ namespace PokerGame
         {
             List<long> generatedList = generateNewIncrements(_minBetValue, _maxBetValue, _incValue);
             // Raw value for this position, then rounded down to the nearest legal bet from the
-            // list, e.g. 100 + 3 * 45 = 235 becomes 200 with increment 50.
-            long actualCurrentBetValue = _minBetValue + (sliderValue * _newIncrementValue);
+            // list, e.g. 100 + 3 * 900 / 20 = 235 becomes 200 with increment 50.
+            long actualCurrentBetValue = _minBetValue + (sliderValue * (_maxBetValue - _minBetValue) / MAX_INCREMENTS);
 
             for (int i = 1; i < generatedList.Count; i++)
             {
