@@ -396,7 +396,7 @@ public class PokerLobbyController : LobbyParentController
     private void trackOutOfChipsPlayNow()
     {
         AccountDetailResponse adr = GameData.Instance.getSocketMessage<AccountDetailResponse>();
-        string currentBalance = adr.chipsStck.ToString();
+        string currentBalance = adr != null ? adr.chipsStck.ToString() : "0";
 
         TrackingData trackingData = TrackingData.Instance;
         trackingData.setSt1("Lobby");
@@ -411,7 +411,7 @@ public class PokerLobbyController : LobbyParentController
     private void trackOutOfChipsHS(int templateID)
     {
         AccountDetailResponse adr = GameData.Instance.getSocketMessage<AccountDetailResponse>();
-        string currentBalance = adr.chipsStck.ToString();
+        string currentBalance = adr != null ? adr.chipsStck.ToString() : "0";
         string open = "open:";
         string close = "close:";
 
@@ -424,7 +424,7 @@ public class PokerLobbyController : LobbyParentController
                 // A template counts as open only when the balance is strictly greater than its
                 // minBuyin. With templates 5 and 7 open and 9 closed, St3 becomes
                 // "open:5:7:close:9:".
-                if (adr.chipsStck > template.minBuyin)
+                if (adr != null && adr.chipsStck > template.minBuyin)
                 {
                     open += template.templateID;
                     open += ":";
