@@ -180,13 +180,13 @@ public class ResultWindowRow : MonoBehaviour {
 
                 count++;
 
-                // Stops placing cards once the count goes past the pool size.
-                if (count > listCount) {
+                // Stops placing cards once the count reaches the pool size.
+                if (count >= listCount) {
                     break;
                 }
             }
 
-            if (count > listCount) {
+            if (count >= listCount) {
                 break;
             }
 
