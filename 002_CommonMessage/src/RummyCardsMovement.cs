@@ -472,7 +472,7 @@ public class RummyCardsMovement : MonoBehaviour, RummySingleCard.CardTouchListen
             Vector2 curTouch = GamePlayUtils.Instance.mousePosition;
             float deltaX = Math.Abs(curTouch.x - baseMousePos.x);
             float deltaXPow = (float) Math.Pow(deltaX, 2);
-            float deltaY = Math.Abs(curTouch.y - baseMousePos.y);
+            float deltaY = curTouch.y - baseMousePos.y;
             float deltaYPow = (float) Math.Pow(deltaY, 2);
             float dist = (float) Math.Sqrt(deltaXPow + deltaYPow);
             long timeTaken = (long) (DateTime.Now - swipeStartTime).TotalMilliseconds;
