@@ -439,6 +439,7 @@ public class RummyDeckView : MonoBehaviour
 		Sequence seq = DOTween.Sequence ();
 		seq.Append (jokerHolder.transform.DOLocalMove((Vector2)RummyGameData.Instance.jokerDeclarationPosition, animTime, true));
 		seq.Join (jokerCard.transform.DOLocalRotate(new Vector3(0,0,0), animTime));
+		seq.OnComplete(()=>{ if(callback != null) callback(); });
 	}
 
 	public void clearDeck()
@@ -591,6 +592,7 @@ public class RummyDeckView : MonoBehaviour
 	//Remove all the glow.
 	public void removePickCardGlow()
 	{
+		CancelInvoke("startGlow");
 		Color testColor = new Color();
 
 		testColor.r = 1f;
