@@ -75,6 +75,7 @@ public class RummyHandCardsModel
     {
         // Clearing the previous valid sets makes every valid group after this count as new.
         previousValidSets.Clear();
+        this.tableID = tableID;
 
         if (newHandCards != null){
             // The caller's list is kept by reference, not copied.
