@@ -109,9 +109,7 @@ public class MainLobbyController : LobbyParentController
         {
             ChangeLobbyMessage changeLobbyMessage = GameData.Instance.getSocketMessage<CommonMessage.ChangeLobbyMessage>();
             RummyMessage.URUpgradeNUJ nuj = GameData.Instance.getSocketMessage<RummyMessage.URUpgradeNUJ>();
-            // A null ChangeLobbyMessage would throw here; the check relies on that message having
-            // been stored earlier.
-            if (changeLobbyMessage.gid == 2 && nuj != null)
+            if (changeLobbyMessage != null && changeLobbyMessage.gid == 2 && nuj != null)
             {
                 URUpgradeNUJSeen message = new URUpgradeNUJSeen();
                 MessageHandler.Instance.sendMessage(message);

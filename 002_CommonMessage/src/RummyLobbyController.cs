@@ -143,7 +143,7 @@ public class RummyLobbyController : LobbyParentController
         {
             CommonMessage.ChangeLobbyMessage chgLobbyMessage = GameData.Instance.getSocketMessage<CommonMessage.ChangeLobbyMessage>();
             RummyMessage.URUpgradeNUJ urMessage = GameData.Instance.getSocketMessage<RummyMessage.URUpgradeNUJ>();
-            if (chgLobbyMessage.gid == 2 && urMessage != null)
+            if (chgLobbyMessage != null && chgLobbyMessage.gid == 2 && urMessage != null)
             {
                 // A new popup is created only when none is currently showing, so repeated scene
                 // loads do not stack copies.
@@ -817,6 +817,10 @@ public class RummyLobbyController : LobbyParentController
     private void removeBRTemplatesFromNLTemplates()
     {
         CommonMessage.NLBootResponse resp = GameData.Instance.getSocketMessage<CommonMessage.NLBootResponse>();
+        if (resp == null)
+        {
+            return;
+        }
         List<CommonMessage.TemplateDetailResponse> allTemplates = resp.getAllTemplate;
         // Removes the fixedLimit 8 templates so that only the plain stake choices remain; when
         // nothing is left, the stored response is dropped entirely.
