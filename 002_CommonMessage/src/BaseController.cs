@@ -405,7 +405,7 @@ public class BaseController : MonoBehaviour {
         MessageHandler.Instance.clearData();
         SocketConnection.Instance.OnDestroy();
 
-        instance = null;
+        if (instance == this) instance = null;
     }
 
     private void UpdateSceneReset() {

@@ -76,7 +76,7 @@ public class BonusWindow : BasePopup
 
     void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 
     /// <summary>

@@ -29,7 +29,7 @@ public class ConversionAnimPopup : BasePopup
 
    private void OnDestroy()
    {
-      instance = null;
+      if (instance == this) instance = null;
    }
 
 

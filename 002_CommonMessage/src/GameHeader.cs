@@ -33,7 +33,7 @@ public class GameHeader : MonoBehaviour {
 	void OnDestroy() {
 		// Clears the static reference so callers after a scene change get null rather than a
 		// destroyed object.
-		instance = null;
+		if (instance == this) instance = null;
 	}
 
 	// Use this for initialization

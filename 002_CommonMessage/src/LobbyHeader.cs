@@ -29,7 +29,7 @@ public class LobbyHeader : MonoBehaviour {
 	}
 
 	void OnDestroy () {
-		instance = null;
+		if (instance == this) instance = null;
 	}
 
 	void Start() {

@@ -74,7 +74,7 @@ public class LobbyPlayerProfile : MonoBehaviour
 
 	void OnDestroy()
 	{
-		instance = null;
+		if (instance == this) instance = null;
 	}
 
 	// Use this for initialization

@@ -49,7 +49,7 @@ public class LobbySprites : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this) instance = null;
 	}
 
 	/// <summary>

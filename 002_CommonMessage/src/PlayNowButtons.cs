@@ -36,7 +36,7 @@ public class PlayNowButtons : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		instance = null;
+		if (instance == this) instance = null;
 	}
 
 	private void Start()

@@ -67,7 +67,7 @@ public class PopupLayer : MonoBehaviour
 
     void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 
 

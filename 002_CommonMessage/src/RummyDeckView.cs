@@ -61,7 +61,7 @@ public class RummyDeckView : MonoBehaviour
 
 	void OnDestroy()
 	{
-		instance = null;
+		if (instance == this) instance = null;
 	}
 
 	public RummySingleCard OpenCard1 {

@@ -55,7 +55,7 @@ public class RummyDiscardedCardsPopup : BasePopup
 
     void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 
     #endregion //Unity's MonoBehaviour Functions

@@ -45,7 +45,7 @@ public class RummyHandCards : MonoBehaviour
 
     private void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
     #endregion //Unit's MonoBehaviour functions
 

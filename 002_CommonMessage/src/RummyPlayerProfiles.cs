@@ -84,7 +84,7 @@ public class RummyPlayerProfiles : MonoBehaviour
 
     void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 
     public void showPlayerProfiles()

@@ -39,7 +39,7 @@ public class RummyTableChips : MonoBehaviour  {
 	}
 
 	void OnDestroy(){
-		instance = null;
+		if (instance == this) instance = null;
 	}
 		
 

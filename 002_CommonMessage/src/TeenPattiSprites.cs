@@ -27,6 +27,6 @@ public class TeenPattiSprites : MonoBehaviour {
 
     private void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 }

@@ -50,7 +50,7 @@ public class TwintyNinePlayerProfiles : MonoBehaviour
 
 	void OnDestroy()
 	{
-		instance = null;
+		if (instance == this) instance = null;
 	}
 
 	public int totalPlayers

@@ -27,7 +27,7 @@ public class UtilLayer : MonoBehaviour
 
     void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 
     /// <summary>
