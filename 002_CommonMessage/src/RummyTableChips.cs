@@ -115,8 +115,8 @@ public class RummyTableChips : MonoBehaviour  {
 			collectingChipStack.setChipCount (0L,false);
 			collectingChipStack.createChips(0,totalChips,0,CENTER_CHIP_POS, true);
 			// When a dealer stack exists, only the dealer's arrival triggers the pay-out.
-			// Otherwise each visible player stack triggers it, so with several stacks the pay-out
-			// animation and balance credit run once per stack.
+			// Otherwise only the first visible player stack triggers it, so the pay-out
+			// animation and balance credit run once.
 			bool destroyPlayerChip = false;
 			if (dealerChipStack.gameObject.activeSelf)
 			{
@@ -130,6 +130,7 @@ public class RummyTableChips : MonoBehaviour  {
 						playerChip.moveChipsTo (0, CENTER_CHIP_POS, null, false);
 					} else {
 						playerChip.moveChipsTo (0, CENTER_CHIP_POS, playerChipMoveCompleteCallback, false);
+						destroyPlayerChip = true;
 					}
 				}
 			}
