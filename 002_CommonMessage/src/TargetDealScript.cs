@@ -200,6 +200,10 @@ public class TargetDealScript : MonoBehaviour, TimeTicker.MyTimerCallback
                     Debug.Log("++++++++++++++++++++++++++++++++++++++++++++++RERR" + imageURL);
                     Debug.Log("++++++++++++++++++++++++++++++++++++++++++++++www.error " + www.error);
                     Debug.Log("++++++++++++++++++++++++++++++++++++++++++++++www.isNetworkError " + www.isNetworkError + " www.isHttpError " + www.isHttpError);
+                    // The name is forgotten, so the next opening downloads this image again.
+                    if (image == popupScript.header) popupScript.headerstring = null;
+                    if (image == popupScript.topline) popupScript.toplinestring = null;
+                    if (image == popupScript.specialImg) popupScript.specialImgstring = null;
                 }
                 else
                 {
