@@ -1313,7 +1313,7 @@ public class TeenpattiGameController : GameParentController {
 			{
 				long playerID = gameSeats.getTableSeats()[g].player.userID;
 
-				if (gameSetup.playerSeq.Contains(playerID))
+				if (gameSetup.playerSeq[h] == playerID)
 				{
 					gameSeats.getPlayerView(g).playBet(bet, "boot", true);
 				}
