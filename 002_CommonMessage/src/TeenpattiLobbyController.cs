@@ -257,8 +257,12 @@ public class TeenpattiLobbyController : LobbyParentController {
 			}
 		}
 
-		// This tracking block and the final assignment read template.templateID and maxBuyin
-		// without a null check, so a null template reaching this point throws.
+		if (template == null) {
+			return;
+		}
+
+		// This tracking block and the final assignment read template.templateID and maxBuyin,
+		// so a null template returns before reaching this point.
 		TrackingData tracking = TrackingData.Instance;
 		tracking.setSt1("Lobby");
 		tracking.setSt2(template.templateID.ToString());
