@@ -48,7 +48,7 @@ public class TrackingData
 	{
 		// Each getter prefixes its query key; an empty field still yields a key with nothing after
 		// it, such as "st1=".
-		return "st1=" + st1;
+		return "st1=" + Uri.EscapeDataString (st1 ?? string.Empty);
 	}
 	
 	public void setSt1 (string st1)
@@ -62,7 +62,7 @@ public class TrackingData
     
 	private string getSt2 ()
 	{
-		return "st2=" + st2;
+		return "st2=" + Uri.EscapeDataString (st2 ?? string.Empty);
 	}
 	
 	public void setSt2 (string st2)
@@ -76,7 +76,7 @@ public class TrackingData
 	
 	private string getSt3 ()
 	{
-		return "st3=" + st3;
+		return "st3=" + Uri.EscapeDataString (st3 ?? string.Empty);
 	}
 	
 	public void setSt3 (string st3)
@@ -90,7 +90,7 @@ public class TrackingData
 	
 	private string getName ()
 	{
-		return "n=" + eventName;
+		return "n=" + Uri.EscapeDataString (eventName ?? string.Empty);
 	}
 	
 	public void setName (string eventName)
@@ -104,7 +104,7 @@ public class TrackingData
 	
 	private string getValue ()
 	{
-		return "v=" + value;
+		return "v=" + Uri.EscapeDataString (value ?? string.Empty);
 	}
 	
 	public void setValue (string value)
@@ -118,8 +118,8 @@ public class TrackingData
 
 	public string getData ()
 	{
-		// Values are joined without URL encoding, so '&' or '=' inside a value splits it into
-		// extra parameters. Example: st1 "a" and eventName "b" give "st1=a&st2=&st3=&n=b&v=".
+		// Each getter URL-encodes its value, so '&' or '=' inside a value stays in it.
+		// Example: st1 "a" and eventName "b" give "st1=a&st2=&st3=&n=b&v=".
 		string str = getSt1 () + "&" + getSt2 () + "&" + getSt3 () + "&" + getName () + "&" + getValue ();
 		return str;
 	}

@@ -84,12 +84,12 @@ public class TrackingUtility : MonoBehaviour
 				if (val == null || val.Length <= 0) {
 					val = "na";
 				}
-				paramStrings = paramStrings + param.Key + "=" + val + "&";
+				paramStrings = paramStrings + param.Key + "=" + Uri.EscapeDataString (val) + "&";
 			}
 			// Drops the trailing '&'; an empty dictionary makes Substring throw, which the catch
 			// below logs.
 			paramStrings = paramStrings.Substring (0, paramStrings.Length - 1);
-			// Only spaces are escaped; other reserved characters are sent as given.
+			// Values are escaped above; spaces left in keys are sent as '+'.
 			paramStrings = paramStrings.Replace (" ", "+");
 			sendRequest (paramStrings, trackingPath);
 		} catch (Exception e) {
