@@ -73,7 +73,7 @@ public class TrumpCardHandler : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.O))
+        if (!GameData.Instance.isProductionServer && Input.GetKeyDown(KeyCode.O))
         {
             IsIamTrumpOwner = true;
             RevealTrumpForAll(7, "7s");

@@ -136,7 +136,7 @@ public class TurnTimer : MonoBehaviour
     // Update is called once per frame
     private void Update()
     {
-        if (Input.GetKeyDown(KeyCode.O))
+        if (!GameData.Instance.isProductionServer && Input.GetKeyDown(KeyCode.O))
         {
             animateTurn(20, 0, false);
         }
