@@ -23,9 +23,15 @@ public class TrumpFiguring : MonoBehaviour
         InitFiguringAnim(new UnityEngine.Vector2(14, 58));
     }
 
-    void OnDiable()
+    void OnDisable()
     {
-        DisableFiguringAnim();
+        StartAnim = false;
+        Timer = 0.0f;
+        for (int i = 0; i < Symbols.Length; i++)
+        {
+            Symbols[i].gameObject.SetActive(false);
+        }
+        Counter = 0;
     }
 
     public void InitFiguringAnim(Vector2 TargetPos)
