@@ -241,6 +241,7 @@ public class TurnTimer : MonoBehaviour
                 tempFillAmount = 0;
             }
             // A zero-length tween sets the starting fill.
+            colorFill.transform.DOKill();
             colorFill.transform.DOScaleY(tempFillAmount, 0);
 
             colorFill.SetActive(true);
