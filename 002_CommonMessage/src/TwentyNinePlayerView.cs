@@ -614,20 +614,25 @@ public class TwentyNinePlayerView : MonoBehaviour {
         switch (state)
         {
             case GameResultTypes.PLAYER_DROP:
-                // Child 0 is the lost/drop banner and child 1 the won banner. Neither is switched
-                // off here, so after a lost and then a won result both stay active.
+                // Child 0 is the lost/drop banner and child 1 the won banner. Each case switches
+                // the other one off, so only one of them is active at a time.
                 bannerGroup.transform.GetChild(0).gameObject.SetActive(true);
+                bannerGroup.transform.GetChild(1).gameObject.SetActive(false);
+                playerbannerScore.gameObject.SetActive(true);
                 playerbannerScore.text = score.ToString();
                 playerBannerText.text = RESULT_TYPE_DROP;
                 break;
             case GameResultTypes.LOST:
                 bannerGroup.transform.GetChild(0).gameObject.SetActive(true);
+                bannerGroup.transform.GetChild(1).gameObject.SetActive(false);
+                playerbannerScore.gameObject.SetActive(true);
                 playerbannerScore.text = score.ToString();
                 currentPlayerState = (LOST_PLAYER);
                 playerBannerText.text = RESULT_TYPE_LOST;
                 break;
             case GameResultTypes.WON:
                 bannerGroup.transform.GetChild(1).gameObject.SetActive(true);
+                bannerGroup.transform.GetChild(0).gameObject.SetActive(false);
                 playerBannerText.text = RESULT_TYPE_WON;
                 if (playerbannerScore != null)
                 {
