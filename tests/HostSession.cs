@@ -119,6 +119,14 @@ public sealed class HostSession : IDisposable
         return s;
     }
 
+    /// <summary>A copy of a script in tests/scripts with one text replaced, as a temporary file; its path serves as the script.</summary>
+    public static string Variant(string script, string text, string replacement)
+    {
+        string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + "-" + script);
+        File.WriteAllText(path, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", script)).Replace(text, replacement));
+        return path;
+    }
+
     /// <summary>The scene index the screen shows.</summary>
     public static int SceneOf(string screen) => int.Parse(screen.Split('\n')[0].Substring(9).Trim());
 

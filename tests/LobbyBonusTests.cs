@@ -21,6 +21,14 @@ public class LobbyBonusTests
         Assert.Equal(2, s.Received(2097157).Count);
     }
 
+    [Fact] // a player with no bonus list yet: the claimed bonus is kept and shown
+    public void TimedBonusIsShownWhenTheLoginBringsNoBonusList()
+    {
+        using var s = new HostSession(HostSession.Variant("bonus-lobby.json", "\"bonusInfo\": { \"entityType\": 3, \"elementType\": 12, \"messageType\": 0, \"jsonObj\": [] },", ""), 4);
+        s.GuestLogin();
+        Assert.Contains("chipstext : \"1,500\"", s.Until("BonusPopup(Clone)"));
+    }
+
     [Fact]
     public void RateUsFollowsTheBonusAndSendsFewStarsToFeedback()
     {
@@ -94,6 +102,17 @@ public class LobbyBonusTests
         Assert.Single(s.Received(2097398));                             // MegaBonusClaimRequest
         Assert.Contains("chipAmount : \"5,000\"", got);
         Assert.Contains("_headerText : \"Teenpatti Mega Bonus\"", got);
+    }
+
+    [Fact] // once the target is reached the tag stays to collect after the deadline passes
+    public void MegaBonusTagCollectsAfterTheDeadline()
+    {
+        using var s = new HostSession(HostSession.Variant("bonus-mega.json", "\"timeLeft\": 3600000", "\"timeLeft\": 3000"), 4);
+        s.GuestLogin();
+        s.Until("txtGameLeftNum : \"0\"");
+        s.Screen(5);
+        Tap(s, "TEEN PATTI/megaBonusTag/bottomTagBtn");
+        s.Until("MegaBonusGotBonusPopup(Clone)");
     }
 
     [Fact]
