@@ -1,5 +1,5 @@
 // Stand-in for the game server the client talks to. It decides nothing: it listens on 127.0.0.1,
-// speaks the client's frame format (001_CommonLibrary/src/SocketUtil.encodeMessage and
+// speaks the client's frame format (CommonLibrary/src/SocketUtil.encodeMessage and
 // SocketConnection.startReceiver) and plays a JSON script:
 //   { "onConnect": [frame, ...], "answers": { "<classID>": [[frame, ...], [frame, ...], ...] } }
 //   frame = { "classID": int, "receiverID": long = 0, "json": any JSON value (sent compact),
