@@ -98,28 +98,28 @@ public sealed class LoginFlowUtil
 
 		case MessageConstants.PREDEFINEDMSGRESPONSE:
 			PredefinedMsgResponse predefinedMsgResponse = MessageHandler.getMessage<PredefinedMsgResponse>(frame);
-            GameData.Instance.setSocketMessage(predefinedMsgResponse as AbstractMessage);
+            GameData.Instance.setSocketMessage(predefinedMsgResponse);
 			break;
 
 		case MessageConstants.RUMMYHSCONDLIST:
-            GameData.Instance.setSocketMessage(MessageHandler.getMessage<RummyHSCondList>(frame) as AbstractMessage);
+            GameData.Instance.setSocketMessage(MessageHandler.getMessage<RummyHSCondList>(frame));
 			break;
 
 		case MessageConstants.MOBILEVERIFICATIONPOPUP:
             MobileVerificationPopup reqPage = MessageHandler.getMessage<MobileVerificationPopup>(frame);
-            GameData.Instance.setSocketMessage(reqPage as AbstractMessage);
+            GameData.Instance.setSocketMessage(reqPage);
             ParentController.Instance.showNumberChangePopUp(reqPage);
 			break;
 
 		case MessageConstants.MOBILEVERIFICATIONOTPCONFIG:
             MobileVerificationOTPConfig confirmationPage = MessageHandler.getMessage<MobileVerificationOTPConfig>(frame);
-            GameData.Instance.setSocketMessage(confirmationPage as AbstractMessage);
+            GameData.Instance.setSocketMessage(confirmationPage);
             ParentController.Instance.showOtpPopup(confirmationPage);
 			break;
 
 		case MessageConstants.MOBILEVERIFICATIONRESPONSE:
             MobileVerificationResponse resp = MessageHandler.getMessage<MobileVerificationResponse>(frame);
-            GameData.Instance.setSocketMessage(resp as AbstractMessage);
+            GameData.Instance.setSocketMessage(resp);
             ParentController.Instance.showMobileVerificationBonusPopup(resp);
 			break;
 
@@ -131,7 +131,7 @@ public sealed class LoginFlowUtil
                 // example, 3,600,000 ms left becomes now + 3,600,000. The original relative value
                 // is kept in megaBonusOriginalTimeLeft first.
                 megaMsg.timeLeft = megaMsg.timeLeft + DateTime.Now.Ticks / 10000;
-                GameData.Instance.setSocketMessage(megaMsg as AbstractMessage);
+                GameData.Instance.setSocketMessage(megaMsg);
                 ParentController.Instance.megaBonusDetailsHandler(megaMsg);
                 // For a new mega bonus, the per-bonus notification flags are reset so that
                 // reminders can be scheduled again. Otherwise only the "new info shown" flag is
@@ -173,7 +173,7 @@ public sealed class LoginFlowUtil
 
             case MessageConstants.MEGABONUSNOTIFDETAILS:
                 MegaBonusNotifDetails megaNotifMessage = MessageHandler.getMessage<MegaBonusNotifDetails>(frame);
-                GameData.Instance.setSocketMessage(megaNotifMessage as AbstractMessage);
+                GameData.Instance.setSocketMessage(megaNotifMessage);
                 // This is the counterpart of the check in the mega bonus details case:
                 // notifications are applied only if the details message has already been stored.
                 if(GameData.Instance.getSocketMessage<MegaBonusDetails>() != null)
@@ -213,7 +213,7 @@ public sealed class LoginFlowUtil
 
         case MessageConstants.LIMITFBDETAILS:
             LimitFBDetails limitFbDetails = MessageHandler.getMessage<LimitFBDetails>(frame);
-            GameData.Instance.setSocketMessage(limitFbDetails as AbstractMessage);
+            GameData.Instance.setSocketMessage(limitFbDetails);
             break;
 
 		// Each heartbeat response triggers a main lobby request. The main lobby response is what
@@ -234,17 +234,17 @@ public sealed class LoginFlowUtil
 
             case MessageConstants.CURRENTTABLEINFO:
                 CurrentTableInfo currentTableInfo = MessageHandler.getMessage<CurrentTableInfo>(frame);
-                GameData.Instance.setSocketMessage(currentTableInfo as AbstractMessage);
+                GameData.Instance.setSocketMessage(currentTableInfo);
                 break;
 
 			case MessageConstants.CLAIMNOLIMITBONUSRESPONSE:
                 ClaimNoLimitBonusResponse no_limit_bonus_response = MessageHandler.getMessage<ClaimNoLimitBonusResponse>(frame);
-                GameData.Instance.setSocketMessage(no_limit_bonus_response as AbstractMessage);
+                GameData.Instance.setSocketMessage(no_limit_bonus_response);
 				break;
 
             case MessageConstants.CHANGELOBBYMESSAGE:
                 ChangeLobbyMessage changelobbyMsg = MessageHandler.getMessage<ChangeLobbyMessage>(frame);
-                GameData.Instance.setSocketMessage(changelobbyMsg as AbstractMessage);
+                GameData.Instance.setSocketMessage(changelobbyMsg);
                 break;
             case MessageConstants.RETURNINGBONUSRESPONSE:
                 ReturningBonusResponse retu_bonus_response = MessageHandler.getMessage<ReturningBonusResponse>(frame);
@@ -263,7 +263,7 @@ public sealed class LoginFlowUtil
 	/// </summary>
 	private void processUCMainLobbyResponse ( UCMainLobbyResponse ucmainlobbyresponse)
 	{
-		GameData.Instance.setSocketMessage (ucmainlobbyresponse as AbstractMessage);
+		GameData.Instance.setSocketMessage (ucmainlobbyresponse);
         MessageHandler.Instance.loginFlow = false;
 		
         CurrentTableInfo currentTableInfo = GameData.Instance.getSocketMessage<CurrentTableInfo>();
@@ -486,7 +486,7 @@ public sealed class LoginFlowUtil
     private void handleUserIDResponse(Frame frame)
     {
         UserIDResponse userIDResponse = MessageHandler.getMessage<UserIDResponse>(frame);
-        GameData.Instance.setSocketMessage(userIDResponse as AbstractMessage);
+        GameData.Instance.setSocketMessage(userIDResponse);
 
         // playerID and firstName are overwritten with the server's values before the handshake and
         // any later request use them.
