@@ -315,7 +315,7 @@ public class ChatWindowScript: BasePopup
 
 	private Button CreateButton (GameObject buttonPrefab, Transform parentTransform, Vector2 cornerTopRight, Vector2 cornerBottomLeft)
 	{
-		GameObject buttonPre = Instantiate (buttonPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject buttonPre = Instantiate (buttonPrefab, Vector3.zero, Quaternion.identity);
 		Button button = buttonPre.GetComponent<Button> ();
 		RectTransform rect = button.GetComponent<RectTransform> ();
 		// worldPositionStays false keeps the prefab's local layout under the list content.

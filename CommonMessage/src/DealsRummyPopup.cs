@@ -89,7 +89,7 @@ public class DealsRummyPopup : BasePopup
 			var clonedItem = itemList[0].gameObject;
 			// The template is activated before cloning so that the clone starts active.
 			clonedItem.SetActive(true);
-			GameObject chatItem = Instantiate(clonedItem, transform.position, transform.rotation) as GameObject;
+			GameObject chatItem = Instantiate(clonedItem, transform.position, transform.rotation);
 			chatItem.name = gameObject.name + (itemList.Count);
 			chatItem.transform.parent = itemPanel.transform;
 			chatItem.gameObject.transform.localScale = gameObject.transform.localScale;

@@ -36,9 +36,7 @@ public class HandCardsThrow : MonoBehaviour
         for (int i = 0; i < TotalCardsToPool; i++)
         {
 
-            GameObject T;
-            T = Instantiate(BasicCardBack, Vector3.zero, Quaternion.identity) as GameObject;
-            ThrowCards[i] = T;
+            ThrowCards[i] = Instantiate(BasicCardBack, Vector3.zero, Quaternion.identity);
         }
         ThrowCards[9] = BasicCardBack;
     }
