@@ -178,8 +178,7 @@ public sealed class ActionCards
                 showLog("************************ updateData : ftd = " + ftd + " : ftd.forceCardpopupcount = " + ftd.forceCardpopupcount);
                 setMaxForceShowsADay(ftd.maxTimesTokenUsed);
                 setForseShowAttempt(ftd.forceTokenUsed);
-                // The popup count arrives as a long and is narrowed to int here.
-                setShowConfirmPopupMaxAttempts((int)ftd.forceCardpopupcount);
+                setShowConfirmPopupMaxAttempts(ftd.forceCardpopupcount);
                 setWantForceTokenType(ftd.wantforcetokentype);
             }
         }

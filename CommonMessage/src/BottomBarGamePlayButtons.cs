@@ -671,7 +671,7 @@ public class BottomBarGamePlayButtons : MonoBehaviour
 				maxPotValue.text = "No Limit";
 				
 				//bootAmt display = bootAmt > 9999 ? normalize : local
-				string bootAmtStr = tableInfo.ante > 9999 ? ConversionUtility.getNormalizedNumber((long)tableInfo.ante,2,4) : ConversionUtility.getLocalizedNumber(tableInfo.ante, true);
+				string bootAmtStr = tableInfo.ante > 9999 ? ConversionUtility.getNormalizedNumber(tableInfo.ante,2,4) : ConversionUtility.getLocalizedNumber(tableInfo.ante, true);
 				bootAmountValue.text = bootAmtStr;
 				
 

@@ -40,7 +40,7 @@ public class ChipsFlying : MonoBehaviour
 			Sequence mySequence = DOTween.Sequence();
 			// Staggers chips over 35% of the flight; with time 1 and five chips chip 4 waits 4 ×
 			// 0.2 × 0.35 = 0.28 s.
-			float f = (float)(i* (time / chipArray.Length)) * 0.35f;
+			float f = (i* (time / chipArray.Length)) * 0.35f;
 			mySequence.SetDelay (f);
 			chip.transform.position = startPos;
 			chip.transform.localScale = startScale;

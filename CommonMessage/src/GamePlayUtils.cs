@@ -449,7 +449,7 @@ public sealed class GamePlayUtils {
 		long time = miliSeconds/1000;
 		int hour = (int)(time/3600);
 		int diff = (int)(time%3600);
-		int min = (int)diff/60;
+		int min = diff/60;
 		int second = diff%60;
 		string strHour = (hour<10?"0":string.Empty)+hour;
 		string strMin = (min<10?"0":string.Empty)+min;	

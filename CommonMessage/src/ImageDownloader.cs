@@ -138,7 +138,7 @@ public class ImageDownloader : MonoBehaviour
 			}
 			if (callback != null && isImgDownloaded)
 			{
-				Sprite sprite = Sprite.Create(texture, new Rect(0f, 0f, (float) texture.width, (float) texture.height), new Vector2(0f, 0f), 100f);
+				Sprite sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0f, 0f), 100f);
 				callback(sprite, imageURL);
 				// The cache is written after the callback, so a write error does not stop the
 				// image from being shown. Bytes are always PNG, even when the file name ends in
@@ -182,7 +182,7 @@ public class ImageDownloader : MonoBehaviour
 					// dimensions.
 					Texture2D texture2D = new Texture2D(4, 4, TextureFormat.RGBA32, false);
 					texture2D.LoadImage(data);
-					return Sprite.Create(texture2D, new Rect(0f, 0f, (float) texture2D.width, (float) texture2D.height), new Vector2(0.5f, 0.5f), 100f);
+					return Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f), 100f);
 				}
 			}
 			return null;

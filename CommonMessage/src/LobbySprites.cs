@@ -59,7 +59,7 @@ public class LobbySprites : MonoBehaviour
 	{
 		int buttonSpriteIdx = 0;
 		if (PLAY_NOW_BTN_SPRITES.ContainsKey (buttonName)) {
-			buttonSpriteIdx = (int)PLAY_NOW_BTN_SPRITES [buttonName];
+			buttonSpriteIdx = PLAY_NOW_BTN_SPRITES [buttonName];
 		}
 		return playNowButtons [buttonSpriteIdx];
 	}
