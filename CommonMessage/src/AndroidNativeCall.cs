@@ -181,8 +181,7 @@ public class AndroidNativeCall : NativeCall
 	{
         // The device id is appended to "" so a null id is sent as an empty string. It should run
         // after deviceID has been filled.
-        bool flag = Application.platform == RuntimePlatform.Android;
-        if (flag)
+        if (Application.platform == RuntimePlatform.Android)
         {
             AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
@@ -204,8 +203,7 @@ public class AndroidNativeCall : NativeCall
 	/// </summary>
 	public override void getDeviceDetails()
 	{
-        bool flag = Application.platform == RuntimePlatform.Android;
-        if (flag)
+        if (Application.platform == RuntimePlatform.Android)
         {
             AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.evsanor.nativefeatures.deviceInfo.DeviceInfoConstants");
             AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.evsanor.nativefeatures.deviceInfo.GetDeviceDetails");
@@ -255,8 +253,7 @@ public class AndroidNativeCall : NativeCall
 	}
 	public override void setConnectionType()
 	{
-        bool flag = Application.platform == RuntimePlatform.Android;
-        if (flag)
+        if (Application.platform == RuntimePlatform.Android)
         {
             AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.evsanor.nativefeatures.deviceInfo.GetDeviceDetails");
             DeviceData.Instance.connectionType = androidJavaClass.CallStatic<string>("getConnectionType", new object[0]);
@@ -505,8 +502,7 @@ public class AndroidNativeCall : NativeCall
 		if (Application.platform==RuntimePlatform.Android)
 		{
 			AndroidJavaClass nativeUtility = new AndroidJavaClass ("com.evsanor.nativefeatures.utils.NativeUtility");
-			bool flag = nativeUtility.CallStatic<bool> ("getAutomationVariable");
-			return flag;
+			return nativeUtility.CallStatic<bool> ("getAutomationVariable");
 		}
 		else
 		{
