@@ -183,13 +183,13 @@ public class AndroidNativeCall : NativeCall
         // after deviceID has been filled.
         if (Application.platform == RuntimePlatform.Android)
         {
-            AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.evsanor.nativefeatures.tracking.NanigansTracking");
-            AndroidJavaObject androidJavaObject2 = androidJavaClass2.CallStatic<AndroidJavaObject>("getInstance", new object[0]);
+            AndroidJavaClass unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject currentActivity = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaClass nanigansClass = new AndroidJavaClass("com.evsanor.nativefeatures.tracking.NanigansTracking");
+            AndroidJavaObject nanigansTracking = nanigansClass.CallStatic<AndroidJavaObject>("getInstance", new object[0]);
             DeviceData instance = DeviceData.Instance;
-            androidJavaObject2.Call("initialize", new object[]{
-                androidJavaObject,
+            nanigansTracking.Call("initialize", new object[]{
+                currentActivity,
                 Convert.ToInt32("609431"),
                 true,
                 "" + instance.deviceID
@@ -205,50 +205,50 @@ public class AndroidNativeCall : NativeCall
 	{
         if (Application.platform == RuntimePlatform.Android)
         {
-            AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.evsanor.nativefeatures.deviceInfo.DeviceInfoConstants");
-            AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.evsanor.nativefeatures.deviceInfo.GetDeviceDetails");
-            string @static = androidJavaClass.GetStatic<string>("DEVICE_ID");
-            string static2 = androidJavaClass.GetStatic<string>("DEVICE_ID_TYPE");
-            string static3 = androidJavaClass.GetStatic<string>("DEVICE_ID1");
-            string static4 = androidJavaClass.GetStatic<string>("DEVICE_ID_TYPE1");
-            string static5 = androidJavaClass.GetStatic<string>("NETWORK_OPERATOR");
-            string static6 = androidJavaClass.GetStatic<string>("LATITUDE");
-            string static7 = androidJavaClass.GetStatic<string>("LONGITUDE");
-            string static8 = androidJavaClass.GetStatic<string>("CITY");
-            string static9 = androidJavaClass.GetStatic<string>("ANDROIDID");
-            string static10 = androidJavaClass.GetStatic<string>("MODEL");
-            string static11 = androidJavaClass.GetStatic<string>("VERSION");
-            string static12 = androidJavaClass.GetStatic<string>("MANUFACTURER");
-            AndroidJavaObject androidJavaObject = androidJavaClass2.CallStatic<AndroidJavaObject>("getDeviceData", new object[0]);
+            AndroidJavaClass deviceInfoConstants = new AndroidJavaClass("com.evsanor.nativefeatures.deviceInfo.DeviceInfoConstants");
+            AndroidJavaClass deviceDetailsClass = new AndroidJavaClass("com.evsanor.nativefeatures.deviceInfo.GetDeviceDetails");
+            string deviceIdKey = deviceInfoConstants.GetStatic<string>("DEVICE_ID");
+            string deviceIdTypeKey = deviceInfoConstants.GetStatic<string>("DEVICE_ID_TYPE");
+            string deviceId1Key = deviceInfoConstants.GetStatic<string>("DEVICE_ID1");
+            string deviceIdType1Key = deviceInfoConstants.GetStatic<string>("DEVICE_ID_TYPE1");
+            string networkOperatorKey = deviceInfoConstants.GetStatic<string>("NETWORK_OPERATOR");
+            string latitudeKey = deviceInfoConstants.GetStatic<string>("LATITUDE");
+            string longitudeKey = deviceInfoConstants.GetStatic<string>("LONGITUDE");
+            string cityKey = deviceInfoConstants.GetStatic<string>("CITY");
+            string androidIdKey = deviceInfoConstants.GetStatic<string>("ANDROIDID");
+            string modelKey = deviceInfoConstants.GetStatic<string>("MODEL");
+            string versionKey = deviceInfoConstants.GetStatic<string>("VERSION");
+            string manufacturerKey = deviceInfoConstants.GetStatic<string>("MANUFACTURER");
+            AndroidJavaObject deviceDataMap = deviceDetailsClass.CallStatic<AndroidJavaObject>("getDeviceData", new object[0]);
             List<string> keys = new List<string>(new string[]
             {
-            @static,
-            static3,
-            static2,
-            static4,
-            static5,
-            static6,
-            static7,
-            static8,
-            static9,
-            static10,
-            static11,
-            static12
+            deviceIdKey,
+            deviceId1Key,
+            deviceIdTypeKey,
+            deviceIdType1Key,
+            networkOperatorKey,
+            latitudeKey,
+            longitudeKey,
+            cityKey,
+            androidIdKey,
+            modelKey,
+            versionKey,
+            manufacturerKey
             });
-            IDictionary<string, string> dictionary = this.getDictionary(androidJavaObject, keys);
+            IDictionary<string, string> dictionary = this.getDictionary(deviceDataMap, keys);
             DeviceData instance = DeviceData.Instance;
-            instance.deviceID = dictionary[@static];
-            instance.deviceIDType = dictionary[static2];
-            instance.deviceID1 = dictionary[static3];
-            instance.deviceIDType1 = dictionary[static4];
-            instance.networkOperator = dictionary[static5];
-            instance.latitude = dictionary[static6];
-            instance.longitude = dictionary[static7];
-            instance.cityName = dictionary[static8];
-            instance.androidID = dictionary[static9];
-            instance.model = dictionary[static10];
-            instance.manufacturer = dictionary[static12];
-            instance.osVersion = dictionary[static11];
+            instance.deviceID = dictionary[deviceIdKey];
+            instance.deviceIDType = dictionary[deviceIdTypeKey];
+            instance.deviceID1 = dictionary[deviceId1Key];
+            instance.deviceIDType1 = dictionary[deviceIdType1Key];
+            instance.networkOperator = dictionary[networkOperatorKey];
+            instance.latitude = dictionary[latitudeKey];
+            instance.longitude = dictionary[longitudeKey];
+            instance.cityName = dictionary[cityKey];
+            instance.androidID = dictionary[androidIdKey];
+            instance.model = dictionary[modelKey];
+            instance.manufacturer = dictionary[manufacturerKey];
+            instance.osVersion = dictionary[versionKey];
         }
 	}
 	public override void setConnectionType()
