@@ -267,8 +267,7 @@ public class ConversionUtility
 
 	public static string[] stringListToStringArray(List<string> stringList)
 	{
-		string[] strArray = stringList.ToArray();
-		return strArray;
+		return stringList.ToArray();
 	}
 
 
@@ -285,8 +284,7 @@ public class ConversionUtility
 
 	public static string stringArrayToString(string[] stringArray)
 	{
-		string result = string.Join(", ", stringArray);
-		return result;
+		return string.Join(", ", stringArray);
 	}
 
 	/* ------------------------- Greatest common divisor ------------------------ */
