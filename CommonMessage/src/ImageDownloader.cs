@@ -86,34 +86,34 @@ public class ImageDownloader : MonoBehaviour
 			{
 				return;
 			}
-			bool flag = localFolderName != null && localFolderName.Length > 0;
-			string text = string.Empty;
+			bool hasLocalFolder = localFolderName != null && localFolderName.Length > 0;
+			string localStorageURL = string.Empty;
 			Sprite sprite = null;
-			if (flag)
+			if (hasLocalFolder)
 			{
 				// The cache name is the last path segment, cut at '?'. If there is no '?' or it
 				// comes before the last '/', the segment runs to the end. For example,
 				// ".../pics/abc?size=1" gives "abc.png". The extension test uses Contains, not
 				// EndsWith.
-				int num = imageURL.LastIndexOf("/", StringComparison.Ordinal) + 1;
-				int num2 = imageURL.IndexOf("?", StringComparison.Ordinal);
-				if (num2 < num)
+				int nameStart = imageURL.LastIndexOf("/", StringComparison.Ordinal) + 1;
+				int nameEnd = imageURL.IndexOf("?", StringComparison.Ordinal);
+				if (nameEnd < nameStart)
 				{
-					num2 = imageURL.Length;
+					nameEnd = imageURL.Length;
 				}
-				string text2 = imageURL.Substring(num, num2 - num);
-				if (!text2.Contains(".png") && !text2.Contains("jpg") && !text2.Contains("jpeg"))
+				string fileName = imageURL.Substring(nameStart, nameEnd - nameStart);
+				if (!fileName.Contains(".png") && !fileName.Contains("jpg") && !fileName.Contains("jpeg"))
 				{
-					text2 += ".png";
+					fileName += ".png";
 				}
-				text = Path.Combine(localFolderName, text2);
-				sprite = this.getCachedImage(text);
+				localStorageURL = Path.Combine(localFolderName, fileName);
+				sprite = this.getCachedImage(localStorageURL);
 			}
 			// With forceDownload a cached copy is ignored, but a successful download still
 			// rewrites the cache.
 			if (sprite == null || forceDownload)
 			{
-				base.StartCoroutine(this.downloadNewImage(imageURL, callback, text));
+				base.StartCoroutine(this.downloadNewImage(imageURL, callback, localStorageURL));
 			}
 			else
 			{
@@ -158,16 +158,16 @@ public class ImageDownloader : MonoBehaviour
 				return;
 			}
 			byte[] bytes = texture.EncodeToPNG();
-			string text = Path.Combine(Application.persistentDataPath, url);
+			string filePath = Path.Combine(Application.persistentDataPath, url);
 			// Cuts at the last '/', so the folder is created only when the combined path uses
 			// forward slashes.
-			string path = text.Substring(0, text.LastIndexOf("/", StringComparison.Ordinal));
-			DirectoryInfo directoryInfo = new DirectoryInfo(path);
+			string folderPath = filePath.Substring(0, filePath.LastIndexOf("/", StringComparison.Ordinal));
+			DirectoryInfo directoryInfo = new DirectoryInfo(folderPath);
 			if (!directoryInfo.Exists)
 			{
 				directoryInfo.Create();
 			}
-			File.WriteAllBytes(text, bytes);
+			File.WriteAllBytes(filePath, bytes);
 		}
 
 		private Sprite getCachedImage(string url)
