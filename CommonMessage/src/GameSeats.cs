@@ -209,8 +209,8 @@ public class GameSeats
 			PlayerCardDetails playerCardDetails = winnerCardList[i];
 			// Index 3 is the seat view treated as the left-hand player after rotation; a winner
 			// not found at the table gives IndexOf(null) = -1.
-			int num = this.getTableSeats().IndexOf(this.getSeatFromID(playerCardDetails.playerID));
-			if (num == 3)
+			int seatIndex = this.getTableSeats().IndexOf(this.getSeatFromID(playerCardDetails.playerID));
+			if (seatIndex == 3)
 			{
 				result = true;
 				break;
@@ -235,24 +235,24 @@ public class GameSeats
 		{
 			return;
 		}
-		int num = 0;
+		int mySeatIndex = 0;
 		for (int i = 0; i < this.getTableSeats().Count; i++)
 		{
 			if (this.getTableSeats()[i].playerID == this.myPlayerID)
 			{
-				num = i;
+				mySeatIndex = i;
 				break;
 			}
 		}
 		// Rotates the seat list so the local player lands at index Count / 2; e.g. with 5 seats
-		// and the player at index 4 the shift is 2 - 4 = -2. If the player is not seated, num
-		// stays 0 and the list shifts by Count / 2.
-		List<TableSeat> list = GamePlayConstants.RotateList<TableSeat>(this.tableSeats, this.tableSeats.Count / 2 - num);
-		if (list != null)
+		// and the player at index 4 the shift is 2 - 4 = -2. If the player is not seated,
+		// mySeatIndex stays 0 and the list shifts by Count / 2.
+		List<TableSeat> rotatedSeats = GamePlayConstants.RotateList<TableSeat>(this.tableSeats, this.tableSeats.Count / 2 - mySeatIndex);
+		if (rotatedSeats != null)
 		{
 			// RotateList may return null, in which case the previous order is kept; after this,
 			// index j in tableSeats matches playerViews[j].
-			this.tableSeats = list;
+			this.tableSeats = rotatedSeats;
 		}
 		this.printSeats();
 		bool flag = true;
@@ -302,10 +302,10 @@ public class GameSeats
 			TableSeat seatFromID = this.getSeatFromID(playerID);
 			if (seatFromID != null)
 			{
-				int num = this.tableSeats.IndexOf(seatFromID);
-				if (num != -1)
+				int seatIndex = this.tableSeats.IndexOf(seatFromID);
+				if (seatIndex != -1)
 				{
-					return this.playerViews[num];
+					return this.playerViews[seatIndex];
 				}
 			}
 		}
@@ -334,22 +334,22 @@ public class GameSeats
 		{
 			PlayerCardDetails playerCardDetails = winnerCardList[i];
 			// A winner not seated here gives -1 and is skipped.
-			int num = this.tableSeats.IndexOf(this.getSeatFromID(playerCardDetails.playerID));
+			int winnerIndex = this.tableSeats.IndexOf(this.getSeatFromID(playerCardDetails.playerID));
 			this.showLog("KKK6 handlePotWinner : potWinners.potAmount = ");
-			if (num >= 0)
+			if (winnerIndex >= 0)
 			{
-				PlayerView playerView = this.getPlayerView(num);
-				List<string> list = null;
+				PlayerView playerView = this.getPlayerView(winnerIndex);
+				List<string> winnerJokerCards = null;
 				List<string> jokersInHandCardsData = null;
 				jokersInHandCardsData = playerCardDetails.jokersInModifiedCards;
 				// Joker cards are passed only for index 2, the local player's view after rotation;
 				// other seats get null.
-				if (num == 2)
+				if (winnerIndex == 2)
 				{
-					list = Variation.instance.getJokerCards();
+					winnerJokerCards = Variation.instance.getJokerCards();
 				}
-				this.showLog(string.Concat(new object[] { "~~~ handlePotWinner : winnerJokerCardsList = ", ConversionUtility.stringListToString(list), " : winnerPosition = ", num, " : winnerJokersInHandCardsData = ", ConversionUtility.stringListToString(jokersInHandCardsData) }));
-				playerView.setOpenCardsData(playerCardDetails.playerHandCard, list, jokersInHandCardsData);
+				this.showLog(string.Concat(new object[] { "~~~ handlePotWinner : winnerJokerCardsList = ", ConversionUtility.stringListToString(winnerJokerCards), " : winnerPosition = ", winnerIndex, " : winnerJokersInHandCardsData = ", ConversionUtility.stringListToString(jokersInHandCardsData) }));
+				playerView.setOpenCardsData(playerCardDetails.playerHandCard, winnerJokerCards, jokersInHandCardsData);
 				this.showLog("KKK7 handlePotWinner : potWinners.potAmount = ");
 				playerView.setWinTypeIndex(potWinners.winnerCardType);
 				if (!potWinners.sideShow)
@@ -373,28 +373,28 @@ public class GameSeats
 				if (opponentCardList.Count > 0)
 				{
 					PlayerView.PlayerStates state = potWinners.sideShow ? global::PlayerView.PlayerStates.SIDESHOWWIN : global::PlayerView.PlayerStates.WINNERWITHOPEN;
-					this.setPlayerState(num, state);
+					this.setPlayerState(winnerIndex, state);
 					playerView.setPotAmount(potWinners.potAmount);
-					if (num == 2 && state == global::PlayerView.PlayerStates.WINNERWITHOPEN)
+					if (winnerIndex == 2 && state == global::PlayerView.PlayerStates.WINNERWITHOPEN)
 					{
 						this.showLog("KKK9 handlePotWinner : potWinners.potAmount = ");
 					}
 				}
 				else
 				{
-					PlayerView.PlayerStates state2 = playerView.getState();
-					if (this.myPlayerID == playerCardDetails.playerID && (state2 == global::PlayerView.PlayerStates.OPENCARDS || state2 == global::PlayerView.PlayerStates.SIDESHOWWIN || state2 == global::PlayerView.PlayerStates.SEEN))
+					PlayerView.PlayerStates currentState = playerView.getState();
+					if (this.myPlayerID == playerCardDetails.playerID && (currentState == global::PlayerView.PlayerStates.OPENCARDS || currentState == global::PlayerView.PlayerStates.SIDESHOWWIN || currentState == global::PlayerView.PlayerStates.SEEN))
 					{
-						this.setPlayerState(num, global::PlayerView.PlayerStates.WINNERWITHOPEN);
+						this.setPlayerState(winnerIndex, global::PlayerView.PlayerStates.WINNERWITHOPEN);
 						playerView.setPotAmount(potWinners.potAmount);
-						if (num == 2)
+						if (winnerIndex == 2)
 						{
 							this.showLog("KKK10 handlePotWinner : potWinners.potAmount = ");
 						}
 					}
 					else
 					{
-						this.setPlayerState(num, global::PlayerView.PlayerStates.WINNERWITHCLOSE);
+						this.setPlayerState(winnerIndex, global::PlayerView.PlayerStates.WINNERWITHCLOSE);
 						playerView.setPotAmount(potWinners.potAmount);
 						this.showLog("KKK11 handlePotWinner : potWinners.potAmount = ");
 					}
@@ -404,31 +404,31 @@ public class GameSeats
 		bool flag = false;
 		for (int j = 0; j < opponentCardList.Count; j++)
 		{
-			PlayerCardDetails playerCardDetails2 = opponentCardList[j];
+			PlayerCardDetails loserCardDetails = opponentCardList[j];
 			// flag records whether the local user lost this pot.
-			if (CommonLibrary.UserData.Instance.playerID == playerCardDetails2.playerID)
+			if (CommonLibrary.UserData.Instance.playerID == loserCardDetails.playerID)
 			{
 				flag = true;
 			}
-			int num2 = this.tableSeats.IndexOf(this.getSeatFromID(playerCardDetails2.playerID));
-			if (num2 >= 0)
+			int loserIndex = this.tableSeats.IndexOf(this.getSeatFromID(loserCardDetails.playerID));
+			if (loserIndex >= 0)
 			{
-				PlayerView playerView2 = this.getPlayerView(num2);
-				List<string> list2 = null;
+				PlayerView loserView = this.getPlayerView(loserIndex);
+				List<string> loserJokerCards = null;
 				List<string> jokersInHandCardsData2 = null;
-				jokersInHandCardsData2 = playerCardDetails2.jokersInModifiedCards;
-				if (num2 == 2)
+				jokersInHandCardsData2 = loserCardDetails.jokersInModifiedCards;
+				if (loserIndex == 2)
 				{
-					list2 = Variation.instance.getJokerCards();
+					loserJokerCards = Variation.instance.getJokerCards();
 				}
-				this.showLog(string.Concat(new object[] { "~~~ handlePotWinner : loserJokerCardsList = ", ConversionUtility.stringListToString(list2), " : looserPosition = ", num2, " : loserJokersInHandCardsData = ", ConversionUtility.stringListToString(jokersInHandCardsData2) }));
-				playerView2.setOpenCardsData(playerCardDetails2.playerHandCard, list2, jokersInHandCardsData2);
-				playerView2.setWinTypeIndex(potWinners.winnerCardType);
-				PlayerView.PlayerStates state3 = potWinners.sideShow ? global::PlayerView.PlayerStates.SIDESHOWLOSE : global::PlayerView.PlayerStates.LOSERWITHOPEN;
-				this.setPlayerState(num2, state3);
+				this.showLog(string.Concat(new object[] { "~~~ handlePotWinner : loserJokerCardsList = ", ConversionUtility.stringListToString(loserJokerCards), " : looserPosition = ", loserIndex, " : loserJokersInHandCardsData = ", ConversionUtility.stringListToString(jokersInHandCardsData2) }));
+				loserView.setOpenCardsData(loserCardDetails.playerHandCard, loserJokerCards, jokersInHandCardsData2);
+				loserView.setWinTypeIndex(potWinners.winnerCardType);
+				PlayerView.PlayerStates loserState = potWinners.sideShow ? global::PlayerView.PlayerStates.SIDESHOWLOSE : global::PlayerView.PlayerStates.LOSERWITHOPEN;
+				this.setPlayerState(loserIndex, loserState);
 				if (!potWinners.sideShow)
 				{
-					playerView2.playBet(0L, string.Empty, false);
+					loserView.playBet(0L, string.Empty, false);
 				}
 			}
 		}
@@ -445,33 +445,33 @@ public class GameSeats
 		for (int i = 0; i < ts.seats.Count; i++)
 		{
 			Player player = ts.seats[i].player;
-			string text = null;
-			string text2 = player.imageURL;
-			text = player.avatarImageURL;
+			string avatarURL = null;
+			string imageURL = player.imageURL;
+			avatarURL = player.avatarImageURL;
 			// An empty or "na" image URL counts as no picture.
 			if (player.imageURL != null)
 			{
 				if (player.imageURL.Length == 0 || string.Equals(player.imageURL, "na", System.StringComparison.OrdinalIgnoreCase))
 				{
-					text2 = null;
+					imageURL = null;
 				}
 			}
 			if (player.avatarImageURL != null)
 			{
 				if (player.avatarImageURL.Length == 0 || string.Equals(player.avatarImageURL, "na", System.StringComparison.OrdinalIgnoreCase))
 				{
-					text = null;
+					avatarURL = null;
 				}
 			}
 			PlayerImageData playerImageData;
 			// A usable avatar URL takes priority over the profile image URL.
-			if (text != null)
+			if (avatarURL != null)
 			{
-				playerImageData = new PlayerImageData(player.playerID, player.fbuid, text, true);
+				playerImageData = new PlayerImageData(player.playerID, player.fbuid, avatarURL, true);
 			}
 			else
 			{
-				playerImageData = new PlayerImageData(player.playerID, player.fbuid, text2);
+				playerImageData = new PlayerImageData(player.playerID, player.fbuid, imageURL);
 			}
 			list.Add(playerImageData);
 			// Downloads start only for players not already tracked; entries with no positive FB id
