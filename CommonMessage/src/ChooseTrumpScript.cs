@@ -35,8 +35,8 @@ public class ChooseTrumpScript : BasePopup
 
         // The player's trump origin position is the start point for the face-down trump card
         // animation.
-        TwentyNinePlayerView pos = TwintyNinePlayerProfiles.Instance.getPlayerFromUserID(UserData.Instance.playerID);
-        Vector2 cardToTrumpPos = pos.TrumpOriginPos.position;
+        TwentyNinePlayerView myPlayerView = TwintyNinePlayerProfiles.Instance.getPlayerFromUserID(UserData.Instance.playerID);
+        Vector2 cardToTrumpPos = myPlayerView.TrumpOriginPos.position;
 
         // A cancel choice is still sent to the server, but no trump card is shown.
         if (selectedTrump != (int)TrumpHeaderUI.HEADERBTN.CANCEL)
