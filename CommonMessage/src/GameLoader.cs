@@ -34,13 +34,13 @@ public class GameLoader : Loader
     {
         get
         {
-            GameLoaderConstants.LoadStatus status = GameLoaderConstants.LoadStatus.k_eNotLoaded;
-            GameLoaderConstants.LoadStatus status2 = GameLoaderConstants.LoadStatus.k_eNotLoaded;
-            var commonLoaded = _loadStatusMap.TryGetValue(_loaderConst.getAssetGroupName(GameLoaderConstants.GameAssetCategory.k_eCommonAssets), out status);
-            var teenpattiLoaded = _loadStatusMap.TryGetValue(_loaderConst.getAssetGroupName(GameLoaderConstants.GameAssetCategory.k_eTeenpattiAssets), out status2);
+            GameLoaderConstants.LoadStatus commonStatus = GameLoaderConstants.LoadStatus.k_eNotLoaded;
+            GameLoaderConstants.LoadStatus teenpattiStatus = GameLoaderConstants.LoadStatus.k_eNotLoaded;
+            var commonLoaded = _loadStatusMap.TryGetValue(_loaderConst.getAssetGroupName(GameLoaderConstants.GameAssetCategory.k_eCommonAssets), out commonStatus);
+            var teenpattiLoaded = _loadStatusMap.TryGetValue(_loaderConst.getAssetGroupName(GameLoaderConstants.GameAssetCategory.k_eTeenpattiAssets), out teenpattiStatus);
             // True only when both the common group and the Teenpatti group have reached the loaded
             // state; loading, partial or missing entries count as not loaded.
-            return commonLoaded && (status == GameLoaderConstants.LoadStatus.k_eLoaded) && teenpattiLoaded && (status2 == GameLoaderConstants.LoadStatus.k_eLoaded);
+            return commonLoaded && (commonStatus == GameLoaderConstants.LoadStatus.k_eLoaded) && teenpattiLoaded && (teenpattiStatus == GameLoaderConstants.LoadStatus.k_eLoaded);
         }
 
         set
