@@ -454,15 +454,15 @@ public class GameParentController : ParentController
         PopupLayer.Instance.enableBusyCursor = true;
         // Holds the previous table id and template id, in that order, under SWITCH_TABLE for the
         // reloaded scene.
-        List<long> sti = new List<long>();
-        sti.Add(GameData.Instance.currTableID);
-        sti.Add(GameData.Instance.currTemplateID);
+        List<long> switchTableIds = new List<long>();
+        switchTableIds.Add(GameData.Instance.currTableID);
+        switchTableIds.Add(GameData.Instance.currTemplateID);
         // Cleared before the scene switch so the reloaded scene does not treat the old table as
         // current.
         GameData.Instance.currTableID = 0;
         GameData.Instance.currTemplateID = 0;
         Dictionary<string, object> loadData = new Dictionary<string, object>();
-        loadData.Add(GamePlayConstants.SWITCH_TABLE, sti);
+        loadData.Add(GamePlayConstants.SWITCH_TABLE, switchTableIds);
         BaseController.SwitchScene(BaseController.Instance.currentSceneIndex, loadData);
     }
 
