@@ -159,7 +159,7 @@ public class AutomationInput : MonoBehaviour
                     string[] split = message.Split('-');
                     int classID = int.Parse(split[0]);
                     int index = int.Parse(split[1]);
-                    if (classID == 8388611)
+                    if (classID == PokerMessage.MessageConstants.GAMEPLAYNOTIF)
                     {
                         MessageBank.Instance.sendDataToAndroid(classID, false, index);
                     }
