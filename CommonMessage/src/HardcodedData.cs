@@ -14,7 +14,7 @@ public class HardcodedData
         byte[] bytes = SocketUtil.stringToByteArray(gameSetupJson);
         // The frame is built with the setup message's class ID and receiver ID from the JSON, so
         // getMessage reads it the same way as a live frame.
-        Frame f = new Frame(6291474, 179417, bytes);
+        Frame f = new Frame(RummyMessage.MessageConstants.GAMESETUP, 179417, bytes);
         GameSetup gSetup = MessageHandler.getMessage<GameSetup>(f);
 
         return gSetup;
@@ -47,13 +47,13 @@ public class HardcodedData
         // seats hold zeroed players.
         string tableSeatsJson = "{\"classID\":6291470,\"receiverID\":180557,\"recon\":false,\"seats\":{\"messageType\":6291472,\"entityType\":3,\"elementType\":12,\"jsonObj\":[{\"seatPlayerBalance\":0,\"classID\":6291472,\"receiverID\":0,\"id\":0,\"state\":0,\"playerID\":0,\"player\":{\"classID\":6291473,\"receiverID\":0,\"balance\":0,\"level\":0,\"userID\":0,\"playerID\":0,\"status\":0,\"fbuid\":0},\"fbuid\":0},{\"seatPlayerBalance\":380000,\"classID\":6291472,\"receiverID\":0,\"id\":1,\"state\":1,\"playerID\":6404,\"player\":{\"classID\":6291473,\"receiverID\":0,\"loginID\":\"s_demoRival\",\"balance\":0,\"level\":1,\"imageURL\":\"demoRival\",\"userID\":6404,\"playerID\":6404,\"status\":1,\"fbuid\":0},\"fbuid\":0},{\"seatPlayerBalance\":502620,\"classID\":6291472,\"receiverID\":0,\"id\":2,\"state\":1,\"playerID\":51239,\"player\":{\"classID\":6291473,\"receiverID\":0,\"loginID\":\"s_demo.player\",\"balance\":502620,\"level\":1,\"imageURL\":\"na\",\"userID\":51239,\"playerID\":51239,\"status\":1,\"fbuid\":-1},\"fbuid\":-1},{\"seatPlayerBalance\":0,\"classID\":6291472,\"receiverID\":0,\"id\":3,\"state\":0,\"playerID\":0,\"player\":{\"classID\":6291473,\"receiverID\":0,\"balance\":0,\"level\":0,\"userID\":0,\"playerID\":0,\"status\":0,\"fbuid\":0},\"fbuid\":0},{\"seatPlayerBalance\":0,\"classID\":6291472,\"receiverID\":0,\"id\":4,\"state\":0,\"playerID\":0,\"player\":{\"classID\":6291473,\"receiverID\":0,\"balance\":0,\"level\":0,\"userID\":0,\"playerID\":0,\"status\":0,\"fbuid\":0},\"fbuid\":0}]},\"playerID\":51239}";
         byte[] bytes = SocketUtil.stringToByteArray(tableSeatsJson);
-        Frame f = new Frame(6291470, 180557, bytes);
+        Frame f = new Frame(RummyMessage.MessageConstants.TABLESEATS, 180557, bytes);
 
         // Turn order lists the two seated player IDs, 6404 then 51239, matching seats 1 and 2
         // above.
         string playerSeqJson = "{\"classID\":6291486,\"receiverID\":180557,\"playerIdList\":{\"messageType\":0,\"entityType\":3,\"elementType\":7,\"jsonObj\":[6404,51239]},\"playerID\":-1}";
         byte[] bytessq = SocketUtil.stringToByteArray(playerSeqJson);
-        Frame fsq = new Frame(6291486, 180557, bytessq);
+        Frame fsq = new Frame(RummyMessage.MessageConstants.PLAYERSEQ, 180557, bytessq);
 
         List<AbstractMessage> monitoredResponse = new List<AbstractMessage>();
 
@@ -108,7 +108,7 @@ public class HardcodedData
 		string DealListJson = "{\"classID\":4194348,\"receiverID\":-1,\"DealContextList\":{\"messageType\":4194343,\"entityType\":3,\"elementType\":12,\"jsonObj\":[{\"offerPrice\":109,\"gid\":2,\"chips\":2500000,\"dealId\":1096,\"dealExpiryTime\":120000,\"prodId\":4291,\"message\":\"Special deal customized for you. Make the most of it now!\",\"isShow\":true,\"classID\":4194343,\"premiumChips\":0,\"receiverID\":205503,\"price\":150,\"badgeMessage\":\"30%\",\"autoCloser\":15000,\"header\":\"Super deal!\",\"chipsType\":1,\"popType\":1,\"playerID\":74515},{\"offerPrice\":49,\"gid\":2,\"chips\":1000000,\"dealId\":1281,\"dealExpiryTime\":120000,\"prodId\":4476,\"message\":\"You need more chips for the next game. Try this deal!\",\"isShow\":false,\"classID\":4194343,\"premiumChips\":0,\"receiverID\":205503,\"price\":80,\"badgeMessage\":\"40%\",\"autoCloser\":30000,\"header\":\"Running Out!\",\"chipsType\":1,\"popType\":1,\"playerID\":74515}]},\"isPreviousDealFlush\":true,\"playerID\":74515}";
 		byte[] bytes = SocketUtil.stringToByteArray(DealListJson);
 		// Receiver ID -1 matches the receiverID in the JSON message.
-		Frame f = new Frame(4194348, -1, bytes);
+		Frame f = new Frame(CommonMessage.MessageConstants.DEALLIST, -1, bytes);
 		DealList dLst = MessageHandler.getMessage<DealList>(f);
 
 		return dLst;
