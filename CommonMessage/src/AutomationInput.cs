@@ -410,7 +410,7 @@ public class AutomationInput : MonoBehaviour
         try
         {
             int playerID = (int)o[KEY_PLAYERID];
-            if (BaseController.Instance.currentSceneIndex == 5)
+            if (BaseController.Instance.currentSceneIndex == GameConstants.UTP_GAME_SCENE)
             {
                 PlayerView playerView = TeenpattiGameController.Instance.gameSeats.getPlayerViewFromPlayerID(playerID);
                 if (playerView != null)
@@ -418,7 +418,7 @@ public class AutomationInput : MonoBehaviour
                     name = string.Empty + playerView.gameObject.name;
                 }
             }
-            else if (BaseController.Instance.currentSceneIndex == 7)
+            else if (BaseController.Instance.currentSceneIndex == GameConstants.UR_GAME_SCENE)
             {
                 RummyPlayerView playerView = RummyGameController.Instance.getRummyPlayerProfiles().getPlayerFromUserID(playerID);
                 if (playerView != null)
@@ -426,7 +426,7 @@ public class AutomationInput : MonoBehaviour
                     name = string.Empty + playerView.gameObject.name;
                 }
             }
-            else if (BaseController.Instance.currentSceneIndex == 9)
+            else if (BaseController.Instance.currentSceneIndex == GameConstants.POKER_GAME_SCENE)
             {
                 PokerPlayerView playerView = PokerGameController.Instance.GetPokerSeat().getPlayerViewFromPlayerID(playerID);
                 if (playerView != null)

@@ -497,7 +497,7 @@ public class BaseController : MonoBehaviour {
         get {
             // Scenes 5, 7 and 9 are the game tables, matching the game-scene labels in
             // FBSigninGrp.
-            return (currentSceneIndex == 5 || currentSceneIndex == 7 || currentSceneIndex == 9)  ? true : false;
+            return (currentSceneIndex == GameConstants.UTP_GAME_SCENE || currentSceneIndex == GameConstants.UR_GAME_SCENE || currentSceneIndex == GameConstants.POKER_GAME_SCENE)  ? true : false;
         }
     }
 
