@@ -116,9 +116,9 @@ public class TimeTicker : MonoBehaviour
 		this.noHours = noHours;
 	}
 
-	public void setTimeText(string sss)
+	public void setTimeText(string timeText)
 	{
-		txt_time.text = sss;
+		txt_time.text = timeText;
 	}
 
 	public bool isRunningNow()
