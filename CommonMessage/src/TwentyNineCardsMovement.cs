@@ -70,7 +70,7 @@ public class TwentyNineCardsMovement : MonoBehaviour, RummySingleCard.CardTouchL
                 cards.flipCard(true, 1f, 0, false, null,
                () =>
                {
-                   ohgod(gamePlayHandcards.seventhCard);
+                   showSeventhCard(gamePlayHandcards.seventhCard);
                }, category: RummySingleCard.CardCategory.HANDCARD);
             }
 
@@ -103,7 +103,7 @@ public class TwentyNineCardsMovement : MonoBehaviour, RummySingleCard.CardTouchL
     /// Covers slot 6 with the SeventhCard object at the same position. The layout group is turned
     /// off first so it cannot move the card while it animates.
     /// </summary>
-    public void ohgod(string seventhcardval)
+    public void showSeventhCard(string seventhcardval)
     {
         hlg.enabled = false;
         CardData cardData = new CardData("" + seventhcardval, false, true);
