@@ -66,18 +66,18 @@ public class RummySingleChipStack : MonoBehaviour
                 chips[i].sprite = rummyChip;
             }
         }
-		bool flag = false;
+		bool animateCount = false;
 		// Counts up only when the stack was already showing or a tick is forced. A hidden stack
 		// jumps straight to the new value.
 		if (forceTick || base.gameObject.activeSelf)
 		{
-			flag = true;
+			animateCount = true;
 		}
 		base.gameObject.SetActive(true);
 		base.transform.localPosition = position;
 		stackGroup.alpha = 1f;
 		setNumberOfChips(numberOfChips);
-		setChipCount(chipCount, flag);
+		setChipCount(chipCount, animateCount);
 		setChipCalculation(chipCount, score);
 		if (numberOfChips > 5)
 		{
@@ -162,35 +162,35 @@ public class RummySingleChipStack : MonoBehaviour
 
 	public void moveChipsTo(float startDelay, Vector2 destination, CommonData.GenericCallback callback = null, bool shrinkChips = false)
 	{
-		float num = 0.25f;
-		float num2 = 1f;
+		float fadeTime = 0.25f;
+		float moveDuration = 1f;
 		// An alpha above 0.5 counts as a visible breakdown. The start delay is then raised to at
 		// least 0.25s so the label fades before the stack moves.
 		if (chipCalculationHolder.alpha > 0.5f)
 		{
-			if (startDelay < num)
+			if (startDelay < fadeTime)
 			{
-				startDelay = num;
+				startDelay = fadeTime;
 			}
 			DOTween.To(() => chipCalculationHolder.alpha, delegate(float x)
 			{
 				chipCalculationHolder.alpha = x;
-			}, 0f, num);
+			}, 0f, fadeTime);
 		}
 		else
 		{
-			num = 0f;
+			fadeTime = 0f;
 		}
 		// Stops an earlier move so two sequences never drive the same transform.
 		killMoveAnimation();
 		moveSequence = DOTween.Sequence();
 		moveSequence.SetEase(Ease.OutQuad);
 		moveSequence.SetDelay(startDelay);
-		moveSequence.Append(base.transform.DOLocalMove(destination, num2).OnStart(delegate
+		moveSequence.Append(base.transform.DOLocalMove(destination, moveDuration).OnStart(delegate
 		{
 			AudioPlayer.instance.playSound(AudioPlayer.instance.CLOSED_DECK_ANIM);
 		}));
-		moveSequence.InsertCallback(startDelay + num2, delegate
+		moveSequence.InsertCallback(startDelay + moveDuration, delegate
 		{
 			if (shrinkChips)
 			{
@@ -208,8 +208,8 @@ public class RummySingleChipStack : MonoBehaviour
 			moveSequence.Append(DOTween.To(() => stackGroup.alpha, delegate(float x)
 			{
 				stackGroup.alpha = x;
-			}, 0f, num2));
-			moveSequence.Join(base.transform.DOLocalMoveY(destination.y - 30f, num2));
+			}, 0f, moveDuration));
+			moveSequence.Join(base.transform.DOLocalMoveY(destination.y - 30f, moveDuration));
 			AudioPlayer.instance.playSound(AudioPlayer.instance.CLOSED_DECK_ANIM);
 		}
 		moveSequence.OnComplete(delegate
