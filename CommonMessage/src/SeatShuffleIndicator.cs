@@ -141,26 +141,26 @@ public class SeatShuffleIndicator : MonoBehaviour
 			this.rotationSprites = new System.Collections.Generic.Dictionary<int, Vector2>();
 			this.needleSprites = RummySprites.Instance.tossNeedle;
 			this.fanSprites = RummySprites.Instance.tossFan;
-			int num = 25;
-			int num2 = 0;
+			int needleFrameCount = 25;
+			int key = 0;
 			for (int i = 0; i < 4; i++)
 			{
-				bool flag2 = i != 0 && i != 3;
-				bool flag3 = i > 1;
-				for (int j = 1; j < num; j++)
+				bool mirrorX = i != 0 && i != 3;
+				bool mirrorY = i > 1;
+				for (int j = 1; j < needleFrameCount; j++)
 				{
-					float num3 = 1f;
-					float num4 = 1f;
-					if (flag2)
+					float scaleX = 1f;
+					float scaleY = 1f;
+					if (mirrorX)
 					{
-						num3 = -num3;
+						scaleX = -scaleX;
 					}
-					if (flag3)
+					if (mirrorY)
 					{
-						num4 = -num4;
+						scaleY = -scaleY;
 					}
-					this.rotationSprites.Add(num2, new Vector2(num3, num4));
-					num2++;
+					this.rotationSprites.Add(key, new Vector2(scaleX, scaleY));
+					key++;
 				}
 			}
 		}
@@ -194,64 +194,64 @@ public class SeatShuffleIndicator : MonoBehaviour
 		/// </summary>
 		private void setRotatingFrames(int initialPosition, int finalPosition)
 		{
-			int num = 13;
-			int num2 = this.playerPositionValues[initialPosition];
-			int num3 = this.playerPositionValues[finalPosition];
-			int num4 = 95;
-			int[] array = new int[num];
-			int[] array2 = new int[num];
-			float num5 = 1f;
-			float num6 = 1.25f;
-			for (int i = 0; i < num; i++)
+			int rampFrameCount = 13;
+			int position = this.playerPositionValues[initialPosition];
+			int endPosition = this.playerPositionValues[finalPosition];
+			int dialSize = 95;
+			int[] speedUpFrames = new int[rampFrameCount];
+			int[] slowDownFrames = new int[rampFrameCount];
+			float step = 1f;
+			float stepGrowth = 1.25f;
+			for (int i = 0; i < rampFrameCount; i++)
 			{
-				array[i] = num2;
-				array2[num - 1 - i] = num3;
-				num2 = (int)(((float)num2 + num5) % (float)num4);
-				num3 = (int)(((float)num4 + (float)num3 - num5) % (float)num4);
-				num5 *= num6;
+				speedUpFrames[i] = position;
+				slowDownFrames[rampFrameCount - 1 - i] = endPosition;
+				position = (int)(((float)position + step) % (float)dialSize);
+				endPosition = (int)(((float)dialSize + (float)endPosition - step) % (float)dialSize);
+				step *= stepGrowth;
 			}
-			System.Collections.Generic.List<int> list = new System.Collections.Generic.List<int>();
-			int num7 = 5;
-			for (int j = 0; j < num7; j++)
+			System.Collections.Generic.List<int> steadyFrames = new System.Collections.Generic.List<int>();
+			int minSteadyFrames = 5;
+			for (int j = 0; j < minSteadyFrames; j++)
 			{
-				list.Add(num2);
-				num2 = (int)(((float)num2 + num5) % (float)num4);
+				steadyFrames.Add(position);
+				position = (int)(((float)position + step) % (float)dialSize);
 			}
 			// If the slow-down part starts before where the constant part has reached, the needle
 			// first runs up to 95 and wraps, so it always makes forward progress instead of
 			// stepping back.
-			if (array2[0] < list[num7 - 1])
+			if (slowDownFrames[0] < steadyFrames[minSteadyFrames - 1])
 			{
-				while (num2 < num4)
+				while (position < dialSize)
 				{
-					list.Add(num2);
-					num2 = (int)((float)num2 + num5);
+					steadyFrames.Add(position);
+					position = (int)((float)position + step);
 				}
-				num2 %= num4;
+				position %= dialSize;
 			}
-			while (num2 + num5 < (float)array2[0])
+			while (position + step < (float)slowDownFrames[0])
 			{
-				list.Add(num2);
-				num2 = (int)(((float)num2 + num5) % (float)num4);
+				steadyFrames.Add(position);
+				position = (int)(((float)position + step) % (float)dialSize);
 			}
 			// Adds one bridging frame halfway between the previous position and the start of the
 			// slow-down part, which softens the jump into it.
-			int num8 = (int)((float)num2 - num5);
-			num2 = (int)((float)num8 + (float)(array2[0] - num8) / 2f);
-			if (num2 < 0)
+			int previousPosition = (int)((float)position - step);
+			position = (int)((float)previousPosition + (float)(slowDownFrames[0] - previousPosition) / 2f);
+			if (position < 0)
 			{
-				num2 += num4;
+				position += dialSize;
 			}
-			list.Add(num2);
-			this.animFrames = new int[array.Length + list.Count + array2.Length];
-			for (int k = 0; k < num; k++)
+			steadyFrames.Add(position);
+			this.animFrames = new int[speedUpFrames.Length + steadyFrames.Count + slowDownFrames.Length];
+			for (int k = 0; k < rampFrameCount; k++)
 			{
-				this.animFrames[k] = array[k];
-				this.animFrames[this.animFrames.Length - array2.Length + k] = array2[k];
+				this.animFrames[k] = speedUpFrames[k];
+				this.animFrames[this.animFrames.Length - slowDownFrames.Length + k] = slowDownFrames[k];
 			}
-			for (int l = 0; l < list.Count; l++)
+			for (int l = 0; l < steadyFrames.Count; l++)
 			{
-				this.animFrames[array.Length + l] = list[l];
+				this.animFrames[speedUpFrames.Length + l] = steadyFrames[l];
 			}
 		}
 
