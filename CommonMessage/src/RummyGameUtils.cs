@@ -72,37 +72,37 @@ public sealed class RummyGameUtils
 			}
 			// The cast throws if the stored string is valid JSON but not an array of arrays.
 			JArray jarray = (JArray)JsonConvert.DeserializeObject(stringValue);
-			List<List<string>> list = new List<List<string>>();
-			List<string> list2 = new List<string>();
+			List<List<string>> savedGroups = new List<List<string>>();
+			List<string> savedCards = new List<string>();
 			for (int i = 0; i < jarray.Count; i++)
 			{
-				JArray jarray2 = (JArray)jarray[i];
-				List<string> list3 = new List<string>();
-				for (int j = 0; j < jarray2.Count; j++)
+				JArray savedGroupJson = (JArray)jarray[i];
+				List<string> savedGroup = new List<string>();
+				for (int j = 0; j < savedGroupJson.Count; j++)
 				{
-					list3.Add(jarray2[j] + string.Empty);
-					list2.Add(jarray2[j] + string.Empty);
+					savedGroup.Add(savedGroupJson[j] + string.Empty);
+					savedCards.Add(savedGroupJson[j] + string.Empty);
 				}
-				list.Add(list3);
+				savedGroups.Add(savedGroup);
 			}
-			int num = list2.Count;
-			int num2 = 0;
+			int savedCardCount = savedCards.Count;
+			int currentCardCount = 0;
 			for (int k = 0; k < currentList.Count; k++)
 			{
-				List<string> list4 = currentList[k];
-				num2 += list4.Count;
-				for (int l = 0; l < list4.Count; l++)
+				List<string> currentGroup = currentList[k];
+				currentCardCount += currentGroup.Count;
+				for (int l = 0; l < currentGroup.Count; l++)
 				{
-					string item = list4[l];
-					if (!list2.Remove(item))
+					string item = currentGroup[l];
+					if (!savedCards.Remove(item))
 					{
 						return currentList;
 					}
 				}
 			}
-			if (num == num2 && list2.Count == 0)
+			if (savedCardCount == currentCardCount && savedCards.Count == 0)
 			{
-				return list;
+				return savedGroups;
 			}
 			return currentList;
 		}
@@ -219,13 +219,13 @@ public sealed class RummyGameUtils
 		private bool canUserJoinTable(RummyGameData.RummyGameTableType tableType)
 		{
 			CommonMessage.AccountDetailResponse socketMessage = GameData.Instance.getSocketMessage<CommonMessage.AccountDetailResponse>();
-			long num = 0L;
+			long chipsInHand = 0L;
 			if (socketMessage != null)
 			{
-				num = socketMessage.chipsStck;
+				chipsInHand = socketMessage.chipsStck;
 			}
 			CommonMessage.TemplateDetailResponse template = this.getTemplate(tableType);
-			if (template != null && template.minBuyin <= num)
+			if (template != null && template.minBuyin <= chipsInHand)
 			{
 				RummyGameData.Instance.rummyMinBuyIn = template.minBuyin;
 				return true;
@@ -244,8 +244,8 @@ public sealed class RummyGameUtils
 		{
 			List<CommonMessage.TemplateDetailResponse> list = null;
 			CommonMessage.NLBootResponse socketMessage = GameData.Instance.getSocketMessage<CommonMessage.NLBootResponse>();
-			bool flag = socketMessage != null;
-			if (tableType == RummyGameData.RummyGameTableType.HIGH_STAKES_TABLE && flag)
+			bool hasNLBootResponse = socketMessage != null;
+			if (tableType == RummyGameData.RummyGameTableType.HIGH_STAKES_TABLE && hasNLBootResponse)
 			{
 				list = socketMessage.getAllTemplate;
 			}
@@ -278,7 +278,7 @@ public sealed class RummyGameUtils
 					int intValue = LocalStorageUtility.getIntValue("numberOfPlayers");
 					if ((intValue == 2 && current.maxPlayer == 2) || (intValue == 5 && current.maxPlayer == 5))
 					{
-						if (tableType == RummyGameData.RummyGameTableType.HIGH_STAKES_TABLE && flag)
+						if (tableType == RummyGameData.RummyGameTableType.HIGH_STAKES_TABLE && hasNLBootResponse)
 						{
 							if (LocalStorageUtility.hasEntry(key))
 							{
@@ -351,45 +351,45 @@ public sealed class RummyGameUtils
 		/// <summary>
 		/// Rotates the five views' seatIDs so that view 0 gets the local player's seat. For
 		/// example, seats [1,2,3,4,5] with the player in seat 3 become [3,4,5,1,2]. If no view
-		/// holds that seat, num2 ends at 5 and the order is left unchanged.
+		/// holds that seat, rotation ends at 5 and the order is left unchanged.
 		/// </summary>
 		public void rotateTableSeats(List<RummyMessage.TableSeat> tableSeats)
 		{
-			int num = 0;
+			int playerSeatID = 0;
 			foreach (RummyMessage.TableSeat current in tableSeats)
 			{
 				if (current.player.userID == UserData.Instance.playerID)
 				{
-					num = current.id;
+					playerSeatID = current.id;
 					break;
 				}
 			}
-			List<int> list = new List<int>();
-			int num2 = 0;
+			List<int> rotatedSeatIDs = new List<int>();
+			int rotation = 0;
 			for (int i = 0; i < 5; i++)
 			{
-				if (RummyPlayerProfiles.Instance.playerViewList[i].seatID == num)
+				if (RummyPlayerProfiles.Instance.playerViewList[i].seatID == playerSeatID)
 				{
 					break;
 				}
-				num2++;
+				rotation++;
 			}
 			List<RummyPlayerView> playerViewList = RummyPlayerProfiles.Instance.playerViewList;
 			for (int j = 0; j < 5; j++)
 			{
-				list.Add(playerViewList[(num2 + j) % 5].seatID);
+				rotatedSeatIDs.Add(playerViewList[(rotation + j) % 5].seatID);
 			}
 			for (int k = 0; k < 5; k++)
 			{
 				RummyPlayerView rummyPlayerView = RummyPlayerProfiles.Instance.playerViewList[k];
-				rummyPlayerView.seatID = list[k];
+				rummyPlayerView.seatID = rotatedSeatIDs[k];
 			}
 		}
 
         public int getStakesList(string buttonName, CommonMessage.NLBootResponse nlBootResponse)
         {
             CommonMessage.AccountDetailResponse socketMessage = GameData.Instance.getSocketMessage<CommonMessage.AccountDetailResponse>();
-            int num = LocalStorageUtility.getIntValue(buttonName + "lastPlayedAnte");
+            int selectedAnte = LocalStorageUtility.getIntValue(buttonName + "lastPlayedAnte");
             CommonMessage.RummyHSCondList socketMessage2 = GameData.Instance.getSocketMessage<CommonMessage.RummyHSCondList>();
             if (socketMessage == null || socketMessage2 == null)
             {
@@ -411,9 +411,9 @@ public sealed class RummyGameUtils
                         {
                             if (rummyHSCondDet.maxGamePlayed < 0 || rummyHSCondDet.maxGamePlayed >= socketMessage.noOfGamePlayed)
                             {
-                                if (rummyHSCondDet.overrideValue || num <= 0)
+                                if (rummyHSCondDet.overrideValue || selectedAnte <= 0)
                                 {
-                                    num = rummyHSCondDet.tableType;
+                                    selectedAnte = rummyHSCondDet.tableType;
                                     break;
                                 }
                             }
@@ -424,7 +424,7 @@ public sealed class RummyGameUtils
             List<CommonMessage.TemplateDetailResponse> getAllTemplate2 = nlBootResponse.getAllTemplate;
             int count2 = getAllTemplate2.Count;
             int intValue = LocalStorageUtility.getIntValue("numberOfPlayers");
-            bool flag = false;
+            bool anteFound = false;
             int ante = 0;
             // Checks the chosen ante against templates for the stored player count. If none
             // matches, it falls back to the ante of the last such template, or to 0 if there is
@@ -435,18 +435,18 @@ public sealed class RummyGameUtils
                 if (templateDetailResponse.maxPlayer == intValue)
                 {
                     ante = templateDetailResponse.ante;
-                    if (templateDetailResponse.ante == num)
+                    if (templateDetailResponse.ante == selectedAnte)
                     {
-                        flag = true;
+                        anteFound = true;
                         break;
                     }
                 }
             }
-            if (!flag)
+            if (!anteFound)
             {
-                num = ante;
+                selectedAnte = ante;
             }
-            string text = string.Empty;
+            string fivePlayerAntes = string.Empty;
             for (int k = 0; k < count2; k++)
             {
                 CommonMessage.TemplateDetailResponse templateDetailResponse = getAllTemplate2[k];
@@ -454,20 +454,20 @@ public sealed class RummyGameUtils
                 {
                     // Builds the 5-player antes joined by ':' for tracking, for example
                     // "100:500:1000", after the trailing colon is trimmed.
-                    text = text + templateDetailResponse.ante + ":";
+                    fivePlayerAntes = fivePlayerAntes + templateDetailResponse.ante + ":";
                 }
             }
-            if (text.Length > 0)
+            if (fivePlayerAntes.Length > 0)
             {
-                text = text.Substring(0, text.Length - 1);
+                fivePlayerAntes = fivePlayerAntes.Substring(0, fivePlayerAntes.Length - 1);
             }
             TrackingData instance = TrackingData.Instance;
             instance.setSt1("MultHS");
-            instance.setSt3(text);
+            instance.setSt3(fivePlayerAntes);
             instance.setName("TableList");
-            instance.setValue(num + string.Empty);
+            instance.setValue(selectedAnte + string.Empty);
             TrackingUtility.getInstance().trackAction(instance);
-            return num;
+            return selectedAnte;
         }
 
 		/// <summary>
@@ -557,8 +557,8 @@ public sealed class RummyGameUtils
 			if (savedTimeLeft > 0L)
 			{
 				DateTime now = DateTime.Now;
-				long num = (long)(now - new DateTime(oldTimeStamp)).TotalMilliseconds;
-				savedTimeLeft -= num;
+				long elapsedMs = (long)(now - new DateTime(oldTimeStamp)).TotalMilliseconds;
+				savedTimeLeft -= elapsedMs;
 				if (savedTimeLeft < 0L)
 				{
 					savedTimeLeft = 0L;
