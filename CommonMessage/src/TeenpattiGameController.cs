@@ -620,12 +620,12 @@ public class TeenpattiGameController : GameParentController {
 
 				// Trigger the Show animation here.
 
-				PlayerView invokerPower = gameSeats.getPlayerViewFromPlayerID(gamePlayNotif.playingUser);
-				PlayerView opponentPower = gameSeats.getPlayerViewFromPlayerID(gamePlayNotif.opponentUser);
+				PlayerView showCallerView = gameSeats.getPlayerViewFromPlayerID(gamePlayNotif.playingUser);
+				PlayerView showOpponentView = gameSeats.getPlayerViewFromPlayerID(gamePlayNotif.opponentUser);
 
-				if (invokerPower != null && opponentPower != null && isFromServer)
+				if (showCallerView != null && showOpponentView != null && isFromServer)
 				{
-					showShowRequestAnimation(invokerPower, opponentPower);
+					showShowRequestAnimation(showCallerView, showOpponentView);
 				}
 
 				killturnAnimation();
@@ -635,22 +635,22 @@ public class TeenpattiGameController : GameParentController {
 			case NotificationTypes.SIDE_SHOW_ACCETPTED:
 				sideshowScript.killSideShowAnim(false);
 
-				PlayerView p4 = gameSeats.getPlayerViewFromPlayerID(gamePlayNotif.opponentUser);
+				PlayerView acceptingView = gameSeats.getPlayerViewFromPlayerID(gamePlayNotif.opponentUser);
 
-				if (p4 != null && isFromServer)
+				if (acceptingView != null && isFromServer)
 				{
 					//Show SideShow Accepted from opponent.
-					sideshowScript.showAcceptRejAnimation(true, p4);
+					sideshowScript.showAcceptRejAnimation(true, acceptingView);
 				}
 				break;
 			
 			case NotificationTypes.SIDE_SHOW_REJECTED:
 				sideshowScript.killSideShowAnim(false);
-				PlayerView p5 = gameSeats.getPlayerViewFromPlayerID(gamePlayNotif.opponentUser);
-				if (p5 != null && isFromServer)
+				PlayerView rejectingView = gameSeats.getPlayerViewFromPlayerID(gamePlayNotif.opponentUser);
+				if (rejectingView != null && isFromServer)
 				{
 					//Show SideShow Rejected from opponent.
-					sideshowScript.showAcceptRejAnimation(false, p5);
+					sideshowScript.showAcceptRejAnimation(false, rejectingView);
 				}
 						
 				break;
@@ -722,12 +722,12 @@ public class TeenpattiGameController : GameParentController {
 
 				sideshowScript.killSideShowAnim(false);
 
-				PlayerView p7 = gameSeats.getPlayerViewFromPlayerID(gamePlayNotif.opponentUser);
+				PlayerView timedOutView = gameSeats.getPlayerViewFromPlayerID(gamePlayNotif.opponentUser);
 
-				if (p7 != null && isFromServer)
+				if (timedOutView != null && isFromServer)
 				{
 					//Show SideShow Rejected for opponent.
-					sideshowScript.showAcceptRejAnimation(false, p7);
+					sideshowScript.showAcceptRejAnimation(false, timedOutView);
 				}
 
 				break;
