@@ -186,7 +186,7 @@ public class MainLobbyController : LobbyParentController
 
                 _btnData.fontSize = 40;
 
-                bool flag = true;
+                bool isKnownGame = true;
 
                 _btnData.showMegaBonusTag = false;
 
@@ -222,10 +222,10 @@ public class MainLobbyController : LobbyParentController
                         break;
 
                     default:
-                        flag = false;
+                        isKnownGame = false;
                         break;
                 }
-                if (flag)
+                if (isKnownGame)
                 {
                     _buttonList.Add(_btnData);
                 }

@@ -253,22 +253,22 @@ public class MegaBonusPopUp : BasePopup, TimeTicker.MyTimerCallback, TimeTicker.
 
     protected override void popupClosed(CloseType closeType) {
         base.popupClosed(closeType);
-        int num = 0;
+        int closeCode = 0;
         // Close types not listed are reported as 0.
         switch (closeType) {
             case CloseType.Timeout:
-                num = 1;
+                closeCode = 1;
                 break;
             case CloseType.CloseButton:
-                num = 2;
+                closeCode = 2;
                 break;
             case CloseType.OutsidePress:
-                num = 3;
+                closeCode = 3;
                 break;
             case CloseType.BackKey:
-                num = 4;
+                closeCode = 4;
                 break;
         }
-        sendTracking("GMBTappedPopupClose", popupType, location, num, true);
+        sendTracking("GMBTappedPopupClose", popupType, location, closeCode, true);
     }
 }

@@ -561,9 +561,9 @@ public class ParentController : MonoBehaviour {
 		storePromoScript = PrefabInstantiator.Instance.getLoadedPrefab<StorePromoScript>(PopupLayer.Instance.layer2, false);
 		if(storePromoScript != null) {
 			// Places the out-of-chips popup directly above the promo popup in draw order.
-			int soi = storePromoScript.transform.GetSiblingIndex();
+			int promoSiblingIndex = storePromoScript.transform.GetSiblingIndex();
 			if(runningOutOfChipsPopup != null) {
-				runningOutOfChipsPopup.transform.SetSiblingIndex(soi + 1);
+				runningOutOfChipsPopup.transform.SetSiblingIndex(promoSiblingIndex + 1);
 			}
 		}
 		// enablePopup 2 always shows the promo; 1 shows it only once, when the show flag is set,

@@ -164,13 +164,13 @@ public class PokerMessageHandler {
     /// </summary>
     public static void clearMessageQueue(List<Frame> pauseMessageList, List<int> ignoreList) {
         for (int i = 0; i < pauseMessageList.Count; i++) {
-            bool flag = true;
+            bool shouldRemove = true;
             for (int k = 0; k < ignoreList.Count; k++) {
                 if (pauseMessageList[i].classID == ignoreList[k]) {
-                    flag = false;
+                    shouldRemove = false;
                 }
             }
-            if (flag)
+            if (shouldRemove)
                 pauseMessageList.RemoveAt(i--);
         }
     }

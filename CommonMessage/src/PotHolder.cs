@@ -21,14 +21,14 @@ public class PotHolder : MonoBehaviour
   /// </summary>
   public int getNoOfPots ()
   {
-    int num = 0;
+    int activePotCount = 0;
     for (int i = 0; i < potItems.Length; i++) {
       if (potItems [i].gameObject.activeSelf) {
-        num = num + 1;
+        activePotCount = activePotCount + 1;
       }
 
     }
-    return num;
+    return activePotCount;
   }
 
   public void playChipBounce ()

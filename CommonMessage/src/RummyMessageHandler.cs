@@ -149,11 +149,11 @@ public class RummyMessageHandler {
         // each one is kept, not replaced.
         if (message.classID == RummyMessage.MessageConstants.PLAYERSTATEDETAILS ||
             message.classID == RummyMessage.MessageConstants.CHANGESEATBALANCE) {
-            int num = 1;
-            while (messageNames.Contains(messageName + num)) {
-                num++;
+            int suffix = 1;
+            while (messageNames.Contains(messageName + suffix)) {
+                suffix++;
             }
-            messageName = messageName + num;
+            messageName = messageName + suffix;
         } else if (messageNames.Contains(messageName)) {
             messageNames.Remove(messageName);
         }
