@@ -133,7 +133,7 @@ public class PlayNowButtons : MonoBehaviour
 			prefabResource = GameLoader.Instance.GetLoadedGameObject("Prefabs/Common/Lobby/PlayButton");
 		}
 
-		GameObject playBtn = Instantiate(prefabResource) as GameObject;
+		GameObject playBtn = Instantiate(prefabResource);
 		PlayButton playbtnscript = playBtn.GetComponent<PlayButton>();
 		playbtnscript.transform.SetParent(scrollContent.transform, false);
 		playbtnscript.gameObject.SetActive(false);

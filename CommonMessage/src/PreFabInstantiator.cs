@@ -249,7 +249,7 @@ public class PrefabInstantiator {
 			}
 			// The template comes from GameLoader's already-loaded objects rather than Resources,
 			// so the path must have been loaded by GameLoader before this call.
-			GameObject prefabObj = UnityEngine.Object.Instantiate(GameLoader.Instance.GetLoadedGameObject(PREDEFINED_PREFABS [type], false)) as GameObject;
+			GameObject prefabObj = UnityEngine.Object.Instantiate(GameLoader.Instance.GetLoadedGameObject(PREDEFINED_PREFABS [type], false));
 			MonoBehaviour prefabObject = prefabObj.GetComponent<T> ();
 			prefabs [type] = prefabObject;
 		}

@@ -61,7 +61,7 @@ public class RummyTableChips : MonoBehaviour  {
 	}
 
 	private RummySingleChipStack initChipStack(GameObject prefabResource){
-		GameObject cardObject  =Object.Instantiate (prefabResource) as GameObject;
+		GameObject cardObject  =Object.Instantiate (prefabResource);
 		RummySingleChipStack rummyCard = cardObject.GetComponent<RummySingleChipStack>();
 		rummyCard.transform.SetParent (this.transform, false);
 		rummyCard.gameObject.SetActive (false);

@@ -193,7 +193,7 @@ public class StoreScript : BasePopup, TimeTicker.MyTimerCallback
 		{
 			GameObject item = itemList[0].gameObject; //getting the dummy reference
 			item.SetActive(true);
-			GameObject obj = Instantiate(item, transform.position, transform.rotation) as GameObject;
+			GameObject obj = Instantiate(item, transform.position, transform.rotation);
 			obj.name = gameObject.name+itemList.Count;
 			obj.transform.parent = itemPanel.transform;
 			// The clone takes the store's own scale, not the template's.
