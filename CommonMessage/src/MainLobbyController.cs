@@ -148,7 +148,7 @@ public class MainLobbyController : LobbyParentController
         // timeduration arrives as a remaining duration and is turned into an absolute time in ms;
         // the next line subtracts now again, so setBonusTime receives about the original duration.
         acr.timeduration = acr.timeduration + (System.DateTime.Now.Ticks / System.TimeSpan.TicksPerMillisecond);
-        lobbyBonusScript.setBonusTime((long)acr.timeduration - (System.DateTime.Now.Ticks / System.TimeSpan.TicksPerMillisecond));
+        lobbyBonusScript.setBonusTime(acr.timeduration - (System.DateTime.Now.Ticks / System.TimeSpan.TicksPerMillisecond));
         AppsFlyer_init.instance.trackReturningPlayer(acr.dayReturnCount);
         addBonusWindow();
     }

@@ -34,7 +34,7 @@ public class MegaBonusTag : MonoBehaviour, TimeTicker.MyTimerCallback, TimeTicke
 		bottomTag.megaBonusAnimator.enabled = true;
 		// Ticks are 100 ns each, so dividing by 10000 gives milliseconds; timeLeft must be a
 		// deadline in milliseconds on the same clock.
-		long timeLeft = megaBonusDetails.timeLeft - (System.DateTime.Now.Ticks / (long)10000);
+		long timeLeft = megaBonusDetails.timeLeft - (System.DateTime.Now.Ticks / 10000);
 
 		// A reached target keeps the tag visible even after the deadline has passed, so the bonus
 		// can still be claimed.

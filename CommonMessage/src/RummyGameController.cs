@@ -1196,7 +1196,7 @@ public class RummyGameController : GameParentController {
     private void setPlayerState(PlayerState state, bool animate, bool createChips, bool saveData) {
       RummyPlayerView playerView = playerProfiles.getPlayerFromUserID(state.gPlayerId);
       if (playerView != null) {
-        playerView.showPlayerState(state.points, (long)state.chipValue, (RummyGameData.GameResultTypes)state.status, animate, createChips, saveData);
+        playerView.showPlayerState(state.points, state.chipValue, (RummyGameData.GameResultTypes)state.status, animate, createChips, saveData);
         if (state.gPlayerId == CommonLibrary.UserData.Instance.playerID) {
           if (state.status != (int)RummyGameData.GameStatusValues.IN_PROGRESS) {
             RummyGameUtils.Instance.clearPlayerTurnTimer();
@@ -1657,8 +1657,8 @@ public class RummyGameController : GameParentController {
             // or is already the last entry, newStake stays equal to it and nothing changes below.
             for (int i = 0; i < stakeUpdate.stakeList.Count - 1; ++i) {
 #pragma warning disable
-                if (currentStake == (long)stakeUpdate.stakeList[i]) {
-                    newStake = (long)stakeUpdate.stakeList[i+1];
+                if (currentStake == stakeUpdate.stakeList[i]) {
+                    newStake = stakeUpdate.stakeList[i+1];
                 }
 #pragma warning restore
             }
@@ -1667,7 +1667,7 @@ public class RummyGameController : GameParentController {
                 updateNewStake(newStake, true);
 #pragma warning disable
                 // Raising stays possible until the last ladder entry is reached.
-                enableUpArrow(newStake < (long)(stakeUpdate.stakeList[stakeUpdate.stakeList.Count-1]));
+                enableUpArrow(newStake < stakeUpdate.stakeList[stakeUpdate.stakeList.Count-1]);
 #pragma warning restore
             }
         }

@@ -482,7 +482,7 @@ public class SideShowScript : MonoBehaviour
         long playerID = UserData.Instance.playerID;
         TeenpattiMessage.SideShowResponse sideShowRes = new TeenpattiMessage.SideShowResponse();
         sideShowRes.receiverID = tableInfoMsg.tableID;
-        sideShowRes.playerID = (long)playerID;
+        sideShowRes.playerID = playerID;
         sideShowRes.fromUser = fromUser;
         sideShowRes.accepted = 1;
         MessageHandler.Instance.sendMessage(sideShowRes);
@@ -497,7 +497,7 @@ public class SideShowScript : MonoBehaviour
         long playerID = UserData.Instance.playerID;
         TeenpattiMessage.SideShowResponse sideShowRes = new TeenpattiMessage.SideShowResponse();
         sideShowRes.receiverID = tableInfoMsg.tableID;
-        sideShowRes.playerID = (long)playerID;
+        sideShowRes.playerID = playerID;
         sideShowRes.fromUser = fromUser;
         sideShowRes.accepted = 0;
         MessageHandler.Instance.sendMessage(sideShowRes);

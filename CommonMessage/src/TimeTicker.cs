@@ -96,7 +96,7 @@ public class TimeTicker : MonoBehaviour
 	{
 		// The input is handled as seconds despite the parameter name; 3725 gives "01:02:05", or
 		// "62:05" when noHours is set.
-		long secLeft = (long)miliSeconds;
+		long secLeft = miliSeconds;
 		int hour = (int)(secLeft / 3600);
 		int remainingSec = (int)(secLeft % 3600);
 		int min = (int)(remainingSec / 60);
