@@ -30,14 +30,14 @@ public class TeenpattiMessageHandler
 
         switch (frame.classID)
         {
-            case 2097334: // AvatarList
+            case CommonMessage.MessageConstants.AVATARLIST: // AvatarList
                 {
                     handIW.handleAvatarList(MessageHandler.getMessage<CommonMessage.AvatarList>(frame));
                 }
                 break;
             // Stale switch responses from all three games are dropped first, so whatever was
             // stored before never outlives a new response, even when the feature is off.
-            case 4194357: // Switch popup Handler
+            case TeenpattiMessage.MessageConstants.SWITCHPOPUPRESPONSE: // Switch popup Handler
                 GameData.Instance.removeSocketMessage<TeenpattiMessage.SwitchPopUpResponse>();
                 GameData.Instance.removeSocketMessage<RummyMessage.SwitchPopUpResponse>();
                 GameData.Instance.removeSocketMessage<PokerMessage.SwitchPopUpResponse>();
@@ -66,9 +66,9 @@ public class TeenpattiMessageHandler
 
         // Show-card, chat and emoji frames leave the player-action sound playing; every other
         // frame cuts it off before handling.
-        if (frame.classID != 4194310 &&   // show card sound
-            frame.classID != 4194307 &&   // chats
-            frame.classID != 4194333)      // emoji
+        if (frame.classID != TeenpattiMessage.MessageConstants.SHOWCARDSRESPONSE &&   // show card sound
+            frame.classID != TeenpattiMessage.MessageConstants.GAMEPLAYNOTIF &&   // chats
+            frame.classID != TeenpattiMessage.MessageConstants.SMILERESPONSE)      // emoji
         {
             AudioPlayer.instance.stopSound(0); // the one-shot source, where action sounds play
         }
@@ -77,7 +77,7 @@ public class TeenpattiMessageHandler
         {
             // Table and template IDs must be stored before onTableInfo runs, because later frames
             // are filtered against currTableID.
-            case 4194317: // TableInfo
+            case TeenpattiMessage.MessageConstants.TABLEINFO: // TableInfo
                 TeenpattiMessage.TableInfo _TableInfo = MessageHandler.getMessage<TeenpattiMessage.TableInfo>(frame);
                 GameData.Instance.currTableID = _TableInfo.tableID;
                 GameData.Instance.currTemplateID = _TableInfo.templateId;
@@ -85,24 +85,24 @@ public class TeenpattiMessageHandler
                 break;
             // This classID carries no body to parse, so a TakeToLobby is built locally with
             // bootout false.
-            case 3145734: // TakeToLobby
+            case CommonMessage.MessageConstants.PLAYNOWFAILURE: // TakeToLobby
                 {
                     TeenpattiMessage.TakeToLobby takeToLobbyMessage = new TeenpattiMessage.TakeToLobby();
                     takeToLobbyMessage.bootout = false;
                     handIW.takePlayerToLobby(takeToLobbyMessage);
                 }
                 break;
-            case 4194329: // TakeToLobby
+            case TeenpattiMessage.MessageConstants.TAKETOLOBBY: // TakeToLobby
                 handIW.takePlayerToLobby(MessageHandler.getMessage<TeenpattiMessage.TakeToLobby>(frame));
                 break;
-            case 1048586: // BroadcastMessage
+            case CommonMessage.MessageConstants.BROADCASTMESSAGE: // BroadcastMessage
                 {
                     handIW.handleBroadCastMessage(MessageHandler.getMessage<CommonMessage.BroadcastMessage>(frame));
                 }
                 break;
             // Same cleanup as the lobby case, but here the parsed response goes straight to the
             // game controller and is not stored.
-            case 4194357: // Switch popup Handler
+            case TeenpattiMessage.MessageConstants.SWITCHPOPUPRESPONSE: // Switch popup Handler
                 GameData.Instance.removeSocketMessage<TeenpattiMessage.SwitchPopUpResponse>();
                 GameData.Instance.removeSocketMessage<RummyMessage.SwitchPopUpResponse>();
                 GameData.Instance.removeSocketMessage<PokerMessage.SwitchPopUpResponse>();
@@ -112,7 +112,7 @@ public class TeenpattiMessageHandler
                     handIW.onSwitchPopupRes(MessageHandler.getMessage<TeenpattiMessage.SwitchPopUpResponse>(frame));
                 }
                 break;
-            case 4194361: // Switch Handaling Responses
+            case TeenpattiMessage.MessageConstants.SWITCHGAMEHANDLERRESPONSE: // Switch Handaling Responses
                 TeenpattiMessage.SwitchGameHandlerResponse tempHandling = MessageHandler.getMessage<TeenpattiMessage.SwitchGameHandlerResponse>(frame);
                 // The controller is told only when leaving the table succeeded; a failure is
                 // dropped without notice.
@@ -121,7 +121,7 @@ public class TeenpattiMessageHandler
                     handIW.onSwitchGameHandResponce();
                 }
                 break;
-            case 4194359: // Switch game bonus response
+            case TeenpattiMessage.MessageConstants.SWITCHGAMEBONUSRESPONSE: // Switch game bonus response
                 handIW.onSwitchGameBonusResponse(MessageHandler.getMessage<TeenpattiMessage.SwitchGameBonusResponse>(frame));
                 break;
             default:
@@ -137,43 +137,43 @@ public class TeenpattiMessageHandler
                             break;
                         case 4194345:
                             break;
-                        case 4194323: // GameStatus
+                        case TeenpattiMessage.MessageConstants.GAMESTATUS: // GameStatus
                             handIW.handleGameStatusMessage(MessageHandler.getMessage<TeenpattiMessage.GameStatus>(frame));
                             break;
-                        case 4194319: // TableState
+                        case TeenpattiMessage.MessageConstants.TABLESTATE: // TableState
                             handIW.onTableState(MessageHandler.getMessage<TeenpattiMessage.TableState>(frame));
                             break;
-                        case 4194307: // GamePlayNotif
+                        case TeenpattiMessage.MessageConstants.GAMEPLAYNOTIF: // GamePlayNotif
                             handIW.handleGamePlayNotifications(MessageHandler.getMessage<TeenpattiMessage.GamePlayNotif>(frame));
                             break;
-                        case 4194318: // TableSeats
+                        case TeenpattiMessage.MessageConstants.TABLESEATS: // TableSeats
                             handIW.onTableSeats(MessageHandler.getMessage<TeenpattiMessage.TableSeats>(frame));
                             break;
-                        case 4194328: // PotWinners
+                        case TeenpattiMessage.MessageConstants.POTWINNERS: // PotWinners
                             handIW.potWinnersHandler(MessageHandler.getMessage<TeenpattiMessage.PotWinners>(frame));
                             break;
-                        case 4194324: // ChangeSeatBalance
+                        case TeenpattiMessage.MessageConstants.CHANGESEATBALANCE: // ChangeSeatBalance
                             handIW.changeSeatBalanceHandler(MessageHandler.getMessage<TeenpattiMessage.ChangeSeatBalance>(frame));
                             break;
-                        case 4194322: // GameSetup
+                        case TeenpattiMessage.MessageConstants.GAMESETUP: // GameSetup
                             handIW.setupGame(MessageHandler.getMessage<TeenpattiMessage.GameSetup>(frame));
                             break;
-                        case 4194305: // GamePlayTurn
+                        case TeenpattiMessage.MessageConstants.GAMEPLAYTURN: // GamePlayTurn
                             handIW.handleGamePlayTurn(MessageHandler.getMessage<TeenpattiMessage.GamePlayTurn>(frame));
                             break;
-                        case 4194310: //Teenpatti;//ShowCards
+                        case TeenpattiMessage.MessageConstants.SHOWCARDSRESPONSE: //Teenpatti;//ShowCards
                             handIW.onShowCardResponse(MessageHandler.getMessage<TeenpattiMessage.ShowCardsResponse>(frame));
                             break;
-                        case 4194311: //Teenpatti;//SideShow Request
+                        case TeenpattiMessage.MessageConstants.SIDESHOWREQUEST: //Teenpatti;//SideShow Request
                             handIW.onSideShowRequest(MessageHandler.getMessage<TeenpattiMessage.SideShowRequest>(frame));
                             break;
-                        case 4194346: //Teenpatti:/Variation Select response
+                        case TeenpattiMessage.MessageConstants.VARIATIONSELECTRESPONSE: //Teenpatti:/Variation Select response
                             handIW.variationsResponseHandler(MessageHandler.getMessage<TeenpattiMessage.VariationSelectResponse>(frame));
                             break;
-                        case 4194342: //winner jackpot details
+                        case TeenpattiMessage.MessageConstants.JACKPOTWINNER: //winner jackpot details
                             handIW.handleJackPotWinner(MessageHandler.getMessage<TeenpattiMessage.JackpotWinner>(frame));
                             break;
-                        case 4194344: // sideshow jackpot winner popup
+                        case TeenpattiMessage.MessageConstants.JACKPOTSIDESHOWWINNER: // sideshow jackpot winner popup
                             {
                                 handIW.showJackpotWinnerPopup(MessageHandler.getMessage<TeenpattiMessage.JackpotSideshowWinner>(frame));
                             }
@@ -194,7 +194,7 @@ public class TeenpattiMessageHandler
     {
         switch (frame.classID)
         {
-            case 4194323: // GameStatus
+            case TeenpattiMessage.MessageConstants.GAMESTATUS: // GameStatus
                 TeenpattiMessage.GameStatus gameStatus = MessageHandler.getMessage<TeenpattiMessage.GameStatus>(frame);
                 // When the declare starts (the game nears completion), older round traffic is
                 // dropped but seat and table info are kept, so the table can still be rebuilt on
@@ -206,11 +206,11 @@ public class TeenpattiMessageHandler
                 break;
             // Going to the lobby makes every queued frame pointless, so the whole queue is
             // emptied.
-            case 3145734:  // TakeToLobby
-            case 4194329:  // TakeToLobby
+            case CommonMessage.MessageConstants.PLAYNOWFAILURE:  // TakeToLobby
+            case TeenpattiMessage.MessageConstants.TAKETOLOBBY:  // TakeToLobby
                 clearMessageQueue(pauseMessageList);
                 break;
-            case 4194307:  // GamePlayNotif
+            case TeenpattiMessage.MessageConstants.GAMEPLAYNOTIF:  // GamePlayNotif
                 // The pot value is updated right away even while paused, so the displayed pot
                 // stays current; the frame is still queued for later.
                 TeenpattiGameController handIW = TeenpattiGameController.Instance;
@@ -220,7 +220,7 @@ public class TeenpattiMessageHandler
                     handIW.setTablePotVal(gamePlayNotif.potSize);
                 }
                 break;
-            case 4194318: // TableSeats
+            case TeenpattiMessage.MessageConstants.TABLESEATS: // TableSeats
                 break;
         }
         pauseMessageList.Add(frame);
@@ -245,8 +245,8 @@ public class TeenpattiMessageHandler
             for (int i = 0; i < pauseMessageList.Count;)
             {
                 int classID = pauseMessageList[i].classID;
-                if (classID != 4194318 && // TABLESEATS
-                    classID != 4194317)   // TABLEINFO
+                if (classID != TeenpattiMessage.MessageConstants.TABLESEATS && // TABLESEATS
+                    classID != TeenpattiMessage.MessageConstants.TABLEINFO)   // TABLEINFO
                 {
                     pauseMessageList.RemoveAt(i);
                 }
