@@ -34,7 +34,7 @@ public class TwentyNineMessageHandler
         {
             // currTableID is set from this frame, and every later table frame is filtered against
             // it.
-            case 10485761: // TableInfo
+            case TwentyNineMessage.MessageConstants.TABLEINFO: // TableInfo
                 TwentyNineMessage.TableInfo _TableInfo =
                     MessageHandler.getMessage<TwentyNineMessage.TableInfo>(frame);
                 GameData.Instance.currTableID = _TableInfo.tableId;
@@ -48,51 +48,51 @@ public class TwentyNineMessageHandler
                     switch (frame.classID)
                     {
                         // These IDs are matched and deliberately do nothing.
-                        case 10485786:
+                        case TwentyNineMessage.MessageConstants.LEAVETABLE:
                             break;
-                        case 10485784: // GameStatus
+                        case TwentyNineMessage.MessageConstants.GAMESTATUS: // GameStatus
                             handIW.handleGameStatusMessage(MessageHandler.getMessage<TwentyNineMessage.GameStatus>(frame));
                             break;
-                        case 10485765: // TableState
+                        case TwentyNineMessage.MessageConstants.TABLESTATE: // TableState
                             handIW.onTableState(MessageHandler.getMessage<TwentyNineMessage.TableState>(frame));
                             break;
-                        case 10485781: // GamePlayNotif
+                        case TwentyNineMessage.MessageConstants.GAMEPLAYNOTIF: // GamePlayNotif
                             handIW.handleGamePlayNotifications(
                                 MessageHandler.getMessage<TwentyNineMessage.GamePlayNotif>(frame));
                             break;
-                        case 10485762: // TableSeats
+                        case TwentyNineMessage.MessageConstants.TABLESEATS: // TableSeats
                             // The extra true argument is always passed on live TableSeats frames.
                             handIW.onTableSeats(MessageHandler.getMessage<TwentyNineMessage.TableSeats>(frame), true);
                             break;
-                        case 10485766: // GameSetup
+                        case TwentyNineMessage.MessageConstants.GAMESETUP: // GameSetup
                             handIW.onGameSetup(MessageHandler.getMessage<TwentyNineMessage.GameSetup>(frame));
                             break;
-                        case 10485783:
+                        case TwentyNineMessage.MessageConstants.CHANGESEATBALANCE:
                             break;
-                        case 10485785:
+                        case TwentyNineMessage.MessageConstants.TAKETOLOBBY:
                             break;
-                        case 10485768: //PlayerHandCard
+                        case TwentyNineMessage.MessageConstants.GAMEPLAYERHANDCARDS: //PlayerHandCard
                             handIW.onGamePlayHandCards(MessageHandler.getMessage<TwentyNineMessage.GamePlayerHandCards>(frame));
                             break;
-                        case 10485769: // PlayerBid
+                        case TwentyNineMessage.MessageConstants.GAMEPLAYBID: // PlayerBid
                             handIW.onGamePlayBid(MessageHandler.getMessage<TwentyNineMessage.GamePlayBid>(frame));
                             break;
-                        case 10485771: // TableTrumpSet
+                        case TwentyNineMessage.MessageConstants.TABLETRUMPSET: // TableTrumpSet
                             handIW.onTableTrumpSet(MessageHandler.getMessage<TwentyNineMessage.TableTrumpSet>(frame));
                             break;
-                        case 10485773: // UserCardOptions
+                        case TwentyNineMessage.MessageConstants.USERCARDOPTIONS: // UserCardOptions
                             handIW.onUserCardOptions(MessageHandler.getMessage<TwentyNineMessage.UserCardOptions>(frame));
                             break;
-                        case 10485782: // TrickWinner
+                        case TwentyNineMessage.MessageConstants.TRICKWINNER: // TrickWinner
                             handIW.onTrickWinner(MessageHandler.getMessage<TwentyNineMessage.TrickWinner>(frame));
                             break;
-                        case 10485776://ShowTrumpResponse
+                        case TwentyNineMessage.MessageConstants.SHOWTRUMPRESPONSE://ShowTrumpResponse
                             handIW.OnTrumpOpenResponsReceiv(MessageHandler.getMessage<TwentyNineMessage.ShowTrumpResponse>(frame));
                             break;
-                        case 10485780: // ScoreWindow
+                        case TwentyNineMessage.MessageConstants.SCOREWINDOW: // ScoreWindow
                             handIW.onScoreWindow(MessageHandler.getMessage<TwentyNineMessage.ScoreWindow>(frame));
                             break;
-                        case 10485787: // GameWinner
+                        case TwentyNineMessage.MessageConstants.GAMEWINNER: // GameWinner
                             handIW.onGameWinner(MessageHandler.getMessage<TwentyNineMessage.GameWinner>(frame));
                             break;
                         default:
