@@ -74,7 +74,7 @@ public sealed class MessageBank
         {
             // Overwrites, so only the latest message per class ID is kept.
             socketMessages[classID] = message;
-            if (classID == 8388611)
+            if (classID == PokerMessage.MessageConstants.GAMEPLAYNOTIF)
             {
                 saveGamePlayNotif(message);
             }

@@ -376,15 +376,15 @@ public class MessageHandler : MonoBehaviour
 			switch (frame.classID)
 			{
 				// Heartbeats are dropped without queuing, except the response the login flow waits for.
-				case 1048583:
+				case CommonMessage.MessageConstants.HEARTBEATREQUEST:
 					break;
-				case 1048584:
+				case CommonMessage.MessageConstants.HEARTBEATRESPONSE:
 					if (isLoginFlow)
 						lock (messageListLock) receivedMessageList.Add(frame);
 					break;
 				// This class ID is stored at once, even while paused, and never goes through
 				// either queue.
-				case 2097309:
+				case CommonMessage.MessageConstants.FORCETOKENDETAILS:
 					GameData.Instance.setSocketMessage(getMessage<ForceTokenDetails>(frame));
 					break;
 				default:
@@ -486,7 +486,7 @@ public class MessageHandler : MonoBehaviour
 
 		// This class ID replaces the whole paused queue with just this frame and stops any later
 		// queuing. processSceneMessage turns that frame into a forced logout.
-		if (frame.classID == 1048582)
+		if (frame.classID == CommonMessage.MessageConstants.DISCONNECTPLAYER)
 		{
 			stopQueuingMessages = true;
 			pauseMessageList.Clear();
@@ -697,11 +697,11 @@ public class MessageHandler : MonoBehaviour
 		// on, for example into a scene switch.
 		switch (frame.classID)
 		{
-			case 2097159:
-			case 2097381:
-			case 4194317:
-			case 6291469:
-			case 8388617:
+			case CommonMessage.MessageConstants.CURRENTTABLEINFO:
+			case CommonMessage.MessageConstants.UCMAINLOBBYRESPONSE:
+			case TeenpattiMessage.MessageConstants.TABLEINFO:
+			case RummyMessage.MessageConstants.TABLEINFO:
+			case PokerMessage.MessageConstants.TABLEINFO:
 				isProcessed = false;
 				break;
 		}
@@ -715,78 +715,78 @@ public class MessageHandler : MonoBehaviour
 		bool messageProcessed = true;
 		switch (frame.classID)
 		{
-			case 2097283:
+			case CommonMessage.MessageConstants.ABFEATURES:
 				ABFeatures abFeatures = getMessage<ABFeatures>(frame);
 				GameData.Instance.setSocketMessage(abFeatures);
 				pc.onABFeatures(abFeatures);
 				break;
-			case 2097394:
+			case CommonMessage.MessageConstants.ZAPRDETAILS:
 				ZaprDetails zaprDetails = getMessage<ZaprDetails>(frame);
 				GameData.Instance.setSocketMessage(zaprDetails);
 				break;
-			case 2097291:
+			case CommonMessage.MessageConstants.RUMMYHSCONDLIST:
 				GameData.Instance.setSocketMessage(getMessage<RummyHSCondList>(frame));
 				break;
-			case 2097399:
+			case CommonMessage.MessageConstants.JACKPOTWINNERDETAILS:
 				GameData.Instance.setSocketMessage(getMessage<JackpotWinnerDetails>(frame));
 				break;
-			case 2097236:
+			case CommonMessage.MessageConstants.PAYMENTSHOPRESPONSE:
 				PaymentShopResponse paymentShopResponse = getMessage<PaymentShopResponse>(frame);
 				pc.onPaymentShopResponse(paymentShopResponse);
 				break;
-			case 5242890:
+			case CommonMessage.MessageConstants.EARNCHIPSRESPONSE:
 				EarnChipsResponse earnChipsResponse = getMessage<EarnChipsResponse>(frame);
 				pc.onEarnChipsResponse(earnChipsResponse);
 				break;
-			case 5242892:
+			case CommonMessage.MessageConstants.VERIFYCODERESPONSE:
 				VerifyCodeResponse verifyCodeResponse = getMessage<VerifyCodeResponse>(frame);
 				pc.onVerifyCodeResponse(verifyCodeResponse);
 				break;
-			case 2097306:
+			case CommonMessage.MessageConstants.INVITEBOUNSRESPONSE:
 				InviteBounsResponse inviteBonusResponse = getMessage<InviteBounsResponse>(frame);
 				pc.ShowToastOfSuccessfulInvite(inviteBonusResponse);
 				break;
-			case 2097296:
+			case CommonMessage.MessageConstants.PROMOTIONALSTOREMESSAGE:
 				PromotionalStoreMessage promoStoreMessage = getMessage<PromotionalStoreMessage>(frame);
 				pc.onPromoStrMsg(promoStoreMessage);
 				break;
-			case 2097156:
+			case CommonMessage.MessageConstants.ACCOUNTDETAILRESPONSE:
 				AccountDetailResponse accountDetailResponse = getMessage<AccountDetailResponse>(frame);
 				GameData.Instance.setSocketMessage(accountDetailResponse);
 				pc.handleAccDetResponce(accountDetailResponse);
 				AppsFlyer_init.instance.trackReturningPlayer(accountDetailResponse.dayReturnCount);
 				break;
-			case 2097304:
+			case CommonMessage.MessageConstants.LOBBYITEMLIST:
 				LobbyItemList lobbyItemList = getMessage<LobbyItemList>(frame);
 				GameData.Instance.setSocketMessage(lobbyItemList);
 				showLog("nsks LOBBYITEMLIST");
 				pc.onLobbyList(lobbyItemList);
 				break;
-			case 2097235:
+			case CommonMessage.MessageConstants.PAYMENTINITRESPONSE:
 				PaymentInitResponse paymentInitResponse = getMessage<PaymentInitResponse>(frame);
 				pc.onPaymentInitResponse(paymentInitResponse);
 				break;
-			case 2097166:
+			case CommonMessage.MessageConstants.PAYMENTCOMPLETERESPONSE:
 				PaymentCompleteResponse paymentCompleteResponse = getMessage<PaymentCompleteResponse>(frame);
 				pc.onPaymentCompleteResponse(paymentCompleteResponse);
 				break;
-			case 3145732:
+			case CommonMessage.MessageConstants.GETALLTEMPLATERESPONSE:
 				GameData.Instance.setSocketMessage(getMessage<GetAllTemplateResponse>(frame));
 				break;
-			case 4194343:
+			case CommonMessage.MessageConstants.DEALCONTEXTCONFIG:
 				DealContextConfig dealContextConfig = getMessage<DealContextConfig>(frame);
 				pc.handleContextualdeal(dealContextConfig);
 				break;
-			case 4194348:
+			case CommonMessage.MessageConstants.DEALLIST:
 				DealList dealList = getMessage<DealList>(frame);
 				pc.onContextualDealList(dealList);
 				break;
-			case 2097287:
+			case CommonMessage.MessageConstants.ADHOCMESSAGERESPONSE:
 				AdhocMessageResponse adhocMessageResponse = getMessage<AdhocMessageResponse>(frame);
 				GameData.Instance.setSocketMessage(adhocMessageResponse);
 				pc.handleAdhocRes();
 				break;
-			case 2097293:
+			case CommonMessage.MessageConstants.TARGETDEALCONFIGRESPONSE:
 				TargetDealConfigResponse targetDealConfig = getMessage<TargetDealConfigResponse>(frame);
 				// The server sends a relative expiry in ms. Adding local epoch-free ms (DateTime
 				// ticks / 10000) makes it absolute. For example, 60000 + now gives now + 1 minute
@@ -795,67 +795,67 @@ public class MessageHandler : MonoBehaviour
 				GameData.Instance.setSocketMessage(targetDealConfig);
 				pc.handleTargetDeal();
 				break;
-			case 1048582:
+			case CommonMessage.MessageConstants.DISCONNECTPLAYER:
 				Dictionary<string, object> multipleLoginData = new Dictionary<string, object>();
 				multipleLoginData.Add(GamePlayConstants.ISMULTIPLELOGIN, true);
 				// The same class ID that empties the paused queue; it always logs out with the
 				// multiple-login flag.
 				LoginHandler.Instance.logoutUser(multipleLoginData, false);
 				break;
-			case 2097379:
+			case CommonMessage.MessageConstants.ERRORDET:
 				ErrorDet errorDet = getMessage<ErrorDet>(frame);
 				// Only error code 1 forces a logout. Other codes are parsed and ignored.
 				if (errorDet.errorCode == 1)
 				{
 					Dictionary<string, object> errorLogoutData = new Dictionary<string, object>();
-					errorLogoutData.Add(string.Empty + 2097379, errorDet);
+					errorLogoutData.Add(string.Empty + CommonMessage.MessageConstants.ERRORDET, errorDet);
 					errorLogoutData.Add(string.Empty + GamePlayConstants.NFBID, UserData.Instance.appScopedFbUserID);
 					errorLogoutData.Add(string.Empty + GamePlayConstants.NFBNAME, UserData.Instance.firstName);
 					LoginHandler.Instance.logoutUser(errorLogoutData, true);
 				}
 				break;
-			case 2097280:
+			case CommonMessage.MessageConstants.CLAIMNOLIMITBONUSRESPONSE:
 				ClaimNoLimitBonusResponse claimNoLimitBonusResponse = getMessage<ClaimNoLimitBonusResponse>(frame);
 				GameData.Instance.setSocketMessage(claimNoLimitBonusResponse);
 				pc.handleClaimNoLimitBonusResponse();
 				break;
-			case 3145744:
+			case CommonMessage.MessageConstants.NLBOOTRESPONSE:
 				pc.handleNLBootRes(getMessage<NLBootResponse>(frame));
 				break;
-			case 2097224:
+			case CommonMessage.MessageConstants.PREDEFINEDMSGRESPONSE:
 				PredefinedMsgResponse predefinedMsgResponse = getMessage<PredefinedMsgResponse>(frame);
 				GameData.Instance.setSocketMessage(predefinedMsgResponse);
 				break;
-			case 3145747:
+			case CommonMessage.MessageConstants.TOURNAMENTRESPONSE:
 				pc.onTournamentResponse(getMessage<TournamentResponse>(frame));
 				break;
-			case 2097311:
+			case CommonMessage.MessageConstants.VIDEOTOSHOWRESPONSE:
 				VideoToShowResponse videoToShowResponse = getMessage<VideoToShowResponse>(frame);
 				showLog("Nsks VIDEOTOSHOWRESPONSE: " + videoToShowResponse.showVideo);
 				LobbyParentController.Instance.ShowVideoResponse(videoToShowResponse);
 				break;
 
-			case 2097308:
+			case CommonMessage.MessageConstants.ADVVIDEOCOMPLETERESPONSE:
 				AdvVideoCompleteResponse AdvVideoCompleteRes = getMessage<AdvVideoCompleteResponse>(frame);
 				VideoAdHandler.instance.ShowVideoCompleteResponse(AdvVideoCompleteRes);
 				break;
 
-			case 2097424:
+			case CommonMessage.MessageConstants.MOBILEVERIFICATIONPOPUP:
 				MobileVerificationPopup mobileNumberChangePopup = getMessage<MobileVerificationPopup>(frame);
 				GameData.Instance.setSocketMessage(mobileNumberChangePopup);
 				ParentController.Instance.showNumberChangePopUp(mobileNumberChangePopup);
 				break;
-			case 2097427:
+			case CommonMessage.MessageConstants.MOBILEVERIFICATIONOTPCONFIG:
 				MobileVerificationOTPConfig mobileOtpPopup = getMessage<MobileVerificationOTPConfig>(frame);
 				GameData.Instance.setSocketMessage(mobileOtpPopup);
 				ParentController.Instance.showOtpPopup(mobileOtpPopup);
 				break;
-			case 2097426:
+			case CommonMessage.MessageConstants.MOBILEVERIFICATIONRESPONSE:
 				MobileVerificationResponse mobileVerificationResponse = getMessage<MobileVerificationResponse>(frame);
 				GameData.Instance.setSocketMessage(mobileVerificationResponse);
 				ParentController.Instance.showMobileVerificationBonusPopup(mobileVerificationResponse);
 				break;
-			case 2097397:
+			case CommonMessage.MessageConstants.MEGABONUSDETAILS:
 				MegaBonusDetails details = getMessage<MegaBonusDetails>(frame);
 				// The raw relative time is kept before timeLeft is turned into an absolute
 				// local-ms deadline.
@@ -891,12 +891,12 @@ public class MessageHandler : MonoBehaviour
 					MegaBonusNotification.Instance.CancelMegaBonusStartNotif();
 				}
 				break;
-			case 2097400:
+			case CommonMessage.MessageConstants.MEGABONUSNOTIFDETAILS:
 				MegaBonusNotifDetails notifDetails = getMessage<MegaBonusNotifDetails>(frame);
 				GameData.Instance.setSocketMessage(notifDetails);
 				ParentController.Instance.setMegaBonusNotifications(notifDetails);
 				break;
-			case 2097401:
+			case CommonMessage.MessageConstants.MEGABONUSCLAIMRESPONSE:
 				MegaBonusClaimResponse claimResponse = getMessage<MegaBonusClaimResponse>(frame);
 				ParentController.Instance.megaBonusClaimResponseHandler(claimResponse);
 				TrackingData collectTracking = TrackingData.Instance;
@@ -948,7 +948,7 @@ public class MessageHandler : MonoBehaviour
 		bool messageProcessed = true;
 		switch (frame.classID)
 		{
-			case 2097381:
+			case CommonMessage.MessageConstants.UCMAINLOBBYRESPONSE:
 				UCMainLobbyResponse ucMainLobbyResponse = getMessage<UCMainLobbyResponse>(frame);
 				// Same conversion from relative to absolute local milliseconds as the deal expiry.
 				ucMainLobbyResponse.lastbonustime = ucMainLobbyResponse.lastbonustime + DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
@@ -960,18 +960,18 @@ public class MessageHandler : MonoBehaviour
 				// scene.
 				BaseController.SwitchScene(GameConstants.MAIN_LOBBY_SCENE, null);
 				break;
-			case 2097158:
+			case CommonMessage.MessageConstants.CLAIMDETAILRESPONSE:
 				ClaimDetailResponse claimDetailResponse = getMessage<ClaimDetailResponse>(frame);
 				lpc.onClaimDetailResponse(claimDetailResponse);
 				break;
 			// This ID is handled earlier in processSceneMessage, so it never reaches this switch.
-			case 2097287:
+			case CommonMessage.MessageConstants.ADHOCMESSAGERESPONSE:
 				break;
-			case 2097389:
+			case CommonMessage.MessageConstants.COMMONACCOUNTUXRESPONSE:
 				CommonAccountUxResponse ca_Response = getMessage<CommonAccountUxResponse>(frame);
 				LobbyParentController.Instance.showConversionPopup(ca_Response);
 				break;
-			case 2097259:
+			case CommonMessage.MessageConstants.POPUPLIST:
 				showLog("AutoRateUs processLobbyMessages : popupList");
 				PopupList popupListPopup = getMessage<PopupList>(frame);
 				lpc.VideoAdsAutoPopup(popupListPopup);
@@ -986,11 +986,11 @@ public class MessageHandler : MonoBehaviour
 					lpc.showInviteFriendBonusPopup(inviteBonusPopup);
 				}
 				break;
-			case 2097322:
+			case CommonMessage.MessageConstants.INVITEFRIENDBONUSPOPUP:
 				InviteFriendBonusPopup inviteBonusPopup2 = getMessage<InviteFriendBonusPopup>(frame);
 				lpc.showInviteFriendBonusPopup(inviteBonusPopup2);
 				break;
-			case 2097390:
+			case CommonMessage.MessageConstants.RETURNINGBONUSRESPONSE:
 				ReturningBonusResponse response = getMessage<ReturningBonusResponse>(frame);
 				showLog("************************** Nsks RETURNINGBONUSRESPONSE : " + response);
 				GameData.Instance.returningBonusResponse = response;
@@ -1015,7 +1015,7 @@ public class MessageHandler : MonoBehaviour
 		bool messageProcessed = true;
 		switch (frame.classID)
 		{
-			case 2097226:
+			case CommonMessage.MessageConstants.CHATRESPONSE:
 				ChatResponse chatResponse = getMessage<ChatResponse>(frame);
 				gpc.showChatMessage(chatResponse);
 				break;

@@ -90,8 +90,8 @@ public class SigninController : ParentController
 			if (sceneLoadData.ContainsKey (GamePlayConstants.ISMULTIPLELOGIN)) {
 				multiplelogin.SetActive (true);
 			}
-			else if (sceneLoadData.ContainsKey (string.Empty + 2097379)) {
-				ErrorDet ed = (ErrorDet)sceneLoadData [string.Empty + 2097379];
+			else if (sceneLoadData.ContainsKey (string.Empty + CommonMessage.MessageConstants.ERRORDET)) {
+				ErrorDet ed = (ErrorDet)sceneLoadData [string.Empty + CommonMessage.MessageConstants.ERRORDET];
 				// Parsing and cast errors are swallowed, so a bad payload leaves the screen with
 				// no error shown.
 				try
