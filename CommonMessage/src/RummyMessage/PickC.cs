@@ -9,7 +9,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.PICKC.
         /// </summary>
-        public PickC() : base(6291464, 0, 0)
+        public PickC() : base(MessageConstants.PICKC, 0, 0)
         {
         }
 

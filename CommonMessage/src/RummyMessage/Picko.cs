@@ -9,7 +9,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.PICKO.
         /// </summary>
-        public Picko() : base(6291463, 0, 0)
+        public Picko() : base(MessageConstants.PICKO, 0, 0)
         {
         }
 

@@ -8,7 +8,7 @@ namespace RummyMessage
         /// <summary>
         /// Carries no fields; only the type code, MessageConstants.PINGSERVER, is sent.
         /// </summary>
-        public PingServer() : base(6291507, 0, 0)
+        public PingServer() : base(MessageConstants.PINGSERVER, 0, 0)
         {
         }
     }

@@ -9,7 +9,7 @@ namespace RummyMessage
         /// The type code must stay equal to MessageConstants.PLAYER. The class is also nested
         /// inside PlayerScore.gPlayer.
         /// </summary>
-        public Player() : base(6291473, 0, 0)
+        public Player() : base(MessageConstants.PLAYER, 0, 0)
         {
         }
 

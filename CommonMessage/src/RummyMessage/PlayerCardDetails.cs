@@ -9,7 +9,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.PLAYERCARDDETAILS.
         /// </summary>
-        public PlayerCardDetails() : base(6291477, 0, 0)
+        public PlayerCardDetails() : base(MessageConstants.PLAYERCARDDETAILS, 0, 0)
         {
         }
 

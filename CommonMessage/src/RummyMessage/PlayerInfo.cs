@@ -8,7 +8,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.PLAYERINFO.
         /// </summary>
-        public PlayerInfo() : base(6291484, 0, 0)
+        public PlayerInfo() : base(MessageConstants.PLAYERINFO, 0, 0)
         {
         }
 

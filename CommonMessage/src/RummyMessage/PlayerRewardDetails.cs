@@ -8,7 +8,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.PLAYERREWARDDETAILS.
         /// </summary>
-        public PlayerRewardDetails() : base(6291492, 0, 0)
+        public PlayerRewardDetails() : base(MessageConstants.PLAYERREWARDDETAILS, 0, 0)
         {
         }
 

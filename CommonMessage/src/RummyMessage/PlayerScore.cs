@@ -10,7 +10,7 @@ namespace RummyMessage
         /// The type code must stay equal to MessageConstants.PLAYERSCORE. The class is used as an
         /// element of ScoreWindow.playerScoreList.
         /// </summary>
-        public PlayerScore() : base(6291479, 0, 0)
+        public PlayerScore() : base(MessageConstants.PLAYERSCORE, 0, 0)
         {
         }
 

@@ -9,7 +9,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.PLAYERSEQ.
         /// </summary>
-        public PlayerSeq() : base(6291486, 0, 0)
+        public PlayerSeq() : base(MessageConstants.PLAYERSEQ, 0, 0)
         {
         }
 

@@ -9,7 +9,7 @@ namespace RummyMessage
         /// The type code must stay equal to MessageConstants.PLAYERSTATE. The class is used as an
         /// element of PlayerStateDetails.
         /// </summary>
-        public PlayerState() : base(6291496, 0, 0)
+        public PlayerState() : base(MessageConstants.PLAYERSTATE, 0, 0)
         {
         }
 

@@ -9,7 +9,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.PLAYERSTATEDETAILS.
         /// </summary>
-        public PlayerStateDetails() : base(6291495, 0, 0)
+        public PlayerStateDetails() : base(MessageConstants.PLAYERSTATEDETAILS, 0, 0)
         {
         }
 

@@ -9,7 +9,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.RESETCARDS.
         /// </summary>
-        public ResetCards() : base(6291508, 0, 0)
+        public ResetCards() : base(MessageConstants.RESETCARDS, 0, 0)
         {
         }
 

@@ -9,7 +9,7 @@ namespace RummyMessage
         /// The type code must stay equal to MessageConstants.REWARDDETAILS. The class is used as an
         /// element of RewardDetailsList.
         /// </summary>
-        public RewardDetails() : base(6291489, 0, 0)
+        public RewardDetails() : base(MessageConstants.REWARDDETAILS, 0, 0)
         {
         }
 

@@ -9,7 +9,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.REWARDDETAILSLIST.
         /// </summary>
-        public RewardDetailsList() : base(6291490, 0, 0)
+        public RewardDetailsList() : base(MessageConstants.REWARDDETAILSLIST, 0, 0)
         {
         }
 

@@ -8,7 +8,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.REWARDMETERTIMEOUT.
         /// </summary>
-        public RewardMeterTimeout() : base(6291491, 0, 0)
+        public RewardMeterTimeout() : base(MessageConstants.REWARDMETERTIMEOUT, 0, 0)
         {
         }
 

@@ -8,7 +8,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.REWARDWINNER.
         /// </summary>
-        public RewardWinner() : base(6291493, 0, 0)
+        public RewardWinner() : base(MessageConstants.REWARDWINNER, 0, 0)
         {
         }
 

@@ -10,7 +10,7 @@ namespace RummyMessage
         /// The code 3145746 falls outside the 6291457-6291519 range in MessageConstants, and no
         /// constant there names it.
         /// </summary>
-        public RummyTournamentDet() : base(3145746, 0, 0)
+        public RummyTournamentDet() : base(CommonMessage.MessageConstants.RUMMYTOURNAMENTDET, 0, 0)
         {
         }
 

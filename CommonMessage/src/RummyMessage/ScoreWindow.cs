@@ -9,7 +9,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.SCOREWINDOW.
         /// </summary>
-        public ScoreWindow() : base(6291478, 0, 0)
+        public ScoreWindow() : base(MessageConstants.SCOREWINDOW, 0, 0)
         {
         }
 

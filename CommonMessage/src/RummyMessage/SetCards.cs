@@ -9,7 +9,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.SETCARDS.
         /// </summary>
-        public SetCards() : base(6291465, 0, 0)
+        public SetCards() : base(MessageConstants.SETCARDS, 0, 0)
         {
         }
 

@@ -8,7 +8,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.SETUP.
         /// </summary>
-        public Setup() : base(6291467, 0, 0)
+        public Setup() : base(MessageConstants.SETUP, 0, 0)
         {
         }
 

@@ -8,7 +8,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.SMILEREQ.
         /// </summary>
-        public SmileReq() : base(6291481, 0, 0)
+        public SmileReq() : base(MessageConstants.SMILEREQ, 0, 0)
         {
         }
 

@@ -8,7 +8,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.SMILERESPONSE.
         /// </summary>
-        public SmileResponse() : base(6291482, 0, 0)
+        public SmileResponse() : base(MessageConstants.SMILERESPONSE, 0, 0)
         {
         }
 

@@ -9,7 +9,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.STAKEUPDATE.
         /// </summary>
-        public StakeUpdate() : base(6291501, 0, 0)
+        public StakeUpdate() : base(MessageConstants.STAKEUPDATE, 0, 0)
         {
         }
 

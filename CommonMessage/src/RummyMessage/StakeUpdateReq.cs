@@ -8,7 +8,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.STAKEUPDATEREQ.
         /// </summary>
-        public StakeUpdateReq() : base(6291502, 0, 0)
+        public StakeUpdateReq() : base(MessageConstants.STAKEUPDATEREQ, 0, 0)
         {
         }
 

@@ -8,7 +8,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.SWITCHGAMEBONUSRESPONSE.
         /// </summary>
-        public SwitchGameBonusResponse() : base(6291517, 0, 0)
+        public SwitchGameBonusResponse() : base(MessageConstants.SWITCHGAMEBONUSRESPONSE, 0, 0)
         {
         }
         

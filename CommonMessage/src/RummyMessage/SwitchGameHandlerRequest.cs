@@ -8,7 +8,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.SWITCHGAMEHANDLERREQUEST.
         /// </summary>
-        public SwitchGameHandlerRequest() : base(6291518, 0, 0)
+        public SwitchGameHandlerRequest() : base(MessageConstants.SWITCHGAMEHANDLERREQUEST, 0, 0)
         {
         }
 

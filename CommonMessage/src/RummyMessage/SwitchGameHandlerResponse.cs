@@ -8,7 +8,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.SWITCHGAMEHANDLERRESPONSE.
         /// </summary>
-        public SwitchGameHandlerResponse() : base(6291519, 0, 0)
+        public SwitchGameHandlerResponse() : base(MessageConstants.SWITCHGAMEHANDLERRESPONSE, 0, 0)
         {
         }
 

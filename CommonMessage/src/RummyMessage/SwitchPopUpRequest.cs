@@ -8,7 +8,7 @@ namespace RummyMessage
         /// <summary>
         /// The type code must stay equal to MessageConstants.SWITCHPOPUPREQUEST.
         /// </summary>
-        public SwitchPopUpRequest() : base(6291514, 0, 0)
+        public SwitchPopUpRequest() : base(MessageConstants.SWITCHPOPUPREQUEST, 0, 0)
         {
         }
 

@@ -16,7 +16,7 @@ namespace RummyMessage
 		/// The number passed to the base is this message's identifier. It must differ from every
 		/// other message here, and SwitchTableDetail uses the next value.
 		/// </summary>
-		public SwitchPopUpResponse ():  base ( 6291515  , 0L , 0L ) {
+		public SwitchPopUpResponse ():  base ( MessageConstants.SWITCHPOPUPRESPONSE  , 0L , 0L ) {
 		}
 		//<member data type='int' name='showPopUp'/>
 		[JsonProperty(PropertyName = "showPopUp" , Required = Required.AllowNull)]

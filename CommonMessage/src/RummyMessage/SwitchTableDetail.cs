@@ -14,7 +14,7 @@ namespace RummyMessage
 		/// The identifier is one above SwitchPopUpResponse's. Keep the two distinct, because each
 		/// class here passes its own number and the two zero longs to the base.
 		/// </summary>
-		public SwitchTableDetail ():  base ( 6291516  , 0L , 0L ) {
+		public SwitchTableDetail ():  base ( MessageConstants.SWITCHTABLEDETAIL  , 0L , 0L ) {
 		}
 		//<member data type='int' name='id'/>
 		[JsonProperty(PropertyName = "id" , Required = Required.AllowNull)]

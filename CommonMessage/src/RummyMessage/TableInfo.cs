@@ -16,7 +16,7 @@ namespace RummyMessage
 		/// 6291470, TableState 6291471 and TableSeat 6291472. A new message must take a value
 		/// outside this run.
 		/// </summary>
-		public TableInfo ():  base ( 6291469  , 0L , 0L ) {
+		public TableInfo ():  base ( MessageConstants.TABLEINFO  , 0L , 0L ) {
 		}
 		//<member data type='int' name='maxPlayer'/>
 		[JsonProperty(PropertyName = "maxPlayer" , Required = Required.AllowNull)]

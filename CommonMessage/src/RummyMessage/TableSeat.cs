@@ -14,7 +14,7 @@ namespace RummyMessage
 		/// This identifier follows TableState's. Changing it would break the match with what the
 		/// server sends for this type.
 		/// </summary>
-		public TableSeat ():  base ( 6291472  , 0L , 0L ) {
+		public TableSeat ():  base ( MessageConstants.TABLESEAT  , 0L , 0L ) {
 		}
 		//<member data type='int' name='id'/>
 		[JsonProperty(PropertyName = "id" , Required = Required.AllowNull)]

@@ -14,7 +14,7 @@ namespace RummyMessage
 		/// <summary>
 		/// Identifier sits between TableInfo and TableState. The seats list may be null or empty.
 		/// </summary>
-		public TableSeats ():  base ( 6291470  , 0L , 0L ) {
+		public TableSeats ():  base ( MessageConstants.TABLESEATS  , 0L , 0L ) {
 		}
 		//<member data type='list' name='seats' template='RummyMessage.TableSeat' />
 		[JsonProperty(PropertyName = "seats" , Required = Required.AllowNull)]

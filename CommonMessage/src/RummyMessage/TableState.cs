@@ -13,7 +13,7 @@ namespace RummyMessage
 		/// <summary>
 		/// Identifier comes right after TableSeats and must stay unique.
 		/// </summary>
-		public TableState ():  base ( 6291471  , 0L , 0L ) {
+		public TableState ():  base ( MessageConstants.TABLESTATE  , 0L , 0L ) {
 		}
 		//<member data type='int' name='tableState'/>
 		[JsonProperty(PropertyName = "tableState" , Required = Required.AllowNull)]

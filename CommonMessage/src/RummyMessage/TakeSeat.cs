@@ -12,7 +12,7 @@ namespace RummyMessage
 		/// <summary>
 		/// This is the lowest identifier in the table run, one below TableInfo.
 		/// </summary>
-		public TakeSeat ():  base ( 6291468  , 0L , 0L ) {
+		public TakeSeat ():  base ( MessageConstants.TAKESEAT  , 0L , 0L ) {
 		}
 		//<member data type='int' name='seatID'/>
 		[JsonProperty(PropertyName = "seatID" , Required = Required.AllowNull)]

@@ -13,7 +13,7 @@ namespace RummyMessage
 		/// <summary>
 		/// Identifier 6291480 lies outside the 6291468 to 6291472 table run.
 		/// </summary>
-		public TakeToLobby ():  base ( 6291480  , 0L , 0L ) {
+		public TakeToLobby ():  base ( MessageConstants.TAKETOLOBBY  , 0L , 0L ) {
 		}
 		//<member data type='long' name='gplayerID'/>
 		[JsonProperty(PropertyName = "gplayerID" , Required = Required.AllowNull)]

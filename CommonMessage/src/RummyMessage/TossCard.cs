@@ -14,7 +14,7 @@ namespace RummyMessage
 		/// <summary>
 		/// Identifier is one below TossCardObj's 6291458.
 		/// </summary>
-		public TossCard ():  base ( 6291457  , 0L , 0L ) {
+		public TossCard ():  base ( MessageConstants.TOSSCARD  , 0L , 0L ) {
 		}
 		//<member data type='list' name='tossCardArr' template='RummyMessage.TossCardObj' />
 		[JsonProperty(PropertyName = "tossCardArr" , Required = Required.AllowNull)]

@@ -12,7 +12,7 @@ namespace RummyMessage
 		/// <summary>
 		/// Identifier follows TossCard's. Both are the lowest values among the rummy messages.
 		/// </summary>
-		public TossCardObj ():  base ( 6291458  , 0L , 0L ) {
+		public TossCardObj ():  base ( MessageConstants.TOSSCARDOBJ  , 0L , 0L ) {
 		}
 		//<member data type='long' name='gPlayerID'/>
 		[JsonProperty(PropertyName = "gPlayerID" , Required = Required.AllowNull)]

@@ -14,7 +14,7 @@ namespace RummyMessage
 		/// This identifier is in the 3145xxx group, not the 6291xxx group. TournamentResponse uses
 		/// 3145747.
 		/// </summary>
-		public TournamentRequest ():  base ( 3145745  , 0L , 0L ) {
+		public TournamentRequest ():  base ( CommonMessage.MessageConstants.TOURNAMENTREQUEST  , 0L , 0L ) {
 		}
 		//<member data type='int' name='gameId'/>
 		[JsonProperty(PropertyName = "gameId" , Required = Required.AllowNull)]

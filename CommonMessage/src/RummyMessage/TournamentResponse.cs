@@ -15,7 +15,7 @@ namespace RummyMessage
 		/// Same 3145xxx group as TournamentRequest. The reply identifier is two above the
 		/// request's.
 		/// </summary>
-		public TournamentResponse ():  base ( 3145747  , 0L , 0L ) {
+		public TournamentResponse ():  base ( CommonMessage.MessageConstants.TOURNAMENTRESPONSE  , 0L , 0L ) {
 		}
 		//<member data type='int' name='gameId'/>
 		[JsonProperty(PropertyName = "gameId" , Required = Required.AllowNull)]

@@ -13,7 +13,7 @@ namespace RummyMessage
 		/// <summary>
 		/// Identifier is one below TrnPlayerList, which holds a list of these.
 		/// </summary>
-		public TrnPlayerDet ():  base ( 6291504  , 0L , 0L ) {
+		public TrnPlayerDet ():  base ( MessageConstants.TRNPLAYERDET  , 0L , 0L ) {
 		}
 		//<member data type='long' name='trnPlayer'/>
 		[JsonProperty(PropertyName = "trnPlayer" , Required = Required.AllowNull)]

@@ -14,7 +14,7 @@ namespace RummyMessage
 		/// <summary>
 		/// Identifier follows TrnPlayerDet's.
 		/// </summary>
-		public TrnPlayerList ():  base ( 6291505  , 0L , 0L ) {
+		public TrnPlayerList ():  base ( MessageConstants.TRNPLAYERLIST  , 0L , 0L ) {
 		}
 		//<member data type='list' name='playerList' template='RummyMessage.TrnPlayerDet' />
 		[JsonProperty(PropertyName = "playerList" , Required = Required.AllowNull)]

@@ -15,7 +15,7 @@ namespace RummyMessage
 		/// <summary>
 		/// Identifier 6291513 sits two below SwitchPopUpResponse.
 		/// </summary>
-		public URUpgradeNUJ ():  base ( 6291513  , 0L , 0L ) {
+		public URUpgradeNUJ ():  base ( MessageConstants.URUPGRADENUJ  , 0L , 0L ) {
 		}
 		//<member data type='string' name='header'/>
 		[JsonProperty(PropertyName = "header" , Required = Required.AllowNull)]
