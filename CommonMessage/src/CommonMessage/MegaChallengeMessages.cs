@@ -21,7 +21,7 @@ namespace CommonMessage
     [Newtonsoft.Json.JsonConverter(typeof(JavaWrapper))]
     public class MegaBonusClaimResponse : AbstractMessage
     {
-        public MegaBonusClaimResponse() : base(2097401, 0, 0)
+        public MegaBonusClaimResponse() : base(MessageConstants.MEGABONUSCLAIMRESPONSE, 0, 0)
         {
 
         }
@@ -47,7 +47,7 @@ namespace CommonMessage
     [Newtonsoft.Json.JsonConverter(typeof(JavaWrapper))]
     public class MegaBonusDetails : AbstractMessage
     {
-        public MegaBonusDetails() : base(2097397, 0, 0)
+        public MegaBonusDetails() : base(MessageConstants.MEGABONUSDETAILS, 0, 0)
         {
 
         }

@@ -17,7 +17,7 @@ namespace CommonMessage{
         /// type. The two trailing arguments are always 0L for every message in this file.
         /// </summary>
         public PredefinedMsgRequest() : 
-        base(2097222,0L,0L){
+        base(MessageConstants.PREDEFINEDMSGREQUEST,0L,0L){
         }
         /// <summary>
         /// The PropertyName strings are the keys on the wire. Renaming a C# property is harmless,
@@ -36,7 +36,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class PredefinedMsgResponse : AbstractMessage {
         public PredefinedMsgResponse() : 
-        base(2097224,0L,0L){
+        base(MessageConstants.PREDEFINEDMSGRESPONSE,0L,0L){
         }
         /// <summary>
         /// This list is null, not empty, when the key is absent, so callers must check for null
@@ -48,7 +48,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class PreferredLanguage : AbstractMessage {
         public PreferredLanguage() : 
-        base(2097220,0L,0L){
+        base(MessageConstants.PREFERREDLANGUAGE,0L,0L){
         }
         [JsonProperty(PropertyName = "id", Required = Required.Default)]
         public int id { get; set; }
@@ -60,7 +60,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class PrivateTableCreate : AbstractMessage {
         public PrivateTableCreate() : 
-        base(3145736,0L,0L){
+        base(MessageConstants.PRIVATETABLECREATE,0L,0L){
         }
         [JsonProperty(PropertyName = "templateId", Required = Required.Default)]
         public int templateId { get; set; }
@@ -70,7 +70,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class PrivateTableCreateResponse : AbstractMessage {
         public PrivateTableCreateResponse() : 
-        base(3145738,0L,0L){
+        base(MessageConstants.PRIVATETABLECREATERESPONSE,0L,0L){
         }
         /// <summary>
         /// code is a long here, unlike the int codes elsewhere, so the value may exceed int range
@@ -84,7 +84,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class PrivateTableStatus : AbstractMessage {
         public PrivateTableStatus() : 
-        base(3145739,0L,0L){
+        base(MessageConstants.PRIVATETABLESTATUS,0L,0L){
         }
         [JsonProperty(PropertyName = "status", Required = Required.Default)]
         public int status { get; set; }
@@ -102,7 +102,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class PrizeDetails : AbstractMessage {
         public PrizeDetails() : 
-        base(7340041,0L,0L){
+        base(MessageConstants.PRIZEDETAILS,0L,0L){
         }
         [JsonProperty(PropertyName = "rank", Required = Required.Default)]
         public string rank { get; set; }
@@ -122,7 +122,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class ProductDetails : AbstractMessage {
         public ProductDetails() : 
-        base(2097241,0L,0L){
+        base(MessageConstants.PRODUCTDETAILS,0L,0L){
         }
         [JsonProperty(PropertyName = "productId", Required = Required.Default)]
         public int productId { get; set; }
@@ -160,7 +160,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class ProductDetailsPopup : AbstractMessage {
         public ProductDetailsPopup() : 
-        base(2097263,0L,0L){
+        base(MessageConstants.PRODUCTDETAILSPOPUP,0L,0L){
         }
         [JsonProperty(PropertyName = "productId", Required = Required.Default)]
         public int productId { get; set; }
@@ -178,7 +178,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class ProductValue : AbstractMessage {
         public ProductValue() : 
-        base(2097162,0L,0L){
+        base(MessageConstants.PRODUCTVALUE,0L,0L){
         }
         [JsonProperty(PropertyName = "productId", Required = Required.Default)]
         public int productId { get; set; }
@@ -202,7 +202,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class PromotionalStoreMessage : AbstractMessage {
         public PromotionalStoreMessage() : 
-        base(2097296,0L,0L){
+        base(MessageConstants.PROMOTIONALSTOREMESSAGE,0L,0L){
         }
         [JsonProperty(PropertyName = "header", Required = Required.Default)]
         public string header { get; set; }
@@ -238,7 +238,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class QuizAutoPopup : AbstractPopup {
         public QuizAutoPopup() : 
-        base(2097320,0L,0L){
+        base(MessageConstants.QUIZAUTOPOPUP,0L,0L){
         }
         [JsonProperty(PropertyName = "rateUs", Required = Required.Default)]
         public string rateUs { get; set; }
@@ -246,7 +246,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class QuizFeatureInfo : AbstractMessage {
         public QuizFeatureInfo() : 
-        base(2097314,0L,0L){
+        base(MessageConstants.QUIZFEATUREINFO,0L,0L){
         }
         [JsonProperty(PropertyName = "isFirstTimeQuiz", Required = Required.Default)]
         public bool isFirstTimeQuiz { get; set; }
@@ -256,7 +256,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class QuizFeatureProperties : AbstractMessage {
         public QuizFeatureProperties() : 
-        base(2097315,0L,0L){
+        base(MessageConstants.QUIZFEATUREPROPERTIES,0L,0L){
         }
         [JsonProperty(PropertyName = "questionCount", Required = Required.Default)]
         public int questionCount { get; set; }
@@ -270,7 +270,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class QuizFeatureRequest : AbstractMessage {
         public QuizFeatureRequest() : 
-        base(2097317,0L,0L){
+        base(MessageConstants.QUIZFEATUREREQUEST,0L,0L){
         }
         /// <summary>
         /// The nested QuizFeatureProperties is serialized as part of this message. It is null when
@@ -284,7 +284,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class QuizFeatureResponse : AbstractMessage {
         public QuizFeatureResponse() : 
-        base(2097318,0L,0L){
+        base(MessageConstants.QUIZFEATURERESPONSE,0L,0L){
         }
         [JsonProperty(PropertyName = "quizFeatureprops", Required = Required.Default)]
         public QuizFeatureProperties quizFeatureprops { get; set; }
@@ -292,7 +292,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class QuizResult : AbstractMessage {
         public QuizResult() : 
-        base(2097316,0L,0L){
+        base(MessageConstants.QUIZRESULT,0L,0L){
         }
         [JsonProperty(PropertyName = "imageName", Required = Required.Default)]
         public string imageName { get; set; }
@@ -313,13 +313,13 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class QuizResultRequest : AbstractMessage {
         public QuizResultRequest() : 
-        base(2097321,0L,0L){
+        base(MessageConstants.QUIZRESULTREQUEST,0L,0L){
         }
     }
     [JsonConverter(typeof(JavaWrapper))]
     public class QuizResultResponse : AbstractMessage {
         public QuizResultResponse() : 
-        base(2097319,0L,0L){
+        base(MessageConstants.QUIZRESULTRESPONSE,0L,0L){
         }
         /// <summary>
         /// quizResult is null if the server omits it, so read it only after a null check.
@@ -330,7 +330,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class RatePopup : AbstractPopup {
         public RatePopup() : 
-        base(2097258,0L,0L){
+        base(MessageConstants.RATEPOPUP,0L,0L){
         }
         [JsonProperty(PropertyName = "image", Required = Required.Default)]
         public string image { get; set; }
@@ -340,7 +340,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class ReBuyRequest : AbstractMessage {
         public ReBuyRequest() : 
-        base(7340055,0L,0L){
+        base(MessageConstants.REBUYREQUEST,0L,0L){
         }
         [JsonProperty(PropertyName = "tournamentId", Required = Required.Default)]
         public long tournamentId { get; set; }
@@ -358,7 +358,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class ReBuyResponse : AbstractMessage {
         public ReBuyResponse() : 
-        base(7340056,0L,0L){
+        base(MessageConstants.REBUYRESPONSE,0L,0L){
         }
         /// <summary>
         /// status is a bool here, while RedeemCouponRes and PrivateTableStatus use an int status.
@@ -370,7 +370,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class RedeemCouponReq : AbstractMessage {
         public RedeemCouponReq() : 
-        base(2097352,0L,0L){
+        base(MessageConstants.REDEEMCOUPONREQ,0L,0L){
         }
         [JsonProperty(PropertyName = "couponCode", Required = Required.Default)]
         public string couponCode { get; set; }
@@ -378,7 +378,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class RedeemCouponRes : AbstractMessage {
         public RedeemCouponRes() : 
-        base(2097353,0L,0L){
+        base(MessageConstants.REDEEMCOUPONRES,0L,0L){
         }
         [JsonProperty(PropertyName = "chips", Required = Required.Default)]
         public long chips { get; set; }
@@ -388,7 +388,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class RegKeyUpdateRequest : AbstractMessage {
         public RegKeyUpdateRequest() : 
-        base(2097324,0L,0L){
+        base(MessageConstants.REGKEYUPDATEREQUEST,0L,0L){
         }
         [JsonProperty(PropertyName = "gid", Required = Required.Default)]
         public int gid { get; set; }
@@ -401,7 +401,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class RequestInboxDetails : AbstractMessage {
         public RequestInboxDetails() : 
-        base(5242885,0L,0L){
+        base(MessageConstants.REQUESTINBOXDETAILS,0L,0L){
         }
     }
     /// <summary>
@@ -410,13 +410,13 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class RequestPlayerInboxCnt : AbstractMessage {
         public RequestPlayerInboxCnt() : 
-        base(5242883,0L,0L){
+        base(MessageConstants.REQUESTPLAYERINBOXCNT,0L,0L){
         }
     }
     [JsonConverter(typeof(JavaWrapper))]
     public class ReturningBonusClaimRequest : AbstractMessage {
         public ReturningBonusClaimRequest() : 
-        base(2097392,0L,0L){
+        base(MessageConstants.RETURNINGBONUSCLAIMREQUEST,0L,0L){
         }
         [JsonProperty(PropertyName = "gid", Required = Required.Default)]
         public int gid { get; set; }
@@ -437,7 +437,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class ReturningBonusInfo : AbstractMessage {
         public ReturningBonusInfo() : 
-        base(2097391,0L,0L){
+        base(MessageConstants.RETURNINGBONUSINFO,0L,0L){
         }
         [JsonProperty(PropertyName = "dayCounter", Required = Required.Default)]
         public int dayCounter { get; set; }
@@ -449,7 +449,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class ReturningBonusResponse : AbstractMessage {
         public ReturningBonusResponse() : 
-        base(2097390,0L,0L){
+        base(MessageConstants.RETURNINGBONUSRESPONSE,0L,0L){
         }
         [JsonProperty(PropertyName = "dayCounter", Required = Required.Default)]
         public int dayCounter { get; set; }
@@ -463,7 +463,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class RewardStoreDetails : AbstractMessage {
         public RewardStoreDetails() : 
-        base(2097242,0L,0L){
+        base(MessageConstants.REWARDSTOREDETAILS,0L,0L){
         }
         [JsonProperty(PropertyName = "productDetails", Required = Required.Default)]
         public List<ProductDetails> productDetails { get; set; }
@@ -471,7 +471,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class RewardWinnerBroadCastPopup : AbstractPopup {
         public RewardWinnerBroadCastPopup() : 
-        base(2097257,0L,0L){
+        base(MessageConstants.REWARDWINNERBROADCASTPOPUP,0L,0L){
         }
         [JsonProperty(PropertyName = "otherWon", Required = Required.Default)]
         public int otherWon { get; set; }
@@ -489,7 +489,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class RummyHSCondDet : AbstractMessage {
         public RummyHSCondDet() : 
-        base(2097290,0L,0L){
+        base(MessageConstants.RUMMYHSCONDDET,0L,0L){
         }
         [JsonProperty(PropertyName = "tableType", Required = Required.Default)]
         public int tableType { get; set; }
@@ -523,7 +523,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class RummyHSCondList : AbstractMessage {
         public RummyHSCondList() : 
-        base(2097291,0L,0L){
+        base(MessageConstants.RUMMYHSCONDLIST,0L,0L){
         }
         /// <summary>
         /// The getAllTemplate, totalTime and timeLeft lists are independent and may each be null or
@@ -546,7 +546,7 @@ namespace CommonMessage{
     [JsonConverter(typeof(JavaWrapper))]
     public class RummyHSNextTemplateIdRequest : AbstractMessage {
         public RummyHSNextTemplateIdRequest() : 
-        base(3145748,0L,0L){
+        base(MessageConstants.RUMMYHSNEXTTEMPLATEIDREQUEST,0L,0L){
         }
         [JsonProperty(PropertyName = "gameId", Required = Required.Default)]
         public int gameId { get; set; }

@@ -10,7 +10,7 @@ namespace CommonMessage{
         /// Each message class here passes a different id to the base constructor, and the other two
         /// arguments are zero in all four.
         /// </summary>
-        public MobileVerificationPopup () :base(2097424,0,0)
+        public MobileVerificationPopup () :base(MessageConstants.MOBILEVERIFICATIONPOPUP,0,0)
         {
 
         }
@@ -35,7 +35,7 @@ namespace CommonMessage{
     }
     [JsonConverter(typeof(JavaWrapper))]
     public class MobileVerificationRequest : AbstractMessage{
-        public MobileVerificationRequest () :base(2097425,0,0)
+        public MobileVerificationRequest () :base(MessageConstants.MOBILEVERIFICATIONREQUEST,0,0)
         {
 
         }
@@ -54,7 +54,7 @@ namespace CommonMessage{
     }
     [JsonConverter(typeof(JavaWrapper))]
     public class MobileVerificationResponse : AbstractMessage{
-        public MobileVerificationResponse () :base(2097426,0,0)
+        public MobileVerificationResponse () :base(MessageConstants.MOBILEVERIFICATIONRESPONSE,0,0)
         {
 
         }
@@ -71,7 +71,7 @@ namespace CommonMessage{
     }
     [JsonConverter(typeof(JavaWrapper))]
     public class MobileVerificationOTPConfig : AbstractMessage{
-        public MobileVerificationOTPConfig () :base(2097427,0,0)
+        public MobileVerificationOTPConfig () :base(MessageConstants.MOBILEVERIFICATIONOTPCONFIG,0,0)
         {
 
         }

@@ -16,7 +16,7 @@ namespace CommonMessage
         /// The type code must match the server's code for this message. Changing it routes the
         /// message to a different handler or to none.
         /// </summary>
-        public PaymentCompleteRequest() : base(2097165,0,0){
+        public PaymentCompleteRequest() : base(MessageConstants.PAYMENTCOMPLETEREQUEST,0,0){
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace CommonMessage
     public class PaymentCompleteResponse : AbstractMessage
     {
 
-        public PaymentCompleteResponse() : base(2097166,0,0){
+        public PaymentCompleteResponse() : base(MessageConstants.PAYMENTCOMPLETERESPONSE,0,0){
         }
 
         [JsonProperty(PropertyName = "requestId", Required = Required.Default)]

@@ -11,7 +11,7 @@ namespace CommonMessage
     public class PaymentInitRequest : AbstractMessage
     {
 
-        public PaymentInitRequest() : base(2097234,0,0){
+        public PaymentInitRequest() : base(MessageConstants.PAYMENTINITREQUEST,0,0){
         }
 
         [JsonProperty(PropertyName = "productId", Required = Required.Default)]

@@ -12,7 +12,7 @@ namespace CommonMessage
     public class PaymentInitResponse : AbstractMessage
     {
 
-        public PaymentInitResponse() : base(2097235,0,0){
+        public PaymentInitResponse() : base(MessageConstants.PAYMENTINITRESPONSE,0,0){
         }
 
         [JsonProperty(PropertyName = "orderId", Required = Required.Default)]

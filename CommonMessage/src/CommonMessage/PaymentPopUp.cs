@@ -12,7 +12,7 @@ namespace CommonMessage
     public class PaymentPopUp : AbstractMessage
     {
 
-        public PaymentPopUp() : base(2097216,0,0){
+        public PaymentPopUp() : base(MessageConstants.PAYMENTPOPUP,0,0){
         }
 
         [JsonProperty(PropertyName = "type", Required = Required.Default)]

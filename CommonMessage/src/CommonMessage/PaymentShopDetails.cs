@@ -12,7 +12,7 @@ namespace CommonMessage
     public class PaymentShopDetails : AbstractMessage
     {
 
-        public PaymentShopDetails() : base(2097233,0,0){
+        public PaymentShopDetails() : base(MessageConstants.PAYMENTSHOPDETAILS,0,0){
         }
 
         [JsonProperty(PropertyName = "chipType", Required = Required.Default)]

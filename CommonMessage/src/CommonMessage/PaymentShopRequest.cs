@@ -12,7 +12,7 @@ namespace CommonMessage
     public class PaymentShopRequest : AbstractMessage
     {
 
-        public PaymentShopRequest() : base(2097232,0,0){
+        public PaymentShopRequest() : base(MessageConstants.PAYMENTSHOPREQUEST,0,0){
         }
 
         [JsonProperty(PropertyName = "gameId", Required = Required.Default)]

@@ -12,7 +12,7 @@ namespace CommonMessage
     public class PaymentShopResponse : AbstractMessage
     {
 
-        public PaymentShopResponse() : base(2097236,0,0){
+        public PaymentShopResponse() : base(MessageConstants.PAYMENTSHOPRESPONSE,0,0){
         }
 
         [JsonProperty(PropertyName = "shopDetails", Required = Required.Default)]

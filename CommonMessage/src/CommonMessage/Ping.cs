@@ -13,7 +13,7 @@ namespace CommonMessage
     public class Ping : AbstractMessage
     {
 
-        public Ping() : base(1048577,0,0){
+        public Ping() : base(MessageConstants.PING,0,0){
         }
 
         [JsonProperty(PropertyName = "myInt", Required = Required.Default)]

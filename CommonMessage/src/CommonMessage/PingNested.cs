@@ -12,7 +12,7 @@ namespace CommonMessage
     public class PingNested : AbstractMessage
     {
 
-        public PingNested() : base(1048579,0,0){
+        public PingNested() : base(MessageConstants.PINGNESTED,0,0){
         }
 
         [JsonProperty(PropertyName = "myInt", Required = Required.Default)]

@@ -13,7 +13,7 @@ namespace CommonMessage
         /// Reply to Ping, with the same fields under the same keys so the values can be compared
         /// one by one.
         /// </summary>
-        public PingResponse() : base(1048578,0,0){
+        public PingResponse() : base(MessageConstants.PINGRESPONSE,0,0){
         }
 
         [JsonProperty(PropertyName = "myInt", Required = Required.Default)]

@@ -11,7 +11,7 @@ namespace CommonMessage
         /// <summary>
         /// Carries only an Int32 id, with code 3145734.
         /// </summary>
-        public PlayNowFailure() : base(3145734,0,0){
+        public PlayNowFailure() : base(MessageConstants.PLAYNOWFAILURE,0,0){
         }
 
         [JsonProperty(PropertyName = "id", Required = Required.Default)]

@@ -11,7 +11,7 @@ namespace CommonMessage
     public class PlayerAction : AbstractMessage
     {
 
-        public PlayerAction() : base(5242884,0,0){
+        public PlayerAction() : base(MessageConstants.PLAYERACTION,0,0){
         }
 
         [JsonProperty(PropertyName = "type", Required = Required.Default)]

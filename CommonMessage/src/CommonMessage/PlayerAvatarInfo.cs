@@ -11,7 +11,7 @@ namespace CommonMessage
     public class PlayerAvatarInfo : AbstractMessage
     {
 
-        public PlayerAvatarInfo() : base(2097336,0,0){
+        public PlayerAvatarInfo() : base(MessageConstants.PLAYERAVATARINFO,0,0){
         }
 
         [JsonProperty(PropertyName = "AvatarName", Required = Required.Default)]

@@ -11,7 +11,7 @@ namespace CommonMessage
         /// <summary>
         /// Code 2097335 comes right before PlayerAvatarInfo's code, 2097336.
         /// </summary>
-        public PlayerAvatarRequest() : base(2097335,0,0){
+        public PlayerAvatarRequest() : base(MessageConstants.PLAYERAVATARREQUEST,0,0){
         }
 
         [JsonProperty(PropertyName = "setToAvatar", Required = Required.Default)]

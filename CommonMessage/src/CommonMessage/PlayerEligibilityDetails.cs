@@ -11,7 +11,7 @@ namespace CommonMessage
         /// <summary>
         /// A type and value pair, both Int32, with code 2097217.
         /// </summary>
-        public PlayerEligibilityDetails() : base(2097217,0,0){
+        public PlayerEligibilityDetails() : base(MessageConstants.PLAYERELIGIBILITYDETAILS,0,0){
         }
 
         [JsonProperty(PropertyName = "type", Required = Required.Default)]

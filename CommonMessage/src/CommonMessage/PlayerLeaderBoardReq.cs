@@ -12,7 +12,7 @@ namespace CommonMessage
     public class PlayerLeaderBoardReq : AbstractMessage
     {
 
-        public PlayerLeaderBoardReq() : base(7340050,0,0){
+        public PlayerLeaderBoardReq() : base(MessageConstants.PLAYERLEADERBOARDREQ,0,0){
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace CommonMessage
         /// <summary>
         /// Reply to PlayerLeaderBoardReq.
         /// </summary>
-        public PlayerLeaderBoardRes() : base(7340051,0,0){
+        public PlayerLeaderBoardRes() : base(MessageConstants.PLAYERLEADERBOARDRES,0,0){
         }
 
         [JsonProperty(PropertyName = "noOfPlayers", Required = Required.Default)]

@@ -11,7 +11,7 @@ namespace CommonMessage
         /// <summary>
         /// Loyalty state, with type code 2097325.
         /// </summary>
-        public PlayerLoyaltyPointsDetails() : base(2097325,0,0){
+        public PlayerLoyaltyPointsDetails() : base(MessageConstants.PLAYERLOYALTYPOINTSDETAILS,0,0){
         }
 
         [JsonProperty(PropertyName = "gid", Required = Required.Default)]

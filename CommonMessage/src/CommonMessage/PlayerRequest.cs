@@ -12,7 +12,7 @@ namespace CommonMessage
         /// <summary>
         /// Code 5242881 shares a block with PlayerAction at 5242884.
         /// </summary>
-        public PlayerRequest() : base(5242881,0,0){
+        public PlayerRequest() : base(MessageConstants.PLAYERREQUEST,0,0){
         }
 
         /// <summary>

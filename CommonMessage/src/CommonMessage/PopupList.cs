@@ -12,7 +12,7 @@ namespace CommonMessage
         /// A list of popups, with code 2097259. Its elements are AbstractPopup, so each one needs
         /// to deserialise to its concrete type.
         /// </summary>
-        public PopupList() : base(2097259,0,0){
+        public PopupList() : base(MessageConstants.POPUPLIST,0,0){
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace CommonMessage
         /// <summary>
         /// Code 2097262 sits in the same range as PopupList (2097259) and PopupUpdate (2097260).
         /// </summary>
-        public PopupRequest() : base(2097262,0,0){
+        public PopupRequest() : base(MessageConstants.POPUPREQUEST,0,0){
         }
 
         [JsonProperty(PropertyName = "gid", Required = Required.Default)]

@@ -8,7 +8,7 @@ namespace CommonMessage
     public class PopupUpdate : AbstractMessage
     {
 
-        public PopupUpdate() : base(2097260,0,0){
+        public PopupUpdate() : base(MessageConstants.POPUPUPDATE,0,0){
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace CommonMessage
 	public class RummyHSNextTemplateIdResponse : AbstractMessage
 	{
 		
-		public RummyHSNextTemplateIdResponse() : base(3145749,0L,0L)
+		public RummyHSNextTemplateIdResponse() : base(MessageConstants.RUMMYHSNEXTTEMPLATEIDRESPONSE,0L,0L)
 		{
 		}
         

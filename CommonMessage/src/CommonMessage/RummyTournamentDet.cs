@@ -10,7 +10,7 @@ namespace CommonMessage
 		/// <summary>
 		/// No two message classes here pass the same first number to the base constructor.
 		/// </summary>
-		public RummyTournamentDet() : base(3145746,0L,0L)
+		public RummyTournamentDet() : base(MessageConstants.RUMMYTOURNAMENTDET,0L,0L)
 		{
 		}
         

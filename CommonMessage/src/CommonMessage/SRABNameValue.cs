@@ -6,7 +6,7 @@ namespace CommonMessage
 	public class SRABNameValue : AbstractMessage
 	{
 		
-		public SRABNameValue() : base(2097376,0L,0L)
+		public SRABNameValue() : base(MessageConstants.SRABNAMEVALUE,0L,0L)
 		{
 		}
         

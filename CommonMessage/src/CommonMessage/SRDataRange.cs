@@ -6,7 +6,7 @@ namespace CommonMessage
 	public class SRDataRange : AbstractMessage
 	{
 		
-		public SRDataRange() : base(2097375,0L,0L)
+		public SRDataRange() : base(MessageConstants.SRDATARANGE,0L,0L)
 		{
 		}
         

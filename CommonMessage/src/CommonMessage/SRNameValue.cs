@@ -6,7 +6,7 @@ namespace CommonMessage
 	public class SRNameValue : AbstractMessage
 	{
 		
-		public SRNameValue() : base(2097371,0L,0L)
+		public SRNameValue() : base(MessageConstants.SRNAMEVALUE,0L,0L)
 		{
 		}
         

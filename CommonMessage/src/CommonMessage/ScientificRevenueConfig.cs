@@ -7,7 +7,7 @@ namespace CommonMessage
 	public class ScientificRevenueConfig : AbstractMessage
 	{
 		
-		public ScientificRevenueConfig() : base(2097372,0L,0L)
+		public ScientificRevenueConfig() : base(MessageConstants.SCIENTIFICREVENUECONFIG,0L,0L)
 		{
 		}
         

@@ -6,7 +6,7 @@ namespace CommonMessage
 	public class ShowPopUp : AbstractMessage
 	{
 		
-		public ShowPopUp() : base(2097210,0L,0L)
+		public ShowPopUp() : base(MessageConstants.SHOWPOPUP,0L,0L)
 		{
 		}
         

@@ -6,7 +6,7 @@ namespace CommonMessage
 	public class SourceResponse : AbstractMessage
 	{
 		
-		public SourceResponse() : base(2097183,0L,0L)
+		public SourceResponse() : base(MessageConstants.SOURCERESPONSE,0L,0L)
 		{
 		}
         

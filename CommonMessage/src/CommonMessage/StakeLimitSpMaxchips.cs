@@ -6,7 +6,7 @@ namespace CommonMessage
 	public class StakeLimitSpMaxchips : AbstractMessage
 	{
 		
-		public StakeLimitSpMaxchips() : base(2097361,0L,0L)
+		public StakeLimitSpMaxchips() : base(MessageConstants.STAKELIMITSPMAXCHIPS,0L,0L)
 		{
 		}
         

@@ -7,7 +7,7 @@ namespace CommonMessage
 	public class StakeLimitSpMaxchipsList : AbstractMessage
 	{
 		
-		public StakeLimitSpMaxchipsList() : base(2097362,0L,0L)
+		public StakeLimitSpMaxchipsList() : base(MessageConstants.STAKELIMITSPMAXCHIPSLIST,0L,0L)
 		{
 		}
         

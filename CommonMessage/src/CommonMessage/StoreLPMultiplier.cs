@@ -6,7 +6,7 @@ namespace CommonMessage
 	public class StoreLPMultiplier : AbstractMessage
 	{
 		
-		public StoreLPMultiplier() : base(2097373,0L,0L)
+		public StoreLPMultiplier() : base(MessageConstants.STORELPMULTIPLIER,0L,0L)
 		{
 		}
         

@@ -6,7 +6,7 @@ namespace CommonMessage
 	public class SwitchTable : AbstractMessage
 	{
 		
-		public SwitchTable() : base(3145735,0L,0L)
+		public SwitchTable() : base(MessageConstants.SWITCHTABLE,0L,0L)
 		{
 		}
         

@@ -6,7 +6,7 @@ namespace CommonMessage
 	public class SwitchTrnTable : AbstractMessage
 	{
 		
-		public SwitchTrnTable() : base(7340049,0L,0L)
+		public SwitchTrnTable() : base(MessageConstants.SWITCHTRNTABLE,0L,0L)
 		{
 		}
         

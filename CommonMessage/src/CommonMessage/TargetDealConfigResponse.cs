@@ -6,7 +6,7 @@ namespace CommonMessage
 	public class TargetDealConfigResponse : AbstractMessage
 	{
 		
-		public TargetDealConfigResponse() : base(2097293,0L,0L)
+		public TargetDealConfigResponse() : base(MessageConstants.TARGETDEALCONFIGRESPONSE,0L,0L)
 		{
 		}
         

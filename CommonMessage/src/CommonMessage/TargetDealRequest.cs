@@ -6,7 +6,7 @@ namespace CommonMessage
 	public class TargetDealRequest : AbstractMessage
 	{
 		
-		public TargetDealRequest() : base(2097295,0L,0L)
+		public TargetDealRequest() : base(MessageConstants.TARGETDEALREQUEST,0L,0L)
 		{
 		}
         

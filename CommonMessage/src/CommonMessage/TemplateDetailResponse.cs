@@ -7,7 +7,7 @@ namespace CommonMessage
 	public class TemplateDetailResponse : AbstractMessage
 	{
 		
-		public TemplateDetailResponse() : base(3145733,0L,0L)
+		public TemplateDetailResponse() : base(MessageConstants.TEMPLATEDETAILRESPONSE,0L,0L)
 		{
 		}
         

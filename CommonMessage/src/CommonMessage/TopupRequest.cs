@@ -6,7 +6,7 @@ namespace CommonMessage
 	public class TopupRequest : AbstractMessage
 	{
 		
-		public TopupRequest() : base(7340060,0L,0L)
+		public TopupRequest() : base(MessageConstants.TOPUPREQUEST,0L,0L)
 		{
 		}
         

@@ -7,7 +7,7 @@ namespace CommonMessage
 	public class TournamentDetails : AbstractMessage
 	{
 		
-		public TournamentDetails() : base(7340036,0L,0L)
+		public TournamentDetails() : base(MessageConstants.TOURNAMENTDETAILS,0L,0L)
 		{
 		}
         

@@ -6,7 +6,7 @@ namespace CommonMessage
 	public class TournamentHistoryDetails : AbstractMessage
 	{
 		
-		public TournamentHistoryDetails() : base(7340048,0L,0L)
+		public TournamentHistoryDetails() : base(MessageConstants.TOURNAMENTHISTORYDETAILS,0L,0L)
 		{
 		}
         

@@ -7,7 +7,7 @@ namespace CommonMessage
 	public class TournamentHistoryDetailsList : AbstractMessage
 	{
 		
-		public TournamentHistoryDetailsList() : base(7340054,0L,0L)
+		public TournamentHistoryDetailsList() : base(MessageConstants.TOURNAMENTHISTORYDETAILSLIST,0L,0L)
 		{
 		}
         

@@ -11,7 +11,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TournamentLeaderBoard : AbstractMessage
     {
-        public TournamentLeaderBoard() : base(7340039, 0L, 0L)
+        public TournamentLeaderBoard() : base(MessageConstants.TOURNAMENTLEADERBOARD, 0L, 0L)
         {
         }
 

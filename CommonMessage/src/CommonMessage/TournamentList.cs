@@ -15,7 +15,7 @@ namespace CommonMessage
         /// The class must be renamed together with the file only if the code passed here is kept,
         /// since the code is what the server matches.
         /// </summary>
-        public TournamentList() : base(7340035, 0L, 0L)
+        public TournamentList() : base(MessageConstants.TOURNAMENTLIST, 0L, 0L)
         {
         }
 

@@ -10,7 +10,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TournamentPlayerDetails : AbstractMessage
     {
-        public TournamentPlayerDetails() : base(7340037, 0L, 0L)
+        public TournamentPlayerDetails() : base(MessageConstants.TOURNAMENTPLAYERDETAILS, 0L, 0L)
         {
         }
 

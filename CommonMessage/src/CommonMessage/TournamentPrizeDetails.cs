@@ -11,7 +11,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TournamentPrizeDetails : AbstractMessage
     {
-        public TournamentPrizeDetails() : base(7340040, 0L, 0L)
+        public TournamentPrizeDetails() : base(MessageConstants.TOURNAMENTPRIZEDETAILS, 0L, 0L)
         {
         }
 

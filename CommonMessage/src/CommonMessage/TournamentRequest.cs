@@ -10,7 +10,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TournamentRequest : AbstractMessage
     {
-        public TournamentRequest() : base(3145745, 0L, 0L)
+        public TournamentRequest() : base(MessageConstants.TOURNAMENTREQUEST, 0L, 0L)
         {
         }
         /// <summary>

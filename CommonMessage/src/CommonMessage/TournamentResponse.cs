@@ -10,7 +10,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TournamentResponse : AbstractMessage
     {
-        public TournamentResponse() : base(3145747, 0L, 0L)
+        public TournamentResponse() : base(MessageConstants.TOURNAMENTRESPONSE, 0L, 0L)
         {
         }
         [JsonProperty(PropertyName = "gameId", Required = Required.Default)]

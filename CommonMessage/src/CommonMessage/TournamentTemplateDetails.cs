@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TournamentTemplateDetails : AbstractMessage
     {
-        public TournamentTemplateDetails() : base(7340045, 0L, 0L)
+        public TournamentTemplateDetails() : base(MessageConstants.TOURNAMENTTEMPLATEDETAILS, 0L, 0L)
         {
         }
   

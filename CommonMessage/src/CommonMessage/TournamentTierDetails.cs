@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TournamentTierDetails : AbstractMessage
     {
-        public TournamentTierDetails() : base(7340044, 0L, 0L)
+        public TournamentTierDetails() : base(MessageConstants.TOURNAMENTTIERDETAILS, 0L, 0L)
         {
         }
         [JsonProperty(PropertyName = "tournamentId", Required = Required.Default)]

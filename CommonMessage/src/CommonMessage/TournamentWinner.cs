@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TournamentWinner : AbstractMessage
     {
-        public TournamentWinner() : base(7340043, 0L, 0L)
+        public TournamentWinner() : base(MessageConstants.TOURNAMENTWINNER, 0L, 0L)
         {
         }
         [JsonProperty(PropertyName = "tplayerId", Required = Required.Default)]

@@ -10,7 +10,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TournamentWinnerList : AbstractMessage
     {
-        public TournamentWinnerList() : base(7340042, 0L, 0L)
+        public TournamentWinnerList() : base(MessageConstants.TOURNAMENTWINNERLIST, 0L, 0L)
         {
         }
 

@@ -10,7 +10,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TrnRebuy : AbstractMessage
     {
-        public TrnRebuy() : base(7340052, 0L, 0L)
+        public TrnRebuy() : base(MessageConstants.TRNREBUY, 0L, 0L)
         {
         }
         /// <summary>

@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TrnStatus : AbstractMessage
     {
-        public TrnStatus() : base(7340058, 0L, 0L)
+        public TrnStatus() : base(MessageConstants.TRNSTATUS, 0L, 0L)
         {
         }
         [JsonProperty(PropertyName = "status", Required = Required.Default)]

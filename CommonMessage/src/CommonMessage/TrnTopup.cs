@@ -10,7 +10,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TrnTopup : AbstractMessage
     {
-        public TrnTopup() : base(7340059, 0L, 0L)
+        public TrnTopup() : base(MessageConstants.TRNTOPUP, 0L, 0L)
         {
         }
         [JsonProperty(PropertyName = "chipValue", Required = Required.Default)]

@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TutorialDetails : AbstractMessage
     {
-        public TutorialDetails() : base(2097267, 0L, 0L)
+        public TutorialDetails() : base(MessageConstants.TUTORIALDETAILS, 0L, 0L)
         {
         }
 

@@ -10,7 +10,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class UCMainLobbyRequest : AbstractMessage
     {
-        public UCMainLobbyRequest() : base(2097380, 0L, 0L)
+        public UCMainLobbyRequest() : base(MessageConstants.UCMAINLOBBYREQUEST, 0L, 0L)
         {
         }
         [JsonProperty(PropertyName = "sessionId", Required = Required.Default)]

@@ -10,7 +10,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class UCMainLobbyResponse : AbstractMessage
     {
-        public UCMainLobbyResponse() : base(2097381, 0L, 0L)
+        public UCMainLobbyResponse() : base(MessageConstants.UCMAINLOBBYRESPONSE, 0L, 0L)
         {
         }
 

@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class UTPTutorial : AbstractMessage
     {
-        public UTPTutorial() : base(2097278, 0L, 0L)
+        public UTPTutorial() : base(MessageConstants.UTPTUTORIAL, 0L, 0L)
         {
         }
 

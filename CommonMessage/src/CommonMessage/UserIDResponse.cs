@@ -10,7 +10,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class UserIDResponse : AbstractMessage
     {
-        public UserIDResponse() : base(2097179, 0L, 0L)
+        public UserIDResponse() : base(MessageConstants.USERIDRESPONSE, 0L, 0L)
         {
         }
 

@@ -10,7 +10,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class UserPrefResponse : AbstractMessage
     {
-        public UserPrefResponse() : base(2097170, 0L, 0L)
+        public UserPrefResponse() : base(MessageConstants.USERPREFRESPONSE, 0L, 0L)
         {
         }
 

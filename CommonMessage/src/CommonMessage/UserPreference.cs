@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class UserPreference : AbstractMessage
     {
-        public UserPreference() : base(2097169, 0L, 0L)
+        public UserPreference() : base(MessageConstants.USERPREFERENCE, 0L, 0L)
         {
         }
 

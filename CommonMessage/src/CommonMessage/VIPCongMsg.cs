@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class VIPCongMsg : AbstractMessage
     {
-        public VIPCongMsg() : base(2097302, 0L, 0L)
+        public VIPCongMsg() : base(MessageConstants.VIPCONGMSG, 0L, 0L)
         {
         }
 

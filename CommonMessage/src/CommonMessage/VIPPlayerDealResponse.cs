@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class VIPPlayerDealResponse : AbstractMessage
     {
-        public VIPPlayerDealResponse() : base(2097301, 0L, 0L)
+        public VIPPlayerDealResponse() : base(MessageConstants.VIPPLAYERDEALRESPONSE, 0L, 0L)
         {
 
         }

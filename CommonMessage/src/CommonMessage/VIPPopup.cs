@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class VIPPopup : AbstractMessage
     {
-        public VIPPopup() : base(2097300, 0L, 0L)
+        public VIPPopup() : base(MessageConstants.VIPPOPUP, 0L, 0L)
         {
 
         }

@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class VerifyCode : AbstractMessage
     {
-        public VerifyCode() : base(5242891, 0L, 0L)
+        public VerifyCode() : base(MessageConstants.VERIFYCODE, 0L, 0L)
         {
         }
 

@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class VerifyCodeResponse : AbstractMessage
     {
-        public VerifyCodeResponse() : base(5242892, 0L, 0L)
+        public VerifyCodeResponse() : base(MessageConstants.VERIFYCODERESPONSE, 0L, 0L)
         {
         }
 

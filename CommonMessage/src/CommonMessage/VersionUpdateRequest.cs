@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class VersionUpdateRequest : AbstractMessage
     {
-        public VersionUpdateRequest() : base(2097180, 0L, 0L)
+        public VersionUpdateRequest() : base(MessageConstants.VERSIONUPDATEREQUEST, 0L, 0L)
         {
         }
         [JsonProperty(PropertyName = "versionNo", Required = Required.Default)]

@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class VersionUpdateResponse : AbstractMessage
     {
-        public VersionUpdateResponse() : base(2097181, 0L, 0L)
+        public VersionUpdateResponse() : base(MessageConstants.VERSIONUPDATERESPONSE, 0L, 0L)
         {
         }
         [JsonProperty(PropertyName = "updateStatus", Required = Required.Default)]

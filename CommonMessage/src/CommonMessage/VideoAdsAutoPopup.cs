@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class VideoAdsAutoPopup : AbstractPopup
     {
-        public VideoAdsAutoPopup() : base(2097312, 0L, 0L)
+        public VideoAdsAutoPopup() : base(MessageConstants.VIDEOADSAUTOPOPUP, 0L, 0L)
         {
         }
 

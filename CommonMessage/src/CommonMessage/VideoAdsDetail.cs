@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class VideoAdsDetail : AbstractMessage
     {
-        public VideoAdsDetail() : base(2097313, 0L, 0L)
+        public VideoAdsDetail() : base(MessageConstants.VIDEOADSDETAIL, 0L, 0L)
         {
         }
 

@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class VideoToShowReq : AbstractMessage
     {
-        public VideoToShowReq() : base(2097310,0L,0L)
+        public VideoToShowReq() : base(MessageConstants.VIDEOTOSHOWREQ,0L,0L)
         {
 
         }

@@ -9,7 +9,7 @@ namespace CommonMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class VideoToShowResponse : AbstractMessage
     {
-        public VideoToShowResponse() : base(2097311, 0L, 0L)
+        public VideoToShowResponse() : base(MessageConstants.VIDEOTOSHOWRESPONSE, 0L, 0L)
         {
 
         }
