@@ -13,7 +13,7 @@ namespace TeenpattiMessage
         /// <summary>
         /// The literal equals MessageConstants.PLAYER. The two must match if either changes.
         /// </summary>
-        public Player() : base(0x00400011, 0, 0)
+        public Player() : base(MessageConstants.PLAYER, 0, 0)
         {
         }
 

@@ -10,7 +10,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class PlayerCardDetails : AbstractMessage
     {
-        public PlayerCardDetails() : base(0x00400015, 0, 0)
+        public PlayerCardDetails() : base(MessageConstants.PLAYERCARDDETAILS, 0, 0)
         {
 
         }

@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class PlayerRewardDetails : AbstractMessage
     {
-        public PlayerRewardDetails() : base(0x00400024, 0, 0)
+        public PlayerRewardDetails() : base(MessageConstants.PLAYERREWARDDETAILS, 0, 0)
         {
         }
 

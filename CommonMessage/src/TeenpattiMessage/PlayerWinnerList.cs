@@ -10,7 +10,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class PlayerWinnerList : AbstractMessage
     {
-        public PlayerWinnerList() : base(0X00400017, 0, 0)
+        public PlayerWinnerList() : base(MessageConstants.PLAYERWINNERLIST, 0, 0)
         {
 
         }

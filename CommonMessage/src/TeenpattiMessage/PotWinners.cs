@@ -10,7 +10,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class PotWinners : AbstractMessage
     {
-        public PotWinners() : base(0X00400018, 0, 0)
+        public PotWinners() : base(MessageConstants.POTWINNERS, 0, 0)
         {
         }
 

@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class RewardDetails : AbstractMessage
     {
-        public RewardDetails() : base(0x00400021, 0, 0)
+        public RewardDetails() : base(MessageConstants.REWARDDETAILS, 0, 0)
         {
         }
 

@@ -10,7 +10,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class RewardDetailsList : AbstractMessage
     {
-        public RewardDetailsList() : base(0x00400022, 0, 0)
+        public RewardDetailsList() : base(MessageConstants.REWARDDETAILSLIST, 0, 0)
         {
         }
 

@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class RewardMeterTimeout : AbstractMessage
     {
-        public RewardMeterTimeout() : base(0x00400023, 0, 0)
+        public RewardMeterTimeout() : base(MessageConstants.REWARDMETERTIMEOUT, 0, 0)
         {
         }
 

@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class RewardWinner : AbstractMessage
     {
-        public RewardWinner() : base(0x00400025, 0, 0)
+        public RewardWinner() : base(MessageConstants.REWARDWINNER, 0, 0)
         {
         }
 

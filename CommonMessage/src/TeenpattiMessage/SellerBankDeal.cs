@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class SellerBankDeal : AbstractMessage
     {
-        public SellerBankDeal() : base(0x0040002d, 0, 0)
+        public SellerBankDeal() : base(MessageConstants.SELLERBANKDEAL, 0, 0)
         {
 
         }

@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class Setup : AbstractMessage
     {
-        public Setup() : base(0x0040000B, 0, 0)
+        public Setup() : base(MessageConstants.SETUP, 0, 0)
         {
 
         }

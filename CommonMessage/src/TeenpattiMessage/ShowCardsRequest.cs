@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class ShowCardsRequest : AbstractMessage
     {
-        public ShowCardsRequest() : base(0x00400005, 0, 0)
+        public ShowCardsRequest() : base(MessageConstants.SHOWCARDSREQUEST, 0, 0)
         {
 
         }

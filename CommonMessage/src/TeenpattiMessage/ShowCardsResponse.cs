@@ -10,7 +10,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class ShowCardsResponse : AbstractMessage
     {
-        public ShowCardsResponse() : base(0x00400006, 0, 0)
+        public ShowCardsResponse() : base(MessageConstants.SHOWCARDSRESPONSE, 0, 0)
         {
         }
 

@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class SideShowRequest : AbstractMessage
     {
-        public SideShowRequest() : base(0x00400007, 0, 0)
+        public SideShowRequest() : base(MessageConstants.SIDESHOWREQUEST, 0, 0)
         {
 
         }

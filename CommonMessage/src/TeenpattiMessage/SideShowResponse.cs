@@ -10,7 +10,7 @@ namespace TeenpattiMessage
     public class SideShowResponse : AbstractMessage
     {
 
-        public SideShowResponse() : base(0x00400008, 0, 0)
+        public SideShowResponse() : base(MessageConstants.SIDESHOWRESPONSE, 0, 0)
         {
         }
 

@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class SmileReq : AbstractMessage
     {
-        public SmileReq() : base(0x0040001c, 0, 0)
+        public SmileReq() : base(MessageConstants.SMILEREQ, 0, 0)
         {
 
         }

@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class SmileResponse : AbstractMessage
     {
-        public SmileResponse() : base(0x0040001d, 0, 0)
+        public SmileResponse() : base(MessageConstants.SMILERESPONSE, 0, 0)
         {
 
 

@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class SwitchGameBonusResponse : AbstractMessage
     {
-        public SwitchGameBonusResponse() : base(0X00400037, 0, 0)
+        public SwitchGameBonusResponse() : base(MessageConstants.SWITCHGAMEBONUSRESPONSE, 0, 0)
         {
         }
 

@@ -10,7 +10,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class SwitchGameHandlerRequest : AbstractMessage
     {
-        public SwitchGameHandlerRequest() : base(0X00400038, 0, 0)
+        public SwitchGameHandlerRequest() : base(MessageConstants.SWITCHGAMEHANDLERREQUEST, 0, 0)
         {
         }
 

@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class SwitchGameHandlerResponse : AbstractMessage
     {
-        public SwitchGameHandlerResponse() : base(0X00400039, 0, 0)
+        public SwitchGameHandlerResponse() : base(MessageConstants.SWITCHGAMEHANDLERRESPONSE, 0, 0)
         {
         }
 

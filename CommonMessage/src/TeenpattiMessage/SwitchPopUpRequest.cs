@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class SwitchPopUpRequest : AbstractMessage
     {
-        public SwitchPopUpRequest() : base(0X00400034, 0, 0)
+        public SwitchPopUpRequest() : base(MessageConstants.SWITCHPOPUPREQUEST, 0, 0)
         {
 
         }

@@ -10,7 +10,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class SwitchPopUpResponse : AbstractMessage
     {
-        public SwitchPopUpResponse() : base(0X00400035, 0, 0)
+        public SwitchPopUpResponse() : base(MessageConstants.SWITCHPOPUPRESPONSE, 0, 0)
         {
         }
 

@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
    public class SwitchTableDetail : AbstractMessage
     {
-        public SwitchTableDetail() : base(0X00400036, 0, 0)
+        public SwitchTableDetail() : base(MessageConstants.SWITCHTABLEDETAIL, 0, 0)
         {
         }
 

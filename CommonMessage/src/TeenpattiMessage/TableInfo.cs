@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TableInfo : AbstractMessage
     {
-        public TableInfo() : base(0x0040000D, 0, 0)
+        public TableInfo() : base(MessageConstants.TABLEINFO, 0, 0)
         {
 
         }

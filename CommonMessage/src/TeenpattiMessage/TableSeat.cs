@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TableSeat : AbstractMessage
     {
-        public TableSeat() : base(0x00400010, 0, 0)
+        public TableSeat() : base(MessageConstants.TABLESEAT, 0, 0)
         {
 
         }

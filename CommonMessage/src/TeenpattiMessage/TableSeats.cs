@@ -10,7 +10,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TableSeats : AbstractMessage
     {
-        public TableSeats() : base(0x0040000E, 0, 0)
+        public TableSeats() : base(MessageConstants.TABLESEATS, 0, 0)
         {
 
         }

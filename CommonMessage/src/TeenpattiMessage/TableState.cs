@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TableState : AbstractMessage
     {
-        public TableState() : base(0x0040000F, 0, 0)
+        public TableState() : base(MessageConstants.TABLESTATE, 0, 0)
         {
 
         }

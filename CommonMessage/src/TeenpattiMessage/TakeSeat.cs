@@ -9,7 +9,7 @@ namespace TeenpattiMessage
     [JsonConverter(typeof(JavaWrapper))]
     public class TakeSeat : AbstractMessage
     {
-        public TakeSeat() : base(0x0040000C, 0, 0)
+        public TakeSeat() : base(MessageConstants.TAKESEAT, 0, 0)
         {
 
         }

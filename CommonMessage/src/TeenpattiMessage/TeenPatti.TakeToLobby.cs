@@ -9,7 +9,7 @@ namespace TeenpattiMessage
 	[JsonConverter(typeof(JavaWrapper))]
 	public class TakeToLobby : AbstractMessage
 	{
-		public TakeToLobby():base(0x400019, 0, 0)
+		public TakeToLobby():base(MessageConstants.TAKETOLOBBY, 0, 0)
 		{
 		}
 		[JsonProperty (PropertyName = "gplayerID", Required = Required.Default)]

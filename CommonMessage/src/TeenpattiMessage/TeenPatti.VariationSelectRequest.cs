@@ -8,7 +8,7 @@ namespace TeenpattiMessage
 	[JsonConverter(typeof(JavaWrapper))]
 	public class VariationSelectRequest : AbstractMessage
 	{
-		public VariationSelectRequest():base(0x400029, 0, 0)
+		public VariationSelectRequest():base(MessageConstants.VARIATIONSELECTREQUEST, 0, 0)
 		{
 		}
 		[JsonProperty (PropertyName = "variationType", Required = Required.Default)]

@@ -8,7 +8,7 @@ namespace TeenpattiMessage
 	[JsonConverter(typeof(JavaWrapper))]
 	public class VariationSelectResponse : AbstractMessage
 	{
-		public VariationSelectResponse():base(0x40002A, 0, 0)
+		public VariationSelectResponse():base(MessageConstants.VARIATIONSELECTRESPONSE, 0, 0)
 		{
 		}
 		[JsonProperty (PropertyName = "variationType", Required = Required.Default)]
