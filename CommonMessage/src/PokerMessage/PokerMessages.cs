@@ -94,7 +94,7 @@ namespace PokerMessage {
 		/// <summary>
 		/// The two extra base arguments are passed as zero on every message in this file.
 		/// </summary>
-		public GamePlayTurn():base(8388609,0L,0L){ //GamePlayTurn
+		public GamePlayTurn():base(MessageConstants.GAMEPLAYTURN,0L,0L){ //GamePlayTurn
 		}
 	}
 
@@ -109,7 +109,7 @@ namespace PokerMessage {
 
 		[JsonProperty (PropertyName = "gameId", Required = Required.Default)] public int gameId { get; set; }
 
-		public GamePlayMessage () : base (8388610, 0, 0) {
+		public GamePlayMessage () : base (MessageConstants.GAMEPLAYMESSAGE, 0, 0) {
 		}
 
 	}
@@ -140,7 +140,7 @@ namespace PokerMessage {
 
         [JsonProperty(PropertyName = "totalBetAmount", Required = Required.Default)] public long totalBetAmount { get; set; }
 
-        public GamePlayNotif():base(8388611,0,0){ //GamePlayNotif
+        public GamePlayNotif():base(MessageConstants.GAMEPLAYNOTIF,0,0){ //GamePlayNotif
 		}
 	}
 
@@ -155,7 +155,7 @@ namespace PokerMessage {
 		/// </summary>
 		[JsonProperty (PropertyName = "time", Required = Required.Default)] public int time { get; set; }
 
-		public GameStatus () : base (8388612, 0L, 0L) {
+		public GameStatus () : base (MessageConstants.GAMESTATUS, 0L, 0L) {
 		}
 	}
 
@@ -164,14 +164,14 @@ namespace PokerMessage {
 
         [JsonProperty (PropertyName = "buyinAmount", Required = Required.Default)] public long buyinAmount { get; set; }
 
-        public BuyIn():base(8388613,0L,0L){ //BuyIn
+        public BuyIn():base(MessageConstants.BUYIN,0L,0L){ //BuyIn
 		}
 	}
 
 	[JsonConverter(typeof(JavaWrapper))]
 	public class LeaveTable : AbstractMessage { //LeaveTable
 
-        public LeaveTable():base(8388614,0L,0L){ //LeaveTable
+        public LeaveTable():base(MessageConstants.LEAVETABLE,0L,0L){ //LeaveTable
 		}
 	}
 
@@ -195,7 +195,7 @@ namespace PokerMessage {
 		[JsonProperty (PropertyName = "fbuid", Required = Required.Default)] public long fbuid { get; set; }
 
 
-        public Player():base(8388621,0L,0L){ //Player
+        public Player():base(MessageConstants.PLAYER,0L,0L){ //Player
 		}
 	}
 
@@ -223,7 +223,7 @@ namespace PokerMessage {
 		/// </summary>
 		[JsonProperty (PropertyName = "gameId", Required = Required.Default)] public long gameId { get; set; }
 
-		public GameSetup():base(8388622,0L,0L){ //GameSetup
+		public GameSetup():base(MessageConstants.GAMESETUP,0L,0L){ //GameSetup
 		}
 	}
 
@@ -235,7 +235,7 @@ namespace PokerMessage {
 
 		[JsonProperty (PropertyName = "recon", Required = Required.Default)] public bool recon { get; set; }
 
-		public DealCards () : base (8388623, 0L, 0L) { //DealCards
+		public DealCards () : base (MessageConstants.DEALCARDS, 0L, 0L) { //DealCards
 		}
 	}
 
@@ -251,7 +251,7 @@ namespace PokerMessage {
 		[JsonProperty (PropertyName = "seatId", Required = Required.Default)] public int seatId { get; set; }
 
 		[JsonProperty (PropertyName = "refill", Required = Required.Default)] public bool refill { get; set; }
-        public ChangeSeatBalance():base(8388624,0L,0L){ //ChangeSeatBalance
+        public ChangeSeatBalance():base(MessageConstants.CHANGESEATBALANCE,0L,0L){ //ChangeSeatBalance
 		}
 	}
 
@@ -259,7 +259,7 @@ namespace PokerMessage {
 	public class PlayerCardDetails : AbstractMessage { //PlayerCardDetails
 		[JsonProperty (PropertyName = "playerHandCard", Required = Required.Default)] public List<string> playerHandCard { get; set; }
 
-		public PlayerCardDetails():base(8388625,0L,0L){ //PlayerCardDetails
+		public PlayerCardDetails():base(MessageConstants.PLAYERCARDDETAILS,0L,0L){ //PlayerCardDetails
 		}
 	}
 
@@ -271,7 +271,7 @@ namespace PokerMessage {
 		/// </summary>
 		[JsonProperty (PropertyName = "gPlayerID", Required = Required.Default)] public int gPlayerID { get; set; }
 
-        public GetPlayerInfo():base(8388630,0L,0L){ //GetPlayerInfo
+        public GetPlayerInfo():base(MessageConstants.GETPLAYERINFO,0L,0L){ //GetPlayerInfo
 		}
 	}
 
@@ -287,7 +287,7 @@ namespace PokerMessage {
 
 		[JsonProperty (PropertyName = "gamesWon", Required = Required.Default)] public int gamesWon { get; set; }
 
-        public PlayerInfo():base(8388631,0L,0L){ //PlayerInfo
+        public PlayerInfo():base(MessageConstants.PLAYERINFO,0L,0L){ //PlayerInfo
 		}
 	}
 
@@ -306,7 +306,7 @@ namespace PokerMessage {
 
 		[JsonProperty (PropertyName = "expiryTime", Required = Required.Default)] public long expiryTime { get; set; }
 
-        public PlayerRewardDetails():base(8388635,0L,0L){ //PlayerRewardDetails
+        public PlayerRewardDetails():base(MessageConstants.PLAYERREWARDDETAILS,0L,0L){ //PlayerRewardDetails
 		}
 	}
 
@@ -314,7 +314,7 @@ namespace PokerMessage {
 	public class JackpotWinner : AbstractMessage { //JackpotWinner
 		[JsonProperty (PropertyName = "potAmount", Required = Required.Default)] public long potAmount { get; set; }
 
-        public JackpotWinner():base(8388637,0L,0L){ //JackpotWinner
+        public JackpotWinner():base(MessageConstants.JACKPOTWINNER,0L,0L){ //JackpotWinner
 		}
 	}
 
@@ -352,7 +352,7 @@ namespace PokerMessage {
 		[JsonProperty (PropertyName = "prodId", Required = Required.Default)] public int prodId { get; set; }
 
 
-        public DealContextConfig():base(8388638,0L,0L){ //DealContextConfig
+        public DealContextConfig():base(MessageConstants.DEALCONTEXTCONFIG,0L,0L){ //DealContextConfig
 		}
 	}
 
@@ -366,7 +366,7 @@ namespace PokerMessage {
 
         [JsonProperty(PropertyName = "betType", Required = Required.Default)] public int betType { get; set; }
 
-        public PlayerBet():base(8388641,0L,0L){ //PlayerBet
+        public PlayerBet():base(MessageConstants.PLAYERBET,0L,0L){ //PlayerBet
 		}
 	}
 
@@ -378,7 +378,7 @@ namespace PokerMessage {
         /// </summary>
         [JsonProperty(PropertyName = "betAmts", Required = Required.Default)] public List<PlayerBet> betAmts { get; set; }
 
-        public PlayerBetList():base(8388640,0L,0L){ //PlayerBetList
+        public PlayerBetList():base(MessageConstants.PLAYERBETLIST,0L,0L){ //PlayerBetList
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace PokerMessage
         /// Winners of each pot in one hand. A missing key leaves the lists null, so check for null
         /// before looping.
         /// </summary>
-        public PotWinnerList() : base(8388639, 0, 0)
+        public PotWinnerList() : base(MessageConstants.POTWINNERLIST, 0, 0)
         {
         }
 

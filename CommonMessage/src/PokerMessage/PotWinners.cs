@@ -8,7 +8,7 @@ namespace PokerMessage
         /// One entry per pot. PotWinnerList sends them as a list, so several pots give several of
         /// these.
         /// </summary>
-        public PotWinners() : base(8388626, 0, 0)
+        public PotWinners() : base(MessageConstants.POTWINNERS, 0, 0)
         {
         }
 

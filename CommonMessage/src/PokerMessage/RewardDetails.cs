@@ -7,7 +7,7 @@ namespace PokerMessage
         /// <summary>
         /// One reward-meter entry. It arrives inside RewardDetailsList.rewardDetailsList.
         /// </summary>
-        public RewardDetails() : base(8388632, 0, 0)
+        public RewardDetails() : base(MessageConstants.REWARDDETAILS, 0, 0)
         {
         }
 

@@ -9,7 +9,7 @@ namespace PokerMessage
         /// Wraps the RewardDetails entries with per-user limits. The list is null if the key is
         /// absent.
         /// </summary>
-        public RewardDetailsList() : base(8388633, 0, 0)
+        public RewardDetailsList() : base(MessageConstants.REWARDDETAILSLIST, 0, 0)
         {
         }
 

@@ -7,7 +7,7 @@ namespace PokerMessage
         /// <summary>
         /// Carries the meter level and game count. Both read 0 when their keys are missing.
         /// </summary>
-        public RewardMeterTimeout() : base(8388634, 0, 0)
+        public RewardMeterTimeout() : base(MessageConstants.REWARDMETERTIMEOUT, 0, 0)
         {
         }
 

@@ -7,7 +7,7 @@ namespace PokerMessage
         /// <summary>
         /// Reward payout message. Level and next meter are ints, and both point totals are longs.
         /// </summary>
-        public RewardWinner() : base(8388636, 0, 0)
+        public RewardWinner() : base(MessageConstants.REWARDWINNER, 0, 0)
         {
         }
 

@@ -7,7 +7,7 @@ namespace PokerMessage
         /// <summary>
         /// Carries a recon flag and a game id. A missing recon reads false.
         /// </summary>
-        public Setup() : base(8388615, 0, 0)
+        public Setup() : base(MessageConstants.SETUP, 0, 0)
         {
         }
 

@@ -7,7 +7,7 @@ namespace PokerMessage
         /// <summary>
         /// Sends only the chosen smileId.
         /// </summary>
-        public SmileReq() : base(8388628, 0, 0)
+        public SmileReq() : base(MessageConstants.SMILEREQ, 0, 0)
         {
         }
 

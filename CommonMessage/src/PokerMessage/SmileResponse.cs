@@ -7,7 +7,7 @@ namespace PokerMessage
         /// <summary>
         /// Echoes the smileId and adds the sending player.
         /// </summary>
-        public SmileResponse() : base(8388629, 0, 0)
+        public SmileResponse() : base(MessageConstants.SMILERESPONSE, 0, 0)
         {
         }
 

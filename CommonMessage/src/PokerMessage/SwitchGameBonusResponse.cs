@@ -7,7 +7,7 @@ namespace PokerMessage
         /// <summary>
         /// Bonus offered for switching. The text may be null when the key is absent.
         /// </summary>
-        public SwitchGameBonusResponse() : base(8388645, 0, 0)
+        public SwitchGameBonusResponse() : base(MessageConstants.SWITCHGAMEBONUSRESPONSE, 0, 0)
         {
         }
 

@@ -8,7 +8,7 @@ namespace PokerMessage
         /// Asks to switch. bonusId, newGid and newTemplateId are all ints, and each is 0 when not
         /// set.
         /// </summary>
-        public SwitchGameHandlerRequest() : base(8388646, 0, 0)
+        public SwitchGameHandlerRequest() : base(MessageConstants.SWITCHGAMEHANDLERREQUEST, 0, 0)
         {
         }
 

@@ -7,7 +7,7 @@ namespace PokerMessage
         /// <summary>
         /// Reply to a switch request, naming the player and whether leaving the table worked.
         /// </summary>
-        public SwitchGameHandlerResponse() : base(8388647, 0, 0)
+        public SwitchGameHandlerResponse() : base(MessageConstants.SWITCHGAMEHANDLERRESPONSE, 0, 0)
         {
         }
 

@@ -7,7 +7,7 @@ namespace PokerMessage
         /// <summary>
         /// Names the player (long) and the template (int) that the pop-up request is for.
         /// </summary>
-        public SwitchPopUpRequest() : base(8388642, 0, 0)
+        public SwitchPopUpRequest() : base(MessageConstants.SWITCHPOPUPREQUEST, 0, 0)
         {
         }
 

@@ -8,7 +8,7 @@ namespace PokerMessage
         /// <summary>
         /// Pop-up content plus the switch choices on offer.
         /// </summary>
-        public SwitchPopUpResponse() : base(8388643, 0, 0)
+        public SwitchPopUpResponse() : base(MessageConstants.SWITCHPOPUPRESPONSE, 0, 0)
         {
         }
 

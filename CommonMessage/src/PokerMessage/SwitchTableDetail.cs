@@ -7,7 +7,7 @@ namespace PokerMessage
         /// <summary>
         /// One switch choice inside SwitchPopUpResponse.availableSwitchOPtion.
         /// </summary>
-        public SwitchTableDetail() : base(8388644, 0, 0)
+        public SwitchTableDetail() : base(MessageConstants.SWITCHTABLEDETAIL, 0, 0)
         {
         }
 

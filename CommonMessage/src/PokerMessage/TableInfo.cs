@@ -8,7 +8,7 @@ namespace PokerMessage
         /// Static table settings. Every field falls back to its type's default when the key is
         /// absent.
         /// </summary>
-        public TableInfo() : base(8388617, 0, 0)
+        public TableInfo() : base(MessageConstants.TABLEINFO, 0, 0)
         {
         }
 

@@ -7,7 +7,7 @@ namespace PokerMessage
         /// <summary>
         /// One seat. player stays null when the key is missing, so check it before use.
         /// </summary>
-        public TableSeat() : base(8388620, 0, 0)
+        public TableSeat() : base(MessageConstants.TABLESEAT, 0, 0)
         {
         }
 

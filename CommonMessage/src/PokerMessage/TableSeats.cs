@@ -8,7 +8,7 @@ namespace PokerMessage
         /// <summary>
         /// Wraps the seats. The list is null if the key is absent.
         /// </summary>
-        public TableSeats() : base(8388618, 0, 0)
+        public TableSeats() : base(MessageConstants.TABLESEATS, 0, 0)
         {
         }
 

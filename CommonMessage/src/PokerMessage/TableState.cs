@@ -7,7 +7,7 @@ namespace PokerMessage
         /// <summary>
         /// State code plus a time difference, both ints.
         /// </summary>
-        public TableState() : base(8388619, 0, 0)
+        public TableState() : base(MessageConstants.TABLESTATE, 0, 0)
         {
         }
 

@@ -7,7 +7,7 @@ namespace PokerMessage
         /// <summary>
         /// Sends only the seatID that was picked.
         /// </summary>
-        public TakeSeat() : base(8388616, 0, 0)
+        public TakeSeat() : base(MessageConstants.TAKESEAT, 0, 0)
         {
         }
 

@@ -7,7 +7,7 @@ namespace PokerMessage
         /// <summary>
         /// Sends the player back to the lobby. type is an int and bootout a bool.
         /// </summary>
-        public TakeToLobby() : base(8388627, 0, 0)
+        public TakeToLobby() : base(MessageConstants.TAKETOLOBBY, 0, 0)
         {
         }
 
