@@ -109,7 +109,7 @@ public class MainLobbyController : LobbyParentController
         {
             ChangeLobbyMessage changeLobbyMessage = GameData.Instance.getSocketMessage<CommonMessage.ChangeLobbyMessage>();
             RummyMessage.URUpgradeNUJ nuj = GameData.Instance.getSocketMessage<RummyMessage.URUpgradeNUJ>();
-            if (changeLobbyMessage != null && changeLobbyMessage.gid == 2 && nuj != null)
+            if (changeLobbyMessage != null && changeLobbyMessage.gid == GameConstants.UR_GAME_ID && nuj != null)
             {
                 URUpgradeNUJSeen message = new URUpgradeNUJSeen();
                 MessageHandler.Instance.sendMessage(message);
@@ -205,15 +205,15 @@ public class MainLobbyController : LobbyParentController
 
                 switch (_plnowItemList[_k])
                 {
-                    case 1:
+                    case GameConstants.UTP_GAME_ID:
                         _btnData.buttonName = "TEEN PATTI";
                         break;
 
-                    case 2:
+                    case GameConstants.UR_GAME_ID:
                         _btnData.buttonName = "RUMMY";
                         break;
 
-                    case 3:
+                    case GameConstants.POKER_GAME_ID:
                         _btnData.buttonName = "POKER";
                         break;
 

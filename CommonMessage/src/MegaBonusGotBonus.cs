@@ -17,15 +17,15 @@ public class MegaBonusGotBonus: BasePopup
         // digits.
         chipAmount.text = reward > 9999999 ? ConversionUtility.getNormalizedNumber(reward, 2, 4) : ConversionUtility.getLocalizedNumber(reward);
         string headerText = "Mega Bonus";
-        if (gameid == 1)
+        if (gameid == GameConstants.UTP_GAME_ID)
         {
             headerText = "Teenpatti Mega Bonus";
         }
-        else if (gameid == 2)
+        else if (gameid == GameConstants.UR_GAME_ID)
         {
             headerText = "Rummy Mega Bonus";
         }
-        else if (gameid == 3)
+        else if (gameid == GameConstants.POKER_GAME_ID)
         {
             headerText = "Poker Mega Bonus";
         }

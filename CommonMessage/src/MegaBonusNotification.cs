@@ -113,11 +113,11 @@ public class MegaBonusNotification
     {
 		string gameNamebase = "Mega Bonus";
 		// Unknown game ids keep the default name.
-		if (megaBonusDetails.gid == 1) {
+		if (megaBonusDetails.gid == GameConstants.UTP_GAME_ID) {
 			gameNamebase = "Teenpatti";
-		} else if (megaBonusDetails.gid == 2) {
+		} else if (megaBonusDetails.gid == GameConstants.UR_GAME_ID) {
 			gameNamebase = "Rummy";
-		} else if (megaBonusDetails.gid == 3) {
+		} else if (megaBonusDetails.gid == GameConstants.POKER_GAME_ID) {
 			gameNamebase = "Poker";
 		}
 		return gameNamebase;

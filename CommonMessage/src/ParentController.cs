@@ -163,9 +163,9 @@ public class ParentController : MonoBehaviour {
 					// The intermediate popup shows at most once per stored flag, and only from
 					// lobby controllers, in the lobby for the bonus game or the main lobby.
 					if(!LocalStorageUtility.getBooleanValue("isMegaBonusIntermediateShown") && this is LobbyParentController) {
-						if((megaBonusDetails.gid == 1 && BaseController.Instance.currentSceneIndex == GameConstants.UTP_LOBBY_SCENE)
-							|| (megaBonusDetails.gid == 2 && BaseController.Instance.currentSceneIndex == GameConstants.UR_LOBBY_SCENE)
-							|| (megaBonusDetails.gid == 3 && BaseController.Instance.currentSceneIndex == GameConstants.POKER_LOBBY_SCENE)
+						if((megaBonusDetails.gid == GameConstants.UTP_GAME_ID && BaseController.Instance.currentSceneIndex == GameConstants.UTP_LOBBY_SCENE)
+							|| (megaBonusDetails.gid == GameConstants.UR_GAME_ID && BaseController.Instance.currentSceneIndex == GameConstants.UR_LOBBY_SCENE)
+							|| (megaBonusDetails.gid == GameConstants.POKER_GAME_ID && BaseController.Instance.currentSceneIndex == GameConstants.POKER_LOBBY_SCENE)
 							|| BaseController.Instance.currentSceneIndex == GameConstants.MAIN_LOBBY_SCENE) {
 							showMegaBonusPopUp();
 							LocalStorageUtility.storeLocally("isMegaBonusIntermediateShown", true);

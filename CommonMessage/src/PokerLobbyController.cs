@@ -74,7 +74,7 @@ public class PokerLobbyController : LobbyParentController
 
                 // The mega bonus tag is shown only when the feature is enabled, the bonus targets
                 // this exact lobby item, and its gid is 3.
-                if (mbd != null && GameData.Instance.isMegaBonusEnabled && mbd.lobbyId == lobbyItemIds[i] && mbd.gid == 3)
+                if (mbd != null && GameData.Instance.isMegaBonusEnabled && mbd.lobbyId == lobbyItemIds[i] && mbd.gid == GameConstants.POKER_GAME_ID)
                 {
                     playButtonData.showMegaBonusTag = true;
                 }
@@ -140,7 +140,7 @@ public class PokerLobbyController : LobbyParentController
     public override void handleNLBootRes(NLBootResponse nlBootResponse)
     {
         // The response is shared by several games, and only game id 3 (poker) is handled here.
-        if (nlBootResponse.gameId != 3)
+        if (nlBootResponse.gameId != GameConstants.POKER_GAME_ID)
             return;
         if (nlBootResponse.getAllTemplate != null)
         {

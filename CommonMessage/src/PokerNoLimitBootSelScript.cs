@@ -109,7 +109,7 @@ public class PokerNoLimitBootSelScript : BasePopup
         base.popupClosed(closeType);
         // Close-reason tracking is sent only when gameId is 3: 1 for the close button, 2 for an
         // outside press, 3 for the back key.
-        if (GameData.Instance.gameId == 3)
+        if (GameData.Instance.gameId == GameConstants.POKER_GAME_ID)
         {
             switch (closeType)
             {

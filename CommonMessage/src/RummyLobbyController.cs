@@ -100,7 +100,7 @@ public class RummyLobbyController : LobbyParentController
     {
         CommonMessage.ChangeLobbyMessage chgLobbyMessage = GameData.Instance.getSocketMessage<CommonMessage.ChangeLobbyMessage>();
 
-        if (chgLobbyMessage != null && chgLobbyMessage.gid == 2)
+        if (chgLobbyMessage != null && chgLobbyMessage.gid == GameConstants.UR_GAME_ID)
         {
             // The welcome popup is shown once per player id and only on a device the server does
             // not mark as new. On a new device the flag is just set (see below), so the popup
@@ -130,7 +130,7 @@ public class RummyLobbyController : LobbyParentController
             }
         }
 
-        if (chgLobbyMessage != null && chgLobbyMessage.gid == 2 && chgLobbyMessage.newDevice==true)
+        if (chgLobbyMessage != null && chgLobbyMessage.gid == GameConstants.UR_GAME_ID && chgLobbyMessage.newDevice==true)
         {
             LocalStorageUtility.storeLocally("WELCOME_NEW_UR" + UserData.Instance.playerID, true);
         }
@@ -143,7 +143,7 @@ public class RummyLobbyController : LobbyParentController
         {
             CommonMessage.ChangeLobbyMessage chgLobbyMessage = GameData.Instance.getSocketMessage<CommonMessage.ChangeLobbyMessage>();
             RummyMessage.URUpgradeNUJ urMessage = GameData.Instance.getSocketMessage<RummyMessage.URUpgradeNUJ>();
-            if (chgLobbyMessage != null && chgLobbyMessage.gid == 2 && urMessage != null)
+            if (chgLobbyMessage != null && chgLobbyMessage.gid == GameConstants.UR_GAME_ID && urMessage != null)
             {
                 // A new popup is created only when none is currently showing, so repeated scene
                 // loads do not stack copies.
@@ -433,7 +433,7 @@ public class RummyLobbyController : LobbyParentController
                 pd.showMegaBonusTag = false;
                 // The mega-bonus tag is shown only on the button whose lobby id matches the bonus
                 // and only when the bonus is for game id 2.
-                if(mbDetails != null && GameData.Instance.isMegaBonusEnabled && mbDetails.lobbyId == llist[i] && mbDetails.gid == 2)//mega-bonus only for rummy
+                if(mbDetails != null && GameData.Instance.isMegaBonusEnabled && mbDetails.lobbyId == llist[i] && mbDetails.gid == GameConstants.UR_GAME_ID)//mega-bonus only for rummy
                 {
                     pd.showMegaBonusTag = true;
                 }
@@ -625,7 +625,7 @@ public class RummyLobbyController : LobbyParentController
 
 
 	public override void handleNLBootRes(CommonMessage.NLBootResponse nlBootResponse){
-        if(nlBootResponse.gameId != 2)
+        if(nlBootResponse.gameId != GameConstants.UR_GAME_ID)
         {
             return;
         }

@@ -340,7 +340,7 @@ public class SettingsScript : BasePopup {
     private void showAutoRefillOption() {
         // The auto-refill option is shown only for game id 3, the game whose controller handles
         // refill.
-        if (GameData.Instance.gameId == 3) {
+        if (GameData.Instance.gameId == GameConstants.POKER_GAME_ID) {
             _autoRefillContainer.SetActive(true);
         } else {
             _autoRefillContainer.SetActive(false);

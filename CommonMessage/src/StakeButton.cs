@@ -58,7 +58,7 @@ public class StakeButton : MonoBehaviour
 
             float stakbeButtonSize = 1.0f;
 
-            if(GameData.Instance.gameId == 2)
+            if(GameData.Instance.gameId == GameConstants.UR_GAME_ID)
             {
                 stakbeButtonSize = 1.2f;
             }

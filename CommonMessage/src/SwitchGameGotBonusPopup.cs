@@ -28,15 +28,15 @@ public class SwitchGameGotBonusPopup : BasePopup
         string _headerText = "Bonus";
 
         // Game ids 1, 2 and 3 give game-specific headers; any other id shows plain "Bonus".
-        if (GameData.Instance.gameId == 1)
+        if (GameData.Instance.gameId == GameConstants.UTP_GAME_ID)
         {
             _headerText = "Teenpatti Bonus";
         }
-        else if (GameData.Instance.gameId == 3)
+        else if (GameData.Instance.gameId == GameConstants.POKER_GAME_ID)
         {
             _headerText = "Poker Bonus";
         }
-        else if (GameData.Instance.gameId == 2)
+        else if (GameData.Instance.gameId == GameConstants.UR_GAME_ID)
         {
             _headerText = "Rummy Bonus";
         }

@@ -330,7 +330,7 @@ public class TeenpattiGameController : GameParentController {
 		// Only boot responses for game id 1 are handled. When the response is both a variation and
 		// a reconnect, the selected variation template is refreshed from the current table's
 		// template.
-		if (nlBootResponse.gameId != 1)
+		if (nlBootResponse.gameId != GameConstants.UTP_GAME_ID)
 		{
 			return;
 		}
