@@ -78,9 +78,9 @@ public class MegaBonusGotBonus: BasePopup
     {
         ChipsFlying anim_1 = PrefabInstantiator.Instance.getLoadedPrefab<ChipsFlying>(PopupLayer.Instance.layer2);
         // In scenes 4, 6 and 8 chips fly to the lobby profile's chip icon.
-        if (BaseController.Instance.currentSceneIndex == 4 ||
-            BaseController.Instance.currentSceneIndex == 6 ||
-            BaseController.Instance.currentSceneIndex == 8)
+        if (BaseController.Instance.currentSceneIndex == GameConstants.UTP_LOBBY_SCENE ||
+            BaseController.Instance.currentSceneIndex == GameConstants.UR_LOBBY_SCENE ||
+            BaseController.Instance.currentSceneIndex == GameConstants.POKER_LOBBY_SCENE)
         {
             ChipsFlying chipFly_1 = anim_1.GetComponent<ChipsFlying>();
             chipFly_1.animate(chip.gameObject, LobbyPlayerProfile.Instance.getChipIcon(), 1f);
@@ -89,7 +89,7 @@ public class MegaBonusGotBonus: BasePopup
 
         // Scene 3 gets no collect sound. Elsewhere the sound lands 0.6s after the 1s flight
         // starts.
-        if (BaseController.Instance.currentSceneIndex != 3)
+        if (BaseController.Instance.currentSceneIndex != GameConstants.MAIN_LOBBY_SCENE)
         {
             Invoke("delayChipColideSound", 0.6f);
         }
@@ -97,17 +97,17 @@ public class MegaBonusGotBonus: BasePopup
 
         // Each game scene targets its own chip widget. Other scenes get the prefab with no
         // animation.
-        if (BaseController.Instance.currentSceneIndex == 9)
+        if (BaseController.Instance.currentSceneIndex == GameConstants.POKER_GAME_SCENE)
         {
             ChipsFlying chipFly_1 = anim_1.GetComponent<ChipsFlying>();
             chipFly_1.animate(chip.gameObject, PokerGameController.Instance.mainChipContainer.chipIcon, 1f);
         }
-        else if (BaseController.Instance.currentSceneIndex == 5)
+        else if (BaseController.Instance.currentSceneIndex == GameConstants.UTP_GAME_SCENE)
         {
             ChipsFlying chipFly_1 = anim_1.GetComponent<ChipsFlying>();
             chipFly_1.animate(chip.gameObject, TeenpattiGameController.Instance.teenpattiPlayerViews.playerviews[2].chip.gameObject, 1f);
         }
-        else if (BaseController.Instance.currentSceneIndex == 7)
+        else if (BaseController.Instance.currentSceneIndex == GameConstants.UR_GAME_SCENE)
         {
             ChipsFlying chipFly_1 = anim_1.GetComponent<ChipsFlying>();
             chipFly_1.animate(chip.gameObject, RummyGameController.Instance.getRummyPlayerProfiles().playerViewList[0].chip.gameObject, 1f);
@@ -136,7 +136,7 @@ public class MegaBonusGotBonus: BasePopup
                 d.setSt3($"{mbd.targetedGCount - mbd.currentGCount}_{0}");
             // The value is 0 in scene 3, 2 under a GameParentController, and 1 otherwise.
             string p = "1";
-            if (BaseController.Instance.currentSceneIndex == 3) p = "0";
+            if (BaseController.Instance.currentSceneIndex == GameConstants.MAIN_LOBBY_SCENE) p = "0";
             else if (ParentController.Instance as GameParentController != null) p = "2";
             d.setValue(p);
             TrackingUtility.getInstance().trackAction(d);

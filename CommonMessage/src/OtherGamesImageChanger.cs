@@ -13,7 +13,7 @@ public class OtherGamesImageChanger : MonoBehaviour
     void OnEnable()
     {
         // Scene index 4 shows TP_Image, and every other scene shows RummyPokerImage.
-        if (BaseController.Instance.currentSceneIndex == 4)
+        if (BaseController.Instance.currentSceneIndex == GameConstants.UTP_LOBBY_SCENE)
         {
             ThisImage.sprite = TP_Image;
         }

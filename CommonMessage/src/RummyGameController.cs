@@ -1828,7 +1828,7 @@ public class RummyGameController : GameParentController {
             if (!ignoreToLobbyResponse && takeToLobby != null) {
                 Dictionary<string, object> map = new Dictionary<string, object> ();
                 map.Add ("BootOut", takeToLobby.bootout);
-                BaseController.SwitchScene (6, map);
+                BaseController.SwitchScene (GameConstants.UR_LOBBY_SCENE, map);
             }
             ignoreToLobbyResponse = false;
 

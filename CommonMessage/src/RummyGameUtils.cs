@@ -117,7 +117,7 @@ public sealed class RummyGameUtils
 				this.sendFindMeAGameReq(newTableType, 0);
 				Dictionary<string, object> dictionary = new Dictionary<string, object>();
 				dictionary["tableType"] = newTableType;
-				BaseController.SwitchScene(7, dictionary);
+				BaseController.SwitchScene(GameConstants.UR_GAME_SCENE, dictionary);
 				if (newTableType == RummyGameData.RummyGameTableType.EXTREME_STAKES_TABLE)
 				{
 					LocalStorageUtility.storeLocally("extremeStakesLaunchCount", LocalStorageUtility.getIntValue("extremeStakesLaunchCount") + 1);

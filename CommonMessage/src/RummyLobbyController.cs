@@ -933,7 +933,7 @@ public class RummyLobbyController : LobbyParentController
 			RummyGameUtils.Instance.sendFindMeAGameReq(RummyGameData.RummyGameTableType.DEALS_RUMMY,rowData.templateId);
 			Dictionary<string,object> gotoGameData = new Dictionary<string, object> ();
 			gotoGameData["tableType"] = RummyGameData.RummyGameTableType.DEALS_RUMMY;
-			BaseController.SwitchScene (7, gotoGameData);
+			BaseController.SwitchScene (GameConstants.UR_GAME_SCENE, gotoGameData);
             // The table type is saved locally so the game scene knows it is a deals-rummy table.
             LocalStorageUtility.storeLocally("tableType", (int)RummyGameData.RummyGameTableType.DEALS_RUMMY);
 			

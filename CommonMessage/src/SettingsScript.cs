@@ -289,11 +289,11 @@ public class SettingsScript : BasePopup {
 
     private void sendEmail() {
         // Scene indices come in pairs for each game, and any other scene is reported as UCC.
-        if (BaseController.Instance.currentSceneIndex == 5 || BaseController.Instance.currentSceneIndex == 4) {
+        if (BaseController.Instance.currentSceneIndex == GameConstants.UTP_GAME_SCENE || BaseController.Instance.currentSceneIndex == GameConstants.UTP_LOBBY_SCENE) {
             gameLocationForSendingMail = "TeenPatti";
-        } else if (BaseController.Instance.currentSceneIndex == 7 || BaseController.Instance.currentSceneIndex == 6) {
+        } else if (BaseController.Instance.currentSceneIndex == GameConstants.UR_GAME_SCENE || BaseController.Instance.currentSceneIndex == GameConstants.UR_LOBBY_SCENE) {
             gameLocationForSendingMail = "Rummy";
-        } else if (BaseController.Instance.currentSceneIndex == 9 || BaseController.Instance.currentSceneIndex == 8) {
+        } else if (BaseController.Instance.currentSceneIndex == GameConstants.POKER_GAME_SCENE || BaseController.Instance.currentSceneIndex == GameConstants.POKER_LOBBY_SCENE) {
             gameLocationForSendingMail = "Poker";
         } else {
             gameLocationForSendingMail = "UCC";

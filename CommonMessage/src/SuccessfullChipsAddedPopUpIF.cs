@@ -32,12 +32,12 @@ public class SuccessfullChipsAddedPopUpIF : BasePopup
 	/// </summary>
 	public void setGameSpecificChip()
 	{
-		if(BaseController.Instance.currentSceneIndex == 4 
-		   || BaseController.Instance.currentSceneIndex == 6 
-		   || BaseController.Instance.currentSceneIndex == 8
-		   || BaseController.Instance.currentSceneIndex == 5
-		   || BaseController.Instance.currentSceneIndex == 7 
-		   || BaseController.Instance.currentSceneIndex == 9)
+		if(BaseController.Instance.currentSceneIndex == GameConstants.UTP_LOBBY_SCENE 
+		   || BaseController.Instance.currentSceneIndex == GameConstants.UR_LOBBY_SCENE 
+		   || BaseController.Instance.currentSceneIndex == GameConstants.POKER_LOBBY_SCENE
+		   || BaseController.Instance.currentSceneIndex == GameConstants.UTP_GAME_SCENE
+		   || BaseController.Instance.currentSceneIndex == GameConstants.UR_GAME_SCENE 
+		   || BaseController.Instance.currentSceneIndex == GameConstants.POKER_GAME_SCENE)
 		{
 			for(int i=0; i<chipArray.Length; i++)
 			{	
