@@ -92,17 +92,7 @@ public class HandCardsThrow : MonoBehaviour
                         // The card is hidden until its scale tween starts, so queued cards stay
                         // invisible at the dealer spot.
                         S_tween.OnStart(delegate {startThrow(cardObj); });
-                        // Completion is tied to the last card dealt on the second round; an earlier
-                        // card's callback is cleared when a later card is dealt.
-                        if (j == 1)
-                        {
-                            if (lastTween != null)
-                            {
-                                lastTween.OnComplete(null);
-                            }
-                            S_tween.OnComplete(dealAnimationPart1Over);
-                            lastTween = S_tween;
-                        }
+                        lastTween = S_tween;
                         delay += interval / 4;
 
                     }
@@ -110,6 +100,11 @@ public class HandCardsThrow : MonoBehaviour
 
                 }
             }
+        }
+        // Completion is tied to the last card dealt, as in CardDealing.
+        if (lastTween != null)
+        {
+            lastTween.OnComplete(dealAnimationPart1Over);
         }
     }
 	
