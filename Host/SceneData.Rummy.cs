@@ -42,7 +42,7 @@ static partial class SceneData
         Engine.SetArraySize(typeof(RummySprites), "_tossNeedle", 25); // SeatShuffleIndicator: needle frames 0-24, fan frames 0-3
         Engine.SetArraySize(typeof(RummySprites), "_tossFan", 4);
         Engine.SetListener(typeof(RummyGroupHolderPrefab), "addHereSprite", "addHereClick");
-        Engine.SetArraySize(typeof(RummySingleChipStack), "chips", 5);
+        Engine.SetArraySize(typeof(RummySingleChipStack), "chips", 6); // the winner's collection shows six (RummyTableChips.collectAllChips)
         Engine.SetArraySize(typeof(RummyPlayerView), "raiseAnimSprites", 4);
         Engine.SetArraySize(typeof(ExtreamHighStakes), "raiseAnimSprites", 4);
         foreach (string f in new[] { "buttons", "buttonsImg" }) Engine.SetArraySize(typeof(RummyHelpScript), f, 8); // the help's section tabs, one per section

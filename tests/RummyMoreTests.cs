@@ -92,6 +92,19 @@ public class RummyMoreTests
         Assert.Matches("playerExtreamStakeInfo\\s+txtPlayerName : \"Ravi\"\\s+currentBet\\s+text : \"20\"\\s+latestBet\\s+text : \"20\"", s.Screen(1));
     }
 
+    // Job 31 at a max-bets table: Ravi declares, Asha's lost chips stay before her, and Ravi's win collects them to his balance.
+    [Fact]
+    public void BetsWinnerCollectsTheChipsOnTheTable()
+    {
+        using var s = AtBetsTable();
+        s.ServerSend("{\"classID\":6291485,\"receiverID\":5001,\"json\":{\"classID\":6291485,\"receiverID\":5001,\"playerID\":1001,\"notifType\":6,\"playingUser\":1002,\"playerScore\":0,\"chipValue\":0,\"cardId\":\"\",\"closedDeckSize\":0.0,\"openDeck\":{\"entityType\":3,\"elementType\":11,\"messageType\":0,\"jsonObj\":[]},\"playTimeout\":0,\"timeLeft\":0,\"recon\":false,\"jackpotValue\":0,\"roundCount\":0,\"currentStake\":0,\"playerName\":\"\"}}");
+        s.ServerSend("{\"classID\":6291495,\"receiverID\":5001,\"json\":{\"classID\":6291495,\"receiverID\":5001,\"playerID\":1001,\"winnerId\":1002,\"playerDetails\":{\"entityType\":3,\"elementType\":12,\"messageType\":0,\"jsonObj\":[{\"classID\":6291496,\"receiverID\":0,\"playerID\":0,\"gPlayerId\":1002,\"status\":1,\"points\":0,\"chipValue\":480},{\"classID\":6291496,\"receiverID\":0,\"playerID\":0,\"gPlayerId\":1001,\"status\":0,\"points\":60,\"chipValue\":-480}]}}}");
+        Assert.Contains("txtChipCalculation : \"60x-8\"", s.Screen(2));
+        s.ServerSend("{\"classID\":6291497,\"receiverID\":5001,\"json\":{\"classID\":6291497,\"receiverID\":5001,\"playerID\":1001,\"gplayerID\":1002,\"chipsWon\":480}}");
+        s.Until("text : \"8,480\"", 15);
+        Assert.Matches("playerChips\\s+text : \"8,480\"", Block(s.Screen(), "RummyPlayerView1"));
+    }
+
     // Job 39: the lobby's HOW TO PLAY and the table's info button open the help, its bundle from the asset-server stand-in.
     [Fact]
     public void RummyHelpOpensFromLobbyAndTable()

@@ -54,6 +54,20 @@ public class TwentyNineTests
         Assert.Equal(8, table.Split('\n').Count(l => l.Trim().StartsWith("handCardsView[")));
     }
 
+    // Job 10: with fewer chips (1,500) than the table's minimum (5,000), PLAY NOW stays in the lobby and asks for no table.
+    [Fact]
+    public void PlayNowBelowTheMinimumStaysInTheLobby()
+    {
+        using var s = new HostSession(Variant("twentynine-hand.json", "\"chipsStck\": 1500}},", "\"chipsStck\": 1500}}, {\"classID\": 3145732, \"receiverID\": 0, \"json\": {\"classID\": 3145732, \"receiverID\": 0, \"playerID\": 1001, \"getAllTemplate\": {\"entityType\": 3, \"elementType\": 12, \"messageType\": 0, \"jsonObj\": [{\"templateID\": 101, \"ante\": 100, \"minBuyin\": 5000, \"maxBuyin\": 20000, \"fixedLimit\": 1, \"permium\": false, \"maxPlayer\": 4, \"smallBlind\": 50, \"variationList\": {\"entityType\": 3, \"elementType\": 6, \"messageType\": 0, \"jsonObj\": []}}]}}},"), 4);
+        s.GuestLogin();
+        s.Until("TWENTY NINE");
+        Tap(s, "TWENTY NINE/buttonBG");
+        s.Until("PLAY NOW");
+        Tap(s, "PLAY NOW/buttonBG");
+        Assert.Equal(10, HostSession.SceneOf(s.Screen(5)));
+        Assert.Empty(s.Received(3145729));
+    }
+
     [Fact]
     public void BidPopupOffersBidsFromTheMinimumAndSendsTheChosenBid()
     {

@@ -65,4 +65,30 @@ public class WireTests
         SocketConnection.Instance.closeSocket();
         listener.Stop();
     }
+
+    // A frame the receiver can't read (it inflates past its announced length) ends the connection, as the socket's
+    // own end does, instead of leaving it open with nothing reading it.
+    [Fact]
+    public void AnUnreadableFrameClosesTheConnection()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var status = new BlockingCollection<SocketData.SocketStatus>();
+        SocketData.Host = "127.0.0.1";
+        SocketData.Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        SocketConnection.Instance.setMessageReceiverDelegate(f => { });
+        SocketConnection.Instance.connectSocket(status.Add, null, null, null, null);
+        using var server = listener.AcceptTcpClient();
+        Assert.True(status.TryTake(out var s, 5000));
+        Assert.Equal(SocketData.SocketStatus.CONNECTED, s);
+
+        byte[] frame = Encode(2097179, 0, "{\"n\":\"" + new string('a', 300) + "\"}", true, false);
+        BinaryPrimitives.WriteInt16BigEndian(frame.AsSpan(13), 10);           // announces 10 bytes of a 308-byte payload
+        server.GetStream().Write(frame);
+        Assert.True(status.TryTake(out s, 5000));
+        Assert.Equal(SocketData.SocketStatus.CLOSED_MANUALLY, s);
+        server.ReceiveTimeout = 5000;
+        Assert.Equal(0, server.GetStream().Read(new byte[1]));
+        listener.Stop();
+    }
 }

@@ -156,7 +156,10 @@ namespace CommonLibrary
 			// To decodeMessage() one needs to convert BigEndian byte ordering to LittleEndian (this is typical for Win10 and Intel machines)
 			byte[] encodedMessage = SocketUtil.encodeMessage(frame);
 
-			sendingMessageList.Add(encodedMessage);
+			lock (sendingMessageList)
+			{
+				sendingMessageList.Add(encodedMessage);
+			}
 
 			sendNextMessage();
 		}
@@ -225,16 +228,21 @@ namespace CommonLibrary
 				socketExceptionForTracking(Msg,IsSocketException,IsMessage,ipAddress);
 		}
 		
+		// Callers, the connection checker's timer and send completions run on different threads, so
+		// the queue and the sending flag are only touched under the queue's lock.
 		private void sendNextMessage()
 		{
-			if (processingMessageSend == false)
+			lock (sendingMessageList)
 			{
-				if (sendingMessageList.Count > 0)
+				if (processingMessageSend == false)
 				{
-					processingMessageSend = true;
-					byte[] message = sendingMessageList[0];
-					sendingMessageList.RemoveAt(0);
-					sendMessage(message);
+					if (sendingMessageList.Count > 0)
+					{
+						processingMessageSend = true;
+						byte[] message = sendingMessageList[0];
+						sendingMessageList.RemoveAt(0);
+						sendMessage(message);
+					}
 				}
 			}
 		}
@@ -249,6 +257,7 @@ namespace CommonLibrary
 			}catch(SocketException se){
 				CommonUtility.errorLog = GetType().Name + " : sendMessage() : " + se.Message;
 				SendSocketExceptionForTracking(se.Message,true,true,ipaddress);
+				processingMessageSend = false;
 				connectionLost();
 			}
 			if(!completedAsync) {
@@ -272,7 +281,10 @@ namespace CommonLibrary
 				SendSocketExceptionForTracking(e.Message,false,true,ipaddress);
 				connectionLost();
 			}           
-			processingMessageSend = false;
+			lock (sendingMessageList)
+			{
+				processingMessageSend = false;
+			}
 			sendNextMessage();
 		}
 		
@@ -333,6 +345,7 @@ namespace CommonLibrary
 				catch (Exception e)
 				{
 					CommonUtility.warningLog = GetType().Name + " : startReceiver() : " + e.Message;
+					if (receiving == socket) closeSocket();
 					return;
 				}
 			}

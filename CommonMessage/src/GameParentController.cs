@@ -399,12 +399,10 @@ public class GameParentController : ParentController
                     break;
 
                 case 1:
-                    // gameSeats is dereferenced here before the null check below, so that check
-                    // does not guard these lines.
-                    TeenpattiMessage.TableSeat teenPattiTableSeat = gameSeats.getSeatFromID(playerId);
-                    int teenpattiSeatIndex = gameSeats.getTableSeats().IndexOf(teenPattiTableSeat);
                     if (gameSeats != null)
                     {
+                        TeenpattiMessage.TableSeat teenPattiTableSeat = gameSeats.getSeatFromID(playerId);
+                        int teenpattiSeatIndex = gameSeats.getTableSeats().IndexOf(teenPattiTableSeat);
                         PlayerView view = gameSeats.getPlayerView(teenpattiSeatIndex);
                         if (view != null)
                         {
@@ -414,10 +412,10 @@ public class GameParentController : ParentController
                     break;
 
                 case 3:
-                    PokerMessage.TableSeat pokerTableSeat = pokergameSeats.getSeatFromID(playerId);
-                    int pokerSeatIndex = pokergameSeats.getTableSeats().IndexOf(pokerTableSeat);
                     if (pokergameSeats != null)
                     {
+                        PokerMessage.TableSeat pokerTableSeat = pokergameSeats.getSeatFromID(playerId);
+                        int pokerSeatIndex = pokergameSeats.getTableSeats().IndexOf(pokerTableSeat);
                         PokerPlayerView view = pokergameSeats.getPlayerView(pokerSeatIndex);
                         if (view != null)
                         {

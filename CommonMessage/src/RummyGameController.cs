@@ -1795,7 +1795,7 @@ public class RummyGameController : GameParentController {
             playerProfiles.myProfile.setMyScore(handScore);
             if (betsRummy.gameObject.activeSelf) {
                 betsRummy.updateNewScore(handScore);
-            } else {
+            } else if (rummyObjectiveController != null) {
                 rummyObjectiveController.setData(handScore, isFirstSeq, isSecondSeq);
             }
         }

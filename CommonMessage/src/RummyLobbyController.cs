@@ -225,7 +225,7 @@ public class RummyLobbyController : LobbyParentController
 			{
 				RummyMessage.TrnPlayerDet playerData = trnPlayerList.playerList[i];
 				// For this player's winning entry, the result popup is shown and the loop ends.
-				// For each non-winning entry before it, a lost popup is shown.
+				// For this player's losing entry, a lost popup is shown. Only my own entry is shown.
 				if(playerData.status ==1 && playerData.trnPlayer == UserData.Instance.playerID)
 				{
 					DealsRummyTournamentResultPopup dealsTrnPopup= PrefabInstantiator.Instance.getLoadedPrefab<DealsRummyTournamentResultPopup>(PopupLayer.Instance.layer1);
@@ -234,7 +234,7 @@ public class RummyLobbyController : LobbyParentController
 					RummyGameData.Instance.isDRResultPopupOpened = true;
 					break;
 				}
-				else if(playerData.status !=1)
+				else if(playerData.status !=1 && playerData.trnPlayer == UserData.Instance.playerID)
 				{
 					DealsRummyTournamentLostPopup dealsTrnLostPopup= PrefabInstantiator.Instance.getLoadedPrefab<DealsRummyTournamentLostPopup>(PopupLayer.Instance.layer1);
 					dealsTrnLostPopup.setData(playerData.rank);

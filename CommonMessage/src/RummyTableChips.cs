@@ -138,14 +138,9 @@ public class RummyTableChips : MonoBehaviour  {
 	}
 
 	private void addGlowToChipHolder(CommonData.GenericCallback chipMoveCallback){
-		bool maxBetReached = RummyGameData.Instance.isMaxBets();
-		// The collection runs only if max bets haven't been reached, or if a dealer stack exists.
-		// If neither is true, the callback is dropped and nothing moves.
-		if(!maxBetReached || dealerChipStack.gameObject.activeSelf){
-			if(chipMoveCallback != null){
-				chipMoveCallback();
-			}
-			return;
+		// The collection runs whether or not max bets have been reached; the table has no glow to add.
+		if(chipMoveCallback != null){
+			chipMoveCallback();
 		}
 	}
 

@@ -85,10 +85,7 @@ public class TwentyNineLobbyController : LobbyParentController
         switch (btnName)
         {
             case "PLAY NOW":
-                // This switches scene with null data before gotoGameTable runs. With the normal
-                // index the no-limit boot path is skipped, and gotoGameTable then switches again
-                // with the table data.
-                BaseController.SwitchScene(11, null);
+                // gotoGameTable checks the chips and switches scene with the table data.
                 gotoGameTable(GamePlayConstants.NORMAL_GAME);
                 break;
             case "NO LIMIT":

@@ -1044,18 +1044,18 @@ namespace PokerGame
                     gpbs = getGamePlayButtonScriptObject(_bottomBarGameObjects[1]);
                     break;
                 case "raise": // Raise
-                    gpbs = getGamePlayButtonScriptObject(_bottomBarGameObjects[2]);
+                    gpbs = getGamePlayButtonScriptObject(_bottomBarGameObjects[5]);
                     break;
                 case "check": // Check
-                    gpbs = getGamePlayButtonScriptObject(_bottomBarGameObjects[3]);
+                    gpbs = getGamePlayButtonScriptObject(_bottomBarGameObjects[2]);
                     break;
 
                 case "bet": // Bet
-                    gpbs = getGamePlayButtonScriptObject(_bottomBarGameObjects[4]);
+                    gpbs = getGamePlayButtonScriptObject(_bottomBarGameObjects[3]);
                     break;
 
                 case "allIn": // AllIn
-                    gpbs = getGamePlayButtonScriptObject(_bottomBarGameObjects[5]);
+                    gpbs = getGamePlayButtonScriptObject(_bottomBarGameObjects[4]);
                     break;
                 case "allInRaise": // AllInRaise
                     gpbs = getGamePlayButtonScriptObject(_bottomBarGameObjects[5]);
