@@ -32,20 +32,26 @@ public class WireTests
         return frame.ToArray();
     }
 
+    // Connects the client's socket to a new loopback listener; the client's statuses go to status.
+    static TcpClient Connect(out TcpListener listener, BlockingCollection<SocketData.SocketStatus> status, SocketData.MessageReceiver receiver)
+    {
+        listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        SocketData.Host = "127.0.0.1";
+        SocketData.Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        SocketConnection.Instance.setMessageReceiverDelegate(receiver);
+        SocketConnection.Instance.connectSocket(status.Add, null, null, null, null);
+        var server = listener.AcceptTcpClient();
+        Assert.True(status.TryTake(out var s, 5000));
+        Assert.Equal(SocketData.SocketStatus.CONNECTED, s);
+        return server;
+    }
+
     [Fact]
     public void PlainCompressedNormalAndLargeFramesReachTheReceiver()
     {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
         var received = new BlockingCollection<Frame>();
-        var status = new BlockingCollection<SocketData.SocketStatus>();
-        SocketData.Host = "127.0.0.1";
-        SocketData.Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        SocketConnection.Instance.setMessageReceiverDelegate(received.Add);
-        SocketConnection.Instance.connectSocket(status.Add, null, null, null, null);
-        using var server = listener.AcceptTcpClient();
-        Assert.True(status.TryTake(out var s, 5000));
-        Assert.Equal(SocketData.SocketStatus.CONNECTED, s);
+        using var server = Connect(out var listener, new BlockingCollection<SocketData.SocketStatus>(), received.Add);
 
         string big = "{\"text\":\"" + new string('x', 40000) + "\"}";
         var cases = new (int id, long receiver, string json, bool compress, bool large)[] {
@@ -71,21 +77,12 @@ public class WireTests
     [Fact]
     public void AnUnreadableFrameClosesTheConnection()
     {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
         var status = new BlockingCollection<SocketData.SocketStatus>();
-        SocketData.Host = "127.0.0.1";
-        SocketData.Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        SocketConnection.Instance.setMessageReceiverDelegate(f => { });
-        SocketConnection.Instance.connectSocket(status.Add, null, null, null, null);
-        using var server = listener.AcceptTcpClient();
-        Assert.True(status.TryTake(out var s, 5000));
-        Assert.Equal(SocketData.SocketStatus.CONNECTED, s);
-
+        using var server = Connect(out var listener, status, f => { });
         byte[] frame = Encode(2097179, 0, "{\"n\":\"" + new string('a', 300) + "\"}", true, false);
         BinaryPrimitives.WriteInt16BigEndian(frame.AsSpan(13), 10);           // announces 10 bytes of a 308-byte payload
         server.GetStream().Write(frame);
-        Assert.True(status.TryTake(out s, 5000));
+        Assert.True(status.TryTake(out var s, 5000));
         Assert.Equal(SocketData.SocketStatus.CLOSED_MANUALLY, s);
         server.ReceiveTimeout = 5000;
         Assert.Equal(0, server.GetStream().Read(new byte[1]));

@@ -225,7 +225,7 @@ public class RummyLobbyController : LobbyParentController
 			{
 				RummyMessage.TrnPlayerDet playerData = trnPlayerList.playerList[i];
 				// For this player's winning entry, the result popup is shown and the loop ends.
-				// For this player's losing entry, a lost popup is shown. Only my own entry is shown.
+				// For this player's losing entry, a lost popup is shown.
 				if(playerData.status ==1 && playerData.trnPlayer == UserData.Instance.playerID)
 				{
 					DealsRummyTournamentResultPopup dealsTrnPopup= PrefabInstantiator.Instance.getLoadedPrefab<DealsRummyTournamentResultPopup>(PopupLayer.Instance.layer1);
